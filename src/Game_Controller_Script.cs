@@ -84,6 +84,8 @@ public class Game_Controller_Script : MonoBehaviour {
 	public static bool HeartsTimerOn = true;
 	
 	public static bool ReviewOpen = true;
+
+	public static ChillingoSDK ChillingoSDK_H = new ChillingoSDK();
 	
 	private Ach_Script Ach_Script_H;
 

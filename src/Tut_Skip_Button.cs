@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Tut_Skip_Button : MonoBehaviour 
+{
+
+}
