@@ -524,7 +524,7 @@ public class Ach_Script : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Commits the run: it adds destroy counts to the lifetime totals, turns runtime-marked
+	/// Commits the run: it stores the running destroy counts as the lifetime totals, turns runtime-marked
 	/// achievements into real unlocks, and recomputes the score.
 	/// </summary>
 	public virtual void LevelFinished()
@@ -534,7 +534,7 @@ public class Ach_Script : MonoBehaviour
 		num = 0;
 		while (num < 5)
 		{
-			AchElementsDestroyerTotalsArray[num] = AchElementsDestroyerTotalsArray[num] + AchElementsDestroyerArray[num * 2 + 1];
+			AchElementsDestroyerTotalsArray[num] = AchElementsDestroyerArray[num * 2 + 1];
 			num++;
 		}
 		int num2 = ObjectivesCompletedInThisGame.Length;

@@ -266,7 +266,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 		if(InGame_Script.Tut_Mode == tutorialState && Tut_Script.Tut_Stage == 12)
 			Tut_Script.CollidedWithObstacles = true;
 		if(InGame_Script.LoadedFromMenu)
-			Ach_Script_H.ObjectDestroyed(CSI_Val - 1);
+			Ach_Script_H.ObjectDestroyed(CSI_Val);
 	}
 	
 	

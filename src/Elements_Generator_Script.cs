@@ -107,6 +107,7 @@ public class Elements_Generator_Script : MonoBehaviour
 			// StartingDifficulties holds 13 missions per world. For example, world 2 mission 3
 			// reads index 15.
 			Difficulty=(int)(Missions_Script.StartingDifficulties[(Missions_Script.Curr_World-1)*13+ Missions_Script.CurrentMission_CW -1]);
+			SavedDifficulty=Difficulty;
 		
 		}
 		

@@ -1096,6 +1096,13 @@ public class Game_Controller_Script : MonoBehaviour {
 			
 			Stats_A = contents_M.Split("|"[0]);
 			for(countOfAch = countOfAch+0; countOfAch < AchT; ++countOfAch) if(Stats_A[countOfAch] == "True") Ach_Script.AchUnlockArray_M[countOfAch] = true; else if(Stats_A[countOfAch] == "False")  Ach_Script.AchUnlockArray_M[countOfAch] = false;
+
+			if(PlayerPrefs.HasKey("Achievements_Stats")) {
+				Stats_A = Decrypt(PlayerPrefs.GetString("Achievements_Stats")).Split("|"[0]);
+				for(countOfAch = 0; countOfAch < Ach_Script.AchElementsDestroyerTotalsArray.Length; ++countOfAch) Ach_Script.AchElementsDestroyerTotalsArray[countOfAch] = int.Parse(Stats_A[countOfAch]);
+				Ach_Script.TotalHeadStartsUsed = int.Parse(Stats_A[countOfAch]);
+				Ach_Script.BoostUsed_3 = int.Parse(Stats_A[countOfAch + 1]);
+			}
 		}
 		else SaveData();
 	}
@@ -1119,7 +1126,6 @@ public class Game_Controller_Script : MonoBehaviour {
 		countOfAch = 0; //MARATHON
 		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_M.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_M[countOfAch] == Bool_true) val_M = val_M + "True" + "|"; else if(Ach_Script.AchUnlockArray_M[countOfAch] == false)  val_M = val_M + "False" + "|";
 		
-		// Achievements_Stats is written here but never read back in GetAch.
 		for( countOfAch = 0; countOfAch < Ach_Script.AchElementsDestroyerTotalsArray.Length ; ++countOfAch) val_Stats = val_Stats + Ach_Script.AchElementsDestroyerTotalsArray[countOfAch] + "|";
 		val_Stats = val_Stats + Ach_Script.TotalHeadStartsUsed+ "|";
 		val_Stats = val_Stats + Ach_Script.BoostUsed_3+ "|";

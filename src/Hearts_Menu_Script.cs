@@ -166,13 +166,13 @@ public class Hearts_Menu_Script : MonoBehaviour
     
     /// <summary>
     /// Packed seconds count measured from 2013. Each year counts as 365 days, and each day counts
-    /// as 84600 seconds, not 86400. The result only has to agree with other values built by the
-    /// same formula.
+    /// as 86400 seconds. The result only has to agree with other values built by the same
+    /// formula.
     /// </summary>
     public virtual int ToSeconds(DateTime DT)
     {
         int timeSeconds = DT.Year - 2013;
-        return timeSeconds * 31536000 + DT.DayOfYear * 84600 + DT.Hour * 3600 + DT.Minute * 60 + DT.Second;
+        return timeSeconds * 31536000 + DT.DayOfYear * 86400 + DT.Hour * 3600 + DT.Minute * 60 + DT.Second;
     }
     
     /// <summary>

@@ -489,7 +489,7 @@ public class Missions_Script : MonoBehaviour
             UnityEngine.Object.Destroy(GameObject.Find("DG_Text_3"));
             InGame_Script.Starting_Story_Ended = true;
             (GameObject.Find("GameOver_Text")
-             .GetComponent(typeof(GUIText)) as GUIText).text = "tap\nto\nstart";
+             .GetComponent(typeof(GUIText)) as GUIText).text = "click\nto\nstart";
         }
         // World 1 missions 1 and 3 are treated as tutorials; FixedUpdate also shows their intro
         // text three times faster.
