@@ -96,7 +96,7 @@ public class CheckPoints_Main_Script : MonoBehaviour {
 	/// consecutive ones. t is clamped to 0..2, so values past 1 run on past the last section using
 	/// u above 1.
 	/// </summary>
-	Vector3 Interp (Vector3[] pts, float t) {
+	public static Vector3 Interp (Vector3[] pts, float t) {
 		t = Mathf.Clamp (t, 0, 2);
 		int numSections = pts.Length - 3;
 		// Min keeps currPt+3 inside the array when t*numSections lands exactly on the last section
