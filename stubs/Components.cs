@@ -155,13 +155,20 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60;
         public float orthographicSize { get; set; } = 5;
 
-        // The camera of the active object named "Main Camera".
+        // The enabled camera of an active object named "Main Camera" (else the first such object's).
         public static Camera main
         {
             get
             {
-                var go = GameObject.Find("Main Camera");
-                return go == null ? null : go.camera;
+                if (!Scene.byName.TryGetValue("Main Camera", out var list)) return null;
+                Camera first = null;
+                foreach (var go in list)
+                {
+                    if (go.destroyed || !go.active || !go.inScene) continue;
+                    if (go.camera.enabled) return go.camera;
+                    first ??= go.camera;
+                }
+                return first;
             }
         }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         // ---- registry ----
         internal static readonly List<GameObject> objects = new List<GameObject>();   // scene objects in creation order (compacted lazily)
-        static readonly Dictionary<string, List<GameObject>> byName = new Dictionary<string, List<GameObject>>();
+        internal static readonly Dictionary<string, List<GameObject>> byName = new Dictionary<string, List<GameObject>>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Animation> animations = new List<Animation>();
         internal static readonly List<Collider> colliders = new List<Collider>();
