@@ -6,6 +6,7 @@
 //   hold KEY SECONDS    hold X (jump), Z (boost), o (pause) or mouse for that long
 //   point X Y           move the pointer without pressing (with mouse controls it steers)
 //   tilt VALUE          device tilt (steers on the touch platforms)
+//   suspend             the application goes to the background and comes back (OnApplicationPause)
 //   show                the texts on the screen, with their object paths
 //   where NAME          the screen point of an object (to find the points to click)
 // Options: --prefs FILE (default player.prefs), --platform NAME (a RuntimePlatform, default
@@ -42,6 +43,7 @@ public static class Program
 					case "hold": Game.Hold(w[1], F(w[2])); break;
 					case "point": Game.Point(F(w[1]), F(w[2])); break;
 					case "tilt": Game.Tilt(F(w[1])); break;
+					case "suspend": Host.Pause(true); Host.Pause(false); break;
 					case "show": foreach (var s in Game.Show()) Console.WriteLine("> " + s); break;
 					case "where": Console.WriteLine("> " + Game.Where(string.Join(" ", w, 1, w.Length - 1))); break;
 					default: Console.WriteLine("> unknown command: " + line); break;

@@ -6,15 +6,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Texture : Object { }
+    public class Texture : Object { internal Texture() { } }
     public class Texture2D : Texture { }
 
     public class Material : Object
     {
         internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        public Texture mainTexture { get; set; }
+        public Texture mainTexture { internal get; set; }
         public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = new Vector2(1, 1);
+        public Vector2 mainTextureScale { internal get; set; } = new Vector2(1, 1);
         public void SetColor(string propertyName, Color color) => colors[propertyName] = color;
         internal override Object CloneAsset()
         {
@@ -28,35 +28,39 @@ namespace UnityEngine
     {
         bool isEnabled = true;
         Material mat;
+        internal Renderer() { }
         public bool enabled { get => isEnabled; set => isEnabled = value; }
         // A per-renderer material, made blank on first use.
         public Material material { get => mat ??= new Material { name = name }; set => mat = value; }
         internal override void OnCloned() { if (mat != null) mat = (Material)mat.CloneAsset(); }
     }
-    public class MeshRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time { get; set; } = 5; }
+    public class MeshRenderer : Renderer { internal MeshRenderer() { } }
+    public class TrailRenderer : Renderer { internal TrailRenderer() { } public float time { private get; set; } = 5; }
 
-    public class TextMesh : Component { public string text { get; set; } = ""; }
-    public class GUIText : Behaviour { public string text { get; set; } = ""; }
-    public class LensFlare : Behaviour { public float brightness { get; set; } = 1; }
+    public class TextMesh : Component { internal TextMesh() { } public string text { get; set; } = ""; }
+    public class GUIText : Behaviour { internal GUIText() { } public string text { get; set; } = ""; }
+    public class LensFlare : Behaviour { internal LensFlare() { } public float brightness { get; set; } = 1; }
 
     public class ParticleSystem : Component
     {
         internal bool playing;
-        public bool enableEmission { get; set; } = true;
-        public float playbackSpeed { get; set; } = 1;
+        internal ParticleSystem() { }
+        public bool enableEmission { private get; set; } = true;
+        public float playbackSpeed { private get; set; } = 1;
         public void Play() => playing = true;
     }
 
     public class ParticleEmitter : Component
     {
-        public float minEmission { get; set; }
-        public float maxEmission { get; set; }
+        internal ParticleEmitter() { }
+        public float minEmission { private get; set; }
+        public float maxEmission { private get; set; }
     }
 
     public class AudioSource : Behaviour
     {
         bool playing;
+        internal AudioSource() { }
         public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
         public bool isPlaying => playing;
@@ -67,7 +71,8 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1;
+        internal AudioListener() { }
+        public static float volume { private get; set; } = 1;
     }
 
     public sealed class AnimationState
@@ -75,8 +80,9 @@ namespace UnityEngine
         internal bool playing;
         internal float time;            // normalized
         internal float length = 1;      // seconds: clips have no data here, so every clip lasts 1 s
-        public float speed { get; set; } = 1;
-        public float normalizedTime { get => time; set => time = value; }
+        internal AnimationState() { }
+        public float speed { internal get; set; } = 1;
+        public float normalizedTime => time;
     }
 
     // Legacy animation: clips are made on first use; a playing clip advances its normalized time
@@ -85,6 +91,8 @@ namespace UnityEngine
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         List<string> queue = new List<string>();
+
+        internal Animation() { }
 
         public AnimationState this[string name] => State(name);
 
@@ -97,21 +105,24 @@ namespace UnityEngine
         bool AnyPlaying { get { foreach (var s in states.Values) if (s.playing) return true; return false; } }
 
         // Play does not rewind a finished clip (Rewind does), so a clip held at its end stays there.
-        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
-        public bool Play(string animation, PlayMode mode)
+        // There is one layer here: playing a clip stops all others, whatever the mode.
+        public bool Play(string animation) => PlayClip(animation);
+        public bool Play(string animation, PlayMode mode) => PlayClip(animation);
+        bool PlayClip(string animation)
         {
             var st = State(animation);
             foreach (var s in states.Values) if (s != st) s.playing = false;
             st.playing = true;
             return true;
         }
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
+        public void CrossFade(string animation, float fadeLength) => PlayClip(animation);
 
         public AnimationState PlayQueued(string animation) => PlayQueued(animation, QueueMode.CompleteOthers);
+        // CompleteOthers (the only mode here): starts at once when nothing plays, else after the others.
         public AnimationState PlayQueued(string animation, QueueMode queue)
         {
             var st = State(animation);
-            if (queue == QueueMode.PlayNow || !AnyPlaying) { Play(animation); st.time = 0; }
+            if (!AnyPlaying) { PlayClip(animation); st.time = 0; }
             else this.queue.Add(animation);
             return st;
         }
@@ -152,8 +163,9 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        internal Camera() { }
         public float fieldOfView { get; set; } = 60;
-        public float orthographicSize { get; set; } = 5;
+        public float orthographicSize { get; } = 5;
 
         // The enabled camera of an active object named "Main Camera" (else the first such object's).
         public static Camera main
@@ -201,6 +213,7 @@ namespace UnityEngine
     {
         static int ids;
         internal int id = ++ids;
+        internal Collider() { }
         internal bool physical;
         internal override void OnCloned() => id = ++ids;
         internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
@@ -208,6 +221,7 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
+        internal BoxCollider() { }
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = new Vector3(1, 1, 1);
 
@@ -223,6 +237,7 @@ namespace UnityEngine
     public class Collision
     {
         internal Collider other;
+        internal Collision() { }
         public Collider collider => other;
     }
 

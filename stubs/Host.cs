@@ -9,17 +9,15 @@ namespace UnityEngine
     {
         public static float FrameStep = 0.02f;                 // real seconds per frame
         public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
-        public static bool IsEditor;
         public static bool Quiet;                               // true = do not echo the log to Console
         public static readonly List<string> LogLines = new List<string>();
         public static readonly List<string> Errors = new List<string>();
-        public static int ExceptionCount => Errors.Count;
         public static event Action<string> ExternalEvaluated;
         public static event Action<string, object[]> ExternalCalled;
 
         static string prefsPath;
         // PlayerPrefs file (null = memory only); setting it loads the prefs from the file.
-        public static string PrefsPath { get => prefsPath; set { prefsPath = value; PlayerPrefs.Load(); } }
+        public static string PrefsPath { internal get => prefsPath; set { prefsPath = value; PlayerPrefs.Load(); } }
 
         // Destroys every scene object (DontDestroyOnLoad ones too), resets time, input, logs and
         // errors, reloads PlayerPrefs from PrefsPath. Registered levels are kept.
@@ -45,7 +43,7 @@ namespace UnityEngine
         // The host's AddComponent. An engine component of a kind already on the object is not
         // doubled: the existing one is returned. A collider attached here takes part in physics.
         public static T Attach<T>(GameObject go) where T : Component => (T)Attach(go, typeof(T));
-        public static Component Attach(GameObject go, Type type)
+        internal static Component Attach(GameObject go, Type type)
         {
             Component c = null;
             var blank = Scene.BlankType(type);
@@ -75,12 +73,12 @@ namespace UnityEngine
         public static bool IsActive(GameObject go) => go != null && go.active;
 
         public static void SetMouse(float x, float y, bool down) { Input.mouse = new Vector3(x, y, 0); Input.button = down; }
-        public static void SetKey(KeyCode key, bool down) { if (down) Input.keys.Add(key); else Input.keys.Remove(key); }
+        internal static void SetKey(KeyCode key, bool down) { if (down) Input.keys.Add(key); else Input.keys.Remove(key); }
         public static void SetKey(string key, bool down) { if (Input.Key(key, out var k)) SetKey(k, down); }
-        public static void SetTouches(Touch[] touches) => Input.touches = touches ?? new Touch[0];
         public static void SetAcceleration(Vector3 a) => Input.accel = a;
         public static void SetScreen(int width, int height) { Screen.w = width; Screen.h = height; }
 
+        // The application goes to the background (true) or comes back (false): OnApplicationPause.
         public static void Pause(bool paused) => Scene.SendPause(paused);
 
         public static void Log(string line)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityScript.Lang
 {
     // A list of objects (JavaScript Array).
-    public class Array : IEnumerable
+    public class Array
     {
         readonly List<object> items = new List<object>();
 
@@ -23,7 +23,7 @@ namespace UnityScript.Lang
         // Setting past the end grows the list.
         public object this[int index]
         {
-            get => items[index];
+            internal get => items[index];
             set { while (items.Count <= index) items.Add(null); items[index] = value; }
         }
 
@@ -39,8 +39,6 @@ namespace UnityScript.Lang
             }
             return r;
         }
-
-        public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
     public static class Extensions

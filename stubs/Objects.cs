@@ -11,6 +11,8 @@ namespace UnityEngine
         string objName = "";
         internal bool destroyed;
 
+        internal Object() { }
+
         public virtual string name { get => objName; set => objName = value ?? ""; }
 
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
@@ -22,7 +24,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override string ToString() => name + " (" + GetType().Name + ")";
 
         public static void Destroy(Object obj) => Scene.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => Scene.Destroy(obj, t);
@@ -74,7 +75,7 @@ namespace UnityEngine
         public Transform transform => tr;
         public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
         public Camera camera => (Camera)GetComponent(typeof(Camera));
-        public Animation animation => (Animation)GetComponent(typeof(Animation));
+        internal Animation animation => (Animation)GetComponent(typeof(Animation));
 
         public T GetComponent<T>() where T : Component => GetComponent(typeof(T)) as T;
 
@@ -115,6 +116,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
+        internal Component() { }
         public GameObject gameObject => go;
         public Transform transform => go?.tr;
         public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
@@ -132,6 +134,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool isEnabled = true;
+        internal Behaviour() { }
         public bool enabled { get => isEnabled; set => isEnabled = value; }
     }
 
@@ -222,7 +225,7 @@ namespace UnityEngine
             if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 up { set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
         // A path part that is missing below an existing object is made as a blank child (scenes are not written).
         public Transform Find(string name)

@@ -5,12 +5,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // IPhonePlayer and Android: the touch platforms that the start's --platform option can play.
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
-    public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Return, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum PlayMode { StopSameLayer, StopAll }
-    public enum QueueMode { CompleteOthers, PlayNow }
+    public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
+    // O: the debug pause key, read by name (Input.GetKeyDown("o")).
+    public enum KeyCode { O, X, Z }
+    public enum TouchPhase { Ended }
+    public enum PlayMode { StopAll }
+    public enum QueueMode { CompleteOthers }
 
     public static class Time
     {
@@ -28,8 +30,6 @@ namespace UnityEngine
     {
         Vector2 pos;
         TouchPhase ph;
-        // For the host, which plays the touch screen.
-        public Touch(Vector2 position, TouchPhase phase) { pos = position; ph = phase; }
         public Vector2 position => pos;
         public TouchPhase phase => ph;
     }
@@ -49,7 +49,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !prevKeys.Contains(key);
         public static bool GetKeyDown(string name) => Key(name, out var k) && GetKeyDown(k);
-        internal static bool Key(string name, out KeyCode k) { k = KeyCode.None; return !string.IsNullOrEmpty(name) && char.IsLetter(name[0]) && Enum.TryParse(name, true, out k); }
+        internal static bool Key(string name, out KeyCode k) { k = default; return !string.IsNullOrEmpty(name) && char.IsLetter(name[0]) && Enum.TryParse(name, true, out k); }
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static Vector3 acceleration => accel;
@@ -73,7 +73,7 @@ namespace UnityEngine
     }
 
     public class GUIStyleState { }
-    public class GUIStyle { public GUIStyleState active { get; set; } = new GUIStyleState(); }
+    public class GUIStyle { public GUIStyleState active { private get; set; } = new GUIStyleState(); }
 
     public static class GUI
     {
@@ -105,10 +105,10 @@ namespace UnityEngine
         internal static int level;
         internal static string levelName = "";
         public static RuntimePlatform platform => Host.Platform;
-        public static bool isEditor => Host.IsEditor;
+        public static bool isEditor => false;   // a player, never the editor
         public static int loadedLevel => level;
         public static string loadedLevelName => levelName;
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { private get; set; } = -1;
 
         // Loads happen at the end of the frame.
         public static void LoadLevel(int index) => Scene.RequestLoad(index, false);

@@ -62,4 +62,16 @@ public class StartTests
 		Assert.False(Kongregate.isKongregate);
 		Assert.Null(GameObject.Find("Kongregate"));
 	}
+
+	[Fact]
+	public void On_a_touch_device_coming_back_to_the_game_pauses_the_run()
+	{
+		Boot(RuntimePlatform.IPhonePlayer);
+		Game_Controller_Script.Tut_Mode = false;
+		Assert.True(Game.StartWorld(1));
+		Host.Pause(true);
+		Assert.False(InGame_Script.GamePaused);
+		Host.Pause(false);
+		Assert.True(InGame_Script.GamePaused);
+	}
 }
