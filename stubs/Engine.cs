@@ -82,7 +82,7 @@ namespace UnityEngine
         // ---- message methods, called by name ----
         internal sealed class Msgs
         {
-            internal MethodInfo Start, Update, FixedUpdate, LateUpdate, OnGUI, OnCollisionEnter, OnCollisionStay, OnLevelWasLoaded, OnLevelWasLoadedInt, OnApplicationPause;
+            internal MethodInfo Start, Update, FixedUpdate, LateUpdate, OnGUI, OnCollisionEnter, OnCollisionStay, OnLevelWasLoaded, OnApplicationPause;
         }
         static readonly Dictionary<Type, Msgs> msgCache = new Dictionary<Type, Msgs>();
 
@@ -94,7 +94,7 @@ namespace UnityEngine
                 Start = Method(type, "Start"), Update = Method(type, "Update"), FixedUpdate = Method(type, "FixedUpdate"),
                 LateUpdate = Method(type, "LateUpdate"), OnGUI = Method(type, "OnGUI"),
                 OnCollisionEnter = Method(type, "OnCollisionEnter", typeof(Collision)), OnCollisionStay = Method(type, "OnCollisionStay", typeof(Collision)),
-                OnLevelWasLoaded = Method(type, "OnLevelWasLoaded"), OnLevelWasLoadedInt = Method(type, "OnLevelWasLoaded", typeof(int)),
+                OnLevelWasLoaded = Method(type, "OnLevelWasLoaded"),
                 OnApplicationPause = Method(type, "OnApplicationPause", typeof(bool)),
             };
             msgCache[type] = m;
@@ -331,7 +331,6 @@ namespace UnityEngine
             Application.level = index; Application.levelName = level.name;
             try { level.build?.Invoke(); } catch (Exception ex) { Report(ex, "level " + index + " builder"); }
             Send(m => m.OnLevelWasLoaded, false, false);
-            Send(m => m.OnLevelWasLoadedInt, false, false, index);
         }
 
         internal static void Reset()
