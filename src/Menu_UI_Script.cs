@@ -652,6 +652,7 @@ public class Menu_UI_Script : MonoBehaviour
         // must also run after the device-specific tweaks above, so those become the base.
         setInitialButtonPos();
         SetScreenResolution();
+        updateCount();
     }
 
     public virtual void updateCount()
@@ -860,6 +861,7 @@ public class Menu_UI_Script : MonoBehaviour
         }
 
         HeartTimer();
+        if (Game_Controller_Script.PaidGame) setShopFreeTags();
 
         // MenuStatus drives the transition: 0 = idle, 1 = request (set by a tap), 2 = shrink the
         // current menu, 3 = wait for the camera, which calls CamMoveFinished, 4 = grow the next

@@ -86,6 +86,53 @@ public class ShopTests
 		Assert.Empty(Host.Errors);
 	}
 
+	// The main menu's shop badge counts the items the orbs held can buy, from its first frame on.
+	[Fact]
+	public void The_shop_badge_counts_the_affordable_items_on_each_arrival()
+	{
+		File.Delete(Prefs);
+		Host.Quiet = true;
+		Game.Boot(Prefs, RuntimePlatform.WindowsPlayer);
+		Host.Frame();
+		Game_Controller_Script.Current_Currency = 600;   // 3 upgrades, 1 one-use item, 1 helmet, 2 heart packs
+		GameObject.Find("Controller").GetComponent<Game_Controller_Script>().SaveData();
+		Assert.True(Game.RunUntil(() => Application.loadedLevel == Levels.Menu, 10));
+		Host.Frame();
+		Assert.Contains("MainMenu/MM_Shop/Shop_Counter_Text_3: \"07\"", Game.Show());
+
+		Assert.True(Game.ClickObject("MM_Shop"));
+		Assert.True(Game.RunUntil(() => MenuShown(2), 10));
+		Click("SM_Page_1/Item_2");
+		Game.Boot(Prefs, RuntimePlatform.WindowsPlayer);
+		Assert.True(Game.RunUntil(() => Application.loadedLevel == Levels.Menu, 10));
+		Host.Frame();
+		Assert.Contains("MainMenu/MM_Shop/Shop_Counter_Text_3: \"03\"", Game.Show());
+	}
+
+	// Only the paid build gives the Silver armor, once, with a popup that OK closes.
+	[Fact]
+	public void The_paid_build_gives_the_silver_armor_once()
+	{
+		File.Delete(Prefs);
+		Boot();
+		Host.Run(1);
+		Assert.Null(GameObject.Find("PaidGamePopup_Menu(Clone)"));
+		Game_Controller_Script.PaidGame = true;
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("PaidGamePopup_Menu(Clone)"));
+		Click("OK_Button");
+		Host.Frame();
+		Assert.Null(GameObject.Find("PaidGamePopup_Menu(Clone)"));
+
+		Boot();
+		Assert.True(Game_Controller_Script.armorBonusGiven);
+		Assert.True(Game_Controller_Script.costumes_buy_list[4] && Game_Controller_Script.costumes_buy_list[7] && Game_Controller_Script.costumes_buy_list[10]);
+		Game_Controller_Script.PaidGame = true;
+		Host.Run(1);
+		Assert.Null(GameObject.Find("PaidGamePopup_Menu(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
 	// In a level: the shop brings its own camera; a real-money item goes to the store, which does not
 	// take a payment; back hands the level its cameras again.
 	[Fact]
