@@ -244,7 +244,7 @@ public static class Levels
 	// The inspector fields every overlay menu script has.
 	static void Overlay(GameObject m)
 	{
-		foreach (var c in new Component[] { m.GetComponent<Stats_Menu_Script>(), m.GetComponent<Hearts_Menu_Script>(), m.GetComponent<PGP_Menu_Script>(), m.GetComponent<ReviewMenu_Script>(), m.GetComponent<ConfirmationMenu_Script>(), m.GetComponent<Shop_Script>() })
+		foreach (var c in new Component[] { m.GetComponent<Stats_Menu_Script>(), m.GetComponent<Hearts_Menu_Script>(), m.GetComponent<PGP_Menu_Script>(), m.GetComponent<ReviewMenu_Script>(), m.GetComponent<ShopPromoMenu_Script>(), m.GetComponent<ConfirmationMenu_Script>(), m.GetComponent<Shop_Script>() })
 		{
 			if (c == null) continue;
 			var t = c.GetType();
@@ -279,12 +279,20 @@ public static class Levels
 		var hud = HudPose();
 		ig.Stats_Menu = StatsMenuPrefab(hud);
 		ig.Hearts_Menu = HeartsMenuPrefab(hud);
+		// The results menu's overlays, put into its camera group at local z -52 and scale 13
+		// (InGame_Script.DisplayShopPromoMenu, DisplayReviewMenu), where a panel unit is about 87
+		// pixels: their buttons on one row above the menu's own.
 		ig.ShopPromo_Menu = Host.Prefab("ShopPromo_Menu");
-		ig.Review_Menu = PopupPrefab("Review_Menu", hud, "Rate");
+		Host.Attach<ShopPromoMenu_Script>(ig.ShopPromo_Menu);
+		Overlay(ig.ShopPromo_Menu);
+		Local(ig.ShopPromo_Menu, "SPM_Shop_Button", -1.5f, -0.5f, 0.12f, 0.08f);
+		Local(ig.ShopPromo_Menu, "SPM_Close_Button", 1.5f, -0.5f, 0.12f, 0.08f);
+		ig.Review_Menu = Host.Prefab("Review_Menu");
 		Host.Attach<ReviewMenu_Script>(ig.Review_Menu);
 		Overlay(ig.Review_Menu);
-		Local(ig.Review_Menu, "Later", 0, -1.8f, 0.08f, 0.05f);
-		Local(ig.Review_Menu, "Never", 0, -2.4f, 0.08f, 0.05f);
+		Local(ig.Review_Menu, "Rate", -2, -0.8f, 0.08f, 0.05f);
+		Local(ig.Review_Menu, "Later", 0, -0.8f, 0.08f, 0.05f);
+		Local(ig.Review_Menu, "Never", 2, -0.8f, 0.08f, 0.05f);
 		ig.Confirmation_Menu = PopupPrefab("Confirmation_Menu", hud, "SM_Message_Yes_Button");
 		Host.Attach<ConfirmationMenu_Script>(ig.Confirmation_Menu);
 		Overlay(ig.Confirmation_Menu);

@@ -1065,7 +1065,8 @@ public class InGame_Script : MonoBehaviour
 						DM_Elements_T.localPosition =
 						new Vector3(0, DM_Elements_T.localPosition.y, DM_Elements_T.localPosition.z);
 						StartTime = Time.time;
-						// The shop promotion is shown on the third game and on every 13th game.
+						// The shop promotion is shown on the third game and on every 13th game; the
+						// review prompt, until it is rated or refused, on every 5th game without it.
 						if (Game_Controller_Script.Total_Games == 3)
 						{
 							self.DisplayShopPromoMenu();
@@ -1075,6 +1076,10 @@ public class InGame_Script : MonoBehaviour
 							if (Game_Controller_Script.Total_Games % 13 == 0)
 							{
 								self.DisplayShopPromoMenu();
+							}
+							else if (Game_Controller_Script.ReviewOpen && Game_Controller_Script.Total_Games % 5 == 0)
+							{
+								self.DisplayReviewMenu();
 							}
 						}
 						DeathStatus = 3;
@@ -2641,6 +2646,19 @@ public class InGame_Script : MonoBehaviour
 		SPM.transform.localEulerAngles =
 		new Vector3(0, 0, 0);
 		SPM.transform.localScale =
+		new Vector3(13f, 13f, 9f);
+	}
+
+	private void DisplayReviewMenu()
+	{
+		RM_Flag = true;
+		Review_Menu_H = (GameObject)UnityEngine.Object.Instantiate(Review_Menu);
+		Review_Menu_H.transform.parent = DM_Cam_Group_T;
+		Review_Menu_H.transform.localPosition =
+		new Vector3(0, 0, (-52));
+		Review_Menu_H.transform.localEulerAngles =
+		new Vector3(0, 0, 0);
+		Review_Menu_H.transform.localScale =
 		new Vector3(13f, 13f, 9f);
 	}
 

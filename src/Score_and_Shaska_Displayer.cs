@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// On "Ball". While a run plays it keeps Current_Visual_Mileage on the ball's distance, shows the
 /// score and the dreams on the HUD and the mileage notice of endless runs. The pause and results
-/// menus get the same numbers through SetPM_Numbers and SetDM_Numbers.
+/// menus get the same numbers through SetPM_Numbers and SetDM_Numbers; once it opens, the results
+/// menu shows the level's saved score (Update_DM_Numbers).
 /// </summary>
 [System.Serializable]
 public class Score_and_Shaska_Displayer : MonoBehaviour 
@@ -82,8 +83,7 @@ public virtual void Update ()
  }
 }
 
-// Counted as Ach_Script counts the level score, mileage plus 10 per dream, with the checkpoint
-// bonus added.
+// The running score: mileage plus 10 per dream, with the checkpoint bonus added.
 private int GetScore ()
 {
  return Current_Visual_Mileage+Powerups_Main_Script.Currency_Units*10+Bonus_Score+Splash_Bonus;
@@ -113,11 +113,13 @@ public virtual void SetDM_Numbers ()
  DM_Multiplier_TM.text=""+(Game_Controller_Script.NumObjectiveCompleted+1);
 }
 
-// Called once as the results menu opens, after any trophy stage has added its rewards: the
-// numbers are written again as they stand then. The menu passes 0, which selects nothing here.
+// Called once as the results menu opens, after Ach_Script.LevelFinished has computed the level
+// score: the numbers are written again as they stand then, the score as it is saved (mileage plus
+// 10 per dream collected, times the multiplier). The menu passes 0, which selects nothing here.
 public virtual void Update_DM_Numbers (int Index)
 {
  SetDM_Numbers();
+ DM_Score_TM.text=""+InGame_Script.Level_Score;
 }
 
 }

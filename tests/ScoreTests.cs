@@ -85,8 +85,10 @@ public class ScoreTests
 		RunUntil(() => Mileage > 330);
 		Energy_Main_Script.CurrentEnergy = 0;
 		Assert.True(Game.RunUntil(() => Game_Controller_Script.GameOver, 20));
-		score = HudScore; mileage = Mileage; coins = Coins;
-		Assert.True(Game.RunUntil(() => Game.Show().Contains(DM + "DM_Score_Group/DM_Score_Text: \"" + score + "\""), 10));
+		// The results show the saved score, as a first run's highest score: no checkpoint bonus in it.
+		mileage = Mileage; coins = Coins;
+		Assert.Equal(mileage + 10 * coins, Game_Controller_Script.Highest_Score);
+		Assert.True(Game.RunUntil(() => Game.Show().Contains(DM + "DM_Score_Group/DM_Score_Text: \"" + (mileage + 10 * coins) + "\""), 10));
 		Assert.Equal("" + mileage, Text(DM + "DM_Mileage_Group/DM_Mileage_Text"));
 		Assert.Equal("" + coins, Text(DM + "DM_Currency_Group/DM_Currency_Text"));
 		Assert.Equal("" + (Game_Controller_Script.NumObjectiveCompleted + 1), Text(DM + "DM_Multiplier_Group/DM_Multiplier_Text"));

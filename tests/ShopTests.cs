@@ -161,7 +161,7 @@ public class ShopTests
 		Assert.Empty(Host.Errors);
 	}
 
-	static void ClickThrough(Camera cam, string name)
+	internal static void ClickThrough(Camera cam, string name)
 	{
 		var p = cam.WorldToScreenPoint(Game.FindActive(name).transform.position);
 		Game.Click(p.x, p.y);
