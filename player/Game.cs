@@ -82,6 +82,21 @@ public static class Game
 		Host.Frame();
 	}
 
+	// Presses at (x1, y1), moves to (x2, y2) in frame steps over the given seconds with the button
+	// held, and releases there: the lists scroll by a press that moves.
+	public static void Drag(float x1, float y1, float x2, float y2, float seconds)
+	{
+		int n = Math.Max(1, (int)Math.Round(seconds / Host.FrameStep));
+		for (int i = 0; i <= n; i++)
+		{
+			Mouse = new Vector3(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n, 0);
+			Host.SetMouse(Mouse.x, Mouse.y, true);
+			Host.Frame();
+		}
+		Host.SetMouse(x2, y2, false);
+		Host.Frame();
+	}
+
 	// Moves the pointer without pressing (the menus sway with it; with mouse controls it steers).
 	public static void Point(float x, float y)
 	{
@@ -95,15 +110,14 @@ public static class Game
 
 	// ---------------------------------------------------------------- what is on the screen
 	// The texts a player would read: active TextMeshes whose renderer is on and whose position is on
-	// the screen of an enabled camera, and active GUITexts; as "path: text".
+	// the screen of the camera that draws them, if it is enabled, and active GUITexts; as "path: text".
 	public static List<string> Show()
 	{
 		var lines = new List<string>();
-		var cams = Cameras();
 		foreach (var go in Host.SceneObjects())
 			foreach (var c in Components(go))
 			{
-				if (c is TextMesh tm && tm.text != "" && Visible(go, cams))
+				if (c is TextMesh tm && tm.text != "" && Visible(go))
 					lines.Add(PathOf(go) + ": " + Quote(tm.text));
 				else if (c is GUIText gt && gt.enabled && gt.text != "")
 					lines.Add(PathOf(go) + " (GUIText): " + Quote(gt.text));
@@ -159,24 +173,12 @@ public static class Game
 
 	static string Quote(string s) { return "\"" + s.Replace("\n", "\\n") + "\""; }
 
-	static List<Camera> Cameras()
+	static bool Visible(GameObject go)
 	{
-		var list = new List<Camera>();
-		foreach (var go in Host.SceneObjects())
-			foreach (var c in Components(go))
-				if (c is Camera cam && cam.enabled) list.Add(cam);
-		return list;
-	}
-
-	static bool Visible(GameObject go, List<Camera> cams)
-	{
-		if (!go.renderer.enabled) return false;
-		foreach (var cam in cams)
-		{
-			var p = cam.WorldToScreenPoint(go.transform.position);
-			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return true;
-		}
-		return false;
+		var cam = CameraFor(go);
+		if (!go.renderer.enabled || cam == null || !cam.enabled) return false;
+		var p = cam.WorldToScreenPoint(go.transform.position);
+		return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	static Camera CameraFor(GameObject go)

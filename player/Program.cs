@@ -4,6 +4,7 @@
 //   wait SECONDS        run the game for that long
 //   click X Y           press the mouse at screen point X, Y (y from the bottom) for a frame, release
 //   hold KEY SECONDS    hold X (jump), Z (boost), o (pause) or mouse for that long
+//   drag X1 Y1 X2 Y2 SECONDS  press at X1 Y1, move to X2 Y2 over that time with the button held, release
 //   point X Y           move the pointer without pressing (with mouse controls it steers)
 //   tilt VALUE          device tilt (steers on the touch platforms)
 //   suspend             the application goes to the background and comes back (OnApplicationPause)
@@ -41,6 +42,7 @@ public static class Program
 					case "wait": Host.Run(F(w[1])); break;
 					case "click": Game.Click(F(w[1]), F(w[2])); break;
 					case "hold": Game.Hold(w[1], F(w[2])); break;
+					case "drag": Game.Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
 					case "point": Game.Point(F(w[1]), F(w[2])); break;
 					case "tilt": Game.Tilt(F(w[1])); break;
 					case "suspend": Host.Pause(true); Host.Pause(false); break;

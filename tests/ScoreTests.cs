@@ -83,6 +83,7 @@ public class ScoreTests
 		Assert.True(Game.ClickObject("PM_Resume"));
 		Assert.True(Game.RunUntil(() => !InGame_Script.GamePaused, 5));
 		RunUntil(() => Mileage > 330);
+		Assert.DoesNotContain(Game.Show(), t => t.StartsWith(PM));   // parked off the HUD camera's view
 		Energy_Main_Script.CurrentEnergy = 0;
 		Assert.True(Game.RunUntil(() => Game_Controller_Script.GameOver, 20));
 		// The results show the saved score, as a first run's highest score: no checkpoint bonus in it.

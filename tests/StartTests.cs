@@ -49,6 +49,19 @@ public class StartTests
 	}
 
 	[Fact]
+	public void Drags_scroll_the_objectives_list_to_its_last_rows_and_no_further()
+	{
+		Boot(RuntimePlatform.WindowsPlayer);
+		Assert.True(Game.RunUntil(() => Application.loadedLevel == Levels.Menu && Menu_UI_Script.MenuStatus == 0 && Menu_UI_Script.ClickingEnabled, 10));
+		Assert.True(Game.ClickObject("MM_Objectives"));
+		Host.Run(2);
+		for (int i = 0; i < 8; i++) Game.Drag(480, 120, 480, 440, 0.3f);
+		Host.Run(4);
+		Assert.Equal(24, GameObject.Find("MM_OM_Obj_Group").transform.localPosition.y, 1);   // the list's end
+		Assert.Contains(Game.Show(), s => s.EndsWith("S_Objective_34/Heading: \"The God of night\""));
+	}
+
+	[Fact]
 	public void On_a_web_player_the_page_calls_Kongregate_back_and_elsewhere_its_object_goes()
 	{
 		Boot(RuntimePlatform.WindowsWebPlayer);
