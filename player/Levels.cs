@@ -256,7 +256,8 @@ public static class Levels
 	// ---------------------------------------------------------------- levels 2 to 4: the worlds
 	public static void BuildWorld(int world)
 	{
-		var patch = StraightPatch();
+		var patch = StraightPatch(false);
+		var pits = StraightPatch(true);
 
 		// The ball: InGame_Script first (it sets the run's mode), then the path (CheckPoints_Main_Script
 		// before PatchesRandomizer, which sets the patch's points; both before Controller_Script, which
@@ -303,11 +304,11 @@ public static class Levels
 		ig.HUD_DreamMaker_Group_H = Host.Prefab("HUD_DreamMaker_Group");
 		Host.Attach<DreamMaker_Notif_Script>(ig.HUD_DreamMaker_Group_H);
 
-		// One straight patch for every slot.
+		// The straight patch starts every run; the lists hold it and the pit patch.
 		pr.Normal_Starting_Patch = pr.Medium_Starting_Patch = pr.Hard_Starting_Patch = patch;
-		pr.Normal_Patches_GOs = new[] { patch };
-		pr.Medium_Patches_GOs = new[] { patch };
-		pr.Hard_Patches_GOs = new[] { patch };
+		pr.Normal_Patches_GOs = new[] { patch, pits };
+		pr.Medium_Patches_GOs = new[] { patch, pits };
+		pr.Hard_Patches_GOs = new[] { patch, pits };
 
 		eg.Disc_PF = DiscPrefab();
 		eg.Gate_PF = GatePrefab();
@@ -374,23 +375,45 @@ public static class Levels
 		tut.Tut_NiceWork_Group_H = Host.Prefab("Tut_NiceWork_Group");
 	}
 
-	// One plain straight patch, 3000 long along x: the path (a "CheckPoints" group whose children are
-	// the checkpoints, parameterized as the editor would), the ground under it on layer 9 (the road
-	// layer the ball's line casts look for, mask 512), and the groups InGame_Script.SetChildGroups
-	// looks for (no pits in it).
-	static GameObject StraightPatch()
+	// A straight patch, 3000 long along x: the path (a "CheckPoints" group whose children are the
+	// checkpoints, parameterized as the editor would), the ground under it on layer 9 (the road layer
+	// the ball's line casts look for, mask 512), and the groups InGame_Script.SetChildGroups looks for.
+	// The pit patch ("PITS" in its name, as PatchesRandomizer.RemovePitsPatches knows it) has a gap in
+	// the ground at x 1450 to 1550, which a jump clears: a ball that rolls in finds no road under it
+	// (Controller_Script), one that jumps short meets the pit collider (Pit_Script) below the road.
+	// The cover, on the road layer and named as Controller_Script knows it, fills the gap while god
+	// mode holds the Pit_Covers group at z 0.
+	static GameObject StraightPatch(bool pit)
 	{
-		var patch = Host.Prefab("Patch_Straight");
+		var patch = Host.Prefab(pit ? "Patch_PITS" : "Patch_Straight");
 		var cps = Child(patch, "CheckPoints");
 		for (int i = 0; i <= 30; i++) Child(cps, "CP_" + i).transform.localPosition = new Vector3(i * 100, 0, 0);
 		Host.Attach<PathLineDrawer_Script>(cps).Parameterize();
-		var ground = Child(patch, "Ground");
-		ground.transform.localPosition = new Vector3(1500, -5, 0);
-		Box(ground, new Vector3(3000, 10, 80), Vector3.zero);
-		Host.SetLayer(ground, 9);
 		Child(patch, "Obstacles");
 		Child(patch, "Pit_Covers");
+		Road(Child(patch, "Ground"), 0, pit ? 1450 : 3000);
+		if (pit)
+		{
+			Road(Child(patch, "Ground_2"), 1550, 3000);
+			var pc = Child(patch, "Obstacles/Pit_Collider");
+			Host.Attach<Pit_Script>(pc);
+			// The pit's hollow: from below the ball's box on the cover (down to y -2.4) to far below where
+			// a fall ends, so a falling ball stays in it until a revive lifts it out, without a second
+			// pit fall on the way up. Its point (InGame_Script.PC_Positions) is at the road: the generator
+			// places nothing within 250 of it, and a pit fall stops the ball there.
+			pc.transform.localPosition = new Vector3(1500, -5, 0);
+			Box(pc, new Vector3(100, 1000, 80), new Vector3(0, -500, 0));
+			Road(Child(patch, "Pit_Covers/PitCovers"), 1450, 1550);
+		}
 		return patch;
+	}
+
+	// A piece of road on layer 9 along x from `from` to `to`, its top at y 0, 80 wide.
+	static void Road(GameObject go, float from, float to)
+	{
+		go.transform.localPosition = new Vector3((from + to) / 2, -5, 0);
+		Box(go, new Vector3(to - from, 10, 80), Vector3.zero);
+		Host.SetLayer(go, 9);
 	}
 
 	// The pooled obstacles: each parks and switches itself off in its Start, and is placed by
@@ -411,7 +434,11 @@ public static class Levels
 		Child(group, "Gate_Center");
 		var col = Child(group, "Gate_Collider");
 		Host.Attach<Gate_Script>(col).Gate_Break_GO = Debris("Gate_Break", "Disc_Group");
-		Box(col, new Vector3(3, 20, 20), new Vector3(0, 10, 0));
+		// The root is 27 above the road (Elements_Generator_Script.UpDistances), so the box hangs from
+		// it to the road. 60 wide: Gate_Script slides the group in z from 50 to 17.5 (or from -50),
+		// about 70% of the way by the time the ball comes, so it then closes the road's middle and
+		// its own side, and the ball dodges to the other (it reaches z ±20).
+		Box(col, new Vector3(3, 27, 60), new Vector3(0, -13.5f, 0));
 		return root;
 	}
 
@@ -423,7 +450,9 @@ public static class Levels
 		var col = Child(group, "Boulder_Collider");
 		if (rolling) Host.Attach<Boulder_Rolling_Script>(col).Boulder_Rolling_Break_GO = Debris("Boulder_Rolling_Break", "Boulder_Group");
 		else Host.Attach<Boulder_Script>(col).Boulder_Arrow_Head_Break_GO = Debris("Boulder_Break", "Boulder_Arrow_Head_Group");
-		Box(col, new Vector3(12, 12, 12), Vector3.zero);
+		// Boulder_Script and Boulder_Rolling_Script hold the group 12 and 24 above the road
+		// (GetYPoint), so the box sits that far below it, on the road.
+		Box(col, new Vector3(12, 12, 12), new Vector3(0, rolling ? -18 : -6, 0));
 		return root;
 	}
 

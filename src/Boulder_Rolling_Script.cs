@@ -294,7 +294,7 @@ public class Boulder_Rolling_Script : MonoBehaviour
         SM_Script_H.PlayDestroy();
         Rolling_Sound_AS.Stop();
 
-        Camera_Follow_Script_H.Set_Cam_Shake_Impulse_Value(2);
+        Camera_Follow_Script_H.Set_Cam_Shake_Impulse_Value(4);
 
         var Temp_Boulder_Break_GO = (GameObject)Instantiate(Boulder_Rolling_Break_GO, T_Parent.parent.position, T_Parent.parent.rotation);
         
