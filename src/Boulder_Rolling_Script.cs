@@ -96,14 +96,12 @@ public class Boulder_Rolling_Script : MonoBehaviour
 	{
         if (InGame_Script.GamePaused == true)
         {
-            // Pausing stops the rolling loop; it is only restarted by the landing step, not on
-            // unpause.
+            // Pausing stops the rolling loop; the rolling state starts it again on unpause.
             Rolling_Sound_AS.Stop();
             return;
         }
-        // Powerup clearance takes priority over every state, including boulders already behind the
-        // ball (negative distance is always below the radius).
-        if (T_Parent.position.x - Ball_T.position.x < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2) 
+        // Powerup clearance takes priority over every state, for boulders still ahead of the ball.
+        if (T_Parent.position.x - Ball_T.position.x > 0 && T_Parent.position.x - Ball_T.position.x < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2) 
         {
             Destroy_Boulder_Rolling(2);
             Boulder_State = 4;
@@ -149,7 +147,8 @@ public class Boulder_Rolling_Script : MonoBehaviour
         }
         else if (Boulder_State == 2)
         {
-            
+            if (InGame_Script.SoundEnabled && !Rolling_Sound_AS.isPlaying)
+                Rolling_Sound_AS.Play();
             Current_Forward_Speed += Forward_Accel * Time.fixedDeltaTime;
             Current_Forward_Speed = Mathf.Clamp(Current_Forward_Speed, 0, Max_Forward_Speed);
             Vector3 Temp_LocalPos = T_Parent.localPosition;
@@ -196,6 +195,7 @@ public class Boulder_Rolling_Script : MonoBehaviour
             if (WallHit())
             {
                 Boulder_State = 3;
+                Rolling_Sound_AS.Stop();
             }
             // 30 units past the ball the boulder stops moving and waits in state 3; state 4 has no
             // branch and is inert.

@@ -88,7 +88,7 @@ public class Boulder_Script : MonoBehaviour
     if(InGame_Script.GamePaused == true)
       return;
 
-    if (T_Parent.position.x - Ball_T.position.x < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2) 
+    if (T_Parent.position.x - Ball_T.position.x > 0 && T_Parent.position.x - Ball_T.position.x < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2) 
     {
       Destroy_Boulder(2);
       Boulder_State = 4;

@@ -103,6 +103,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 		}
 		else
 		{
+			Cam_Curr_YPos = Ball_Mesh_T.position.y;
 			// Heading is -angle + 90; e.g. an angle of 30 gives a yaw of 60, eased at rate 4 per
 			// second.
 			CurrentCamDir = Mathf.Lerp(CurrentCamDir, ((-Controller_Script.CurrentAngle) + 90f), Time.deltaTime * 4f);

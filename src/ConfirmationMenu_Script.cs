@@ -78,7 +78,7 @@ public class ConfirmationMenu_Script : MonoBehaviour
         if (GUI.Button(new Rect(V3_ScreenPoint.x - V2_ButtonSize.x * 0.5f, V3_ScreenPoint.y - V2_ButtonSize.y * 0.5f, V2_ButtonSize.x, V2_ButtonSize.y), Transparent_Tex, ButtonsGUIStyle))
 {
             play_tap_sound();
-            InGame_Script_H.CM_Flag = false;
+            if (InGame_Script_H) InGame_Script_H.CM_Flag = false;
             Destroy(gameObject);
         }
         V2_ButtonSize = WhatSize(RM_Buttons_T[1]) * 1.0f;

@@ -570,7 +570,7 @@ public class Controller_Script : MonoBehaviour
 						{
 							// With two fingers, either finger on the left boosts. The first finger
 							// only jumps again after it has been released (MouseJumpReleased).
-							if ( (Input.GetTouch(0).position.x < Screen.width / 2f) || ((Input.GetTouch(1).position.x < Screen.width / 2f) && Input.GetTouch(0).phase == TouchPhase.Ended) )
+							if ( ((Input.GetTouch(0).position.x < Screen.width / 2f) && Input.GetTouch(0).phase == TouchPhase.Ended) || ((Input.GetTouch(1).position.x < Screen.width / 2f) && Input.GetTouch(0).phase == TouchPhase.Ended) )
 							boost_count ++;
 							
 							if ((Input.GetTouch(0).position.x < Screen.width / 2f) || (Input.GetTouch(1).position.x < Screen.width / 2f))
@@ -2012,7 +2012,7 @@ public class Controller_Script : MonoBehaviour
 	
 	public virtual void checkpoint ()
 	{
-		play_coins = true;
+		play_coins = false;
 		
 		Fireworks_PS.enableEmission = true;
 		Fireworks_PS.Play();

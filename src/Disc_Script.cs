@@ -57,7 +57,7 @@ public class Disc_Script : MonoBehaviour {
 	
 		// Smash when within the power-up radius ahead; this check runs every frame, before the
 		// rise states.
-		if((ParentTransform.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 1)
+		if((ParentTransform.position.x - Ball_T.position.x) > 0 && (ParentTransform.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 1)
 		{
 			DestroyDisc(2);
 		}

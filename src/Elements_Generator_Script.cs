@@ -227,7 +227,7 @@ public class Elements_Generator_Script : MonoBehaviour
 			InstantiateByNumber(elementNumber,CheckPoints_Main_Script.CurrentPercent + i*0.015f,horisontalShift);
 			
 			//IS Collector even border to display an orb
-			if(IsThereObstaclesWithOrbs==true && (i%4==0))
+			if(IsThereObstaclesWithOrbs==true && (i%4==0) && Freqs[CollectorCubeKey]>0)
 			{
 				//Get random position for Col cube
 				//It doesnt matter it this process in done during Rnadom Cnt or in it's own FOR
@@ -696,7 +696,7 @@ public class Elements_Generator_Script : MonoBehaviour
 		
 		//BaseProbs controll
 		
-		int[] BaseProbs = Freqs;
+		int[] BaseProbs = (int[])Freqs.Clone();
 		
 		//No Destroyer, Magnetism or God orb too soon after the last one
 		
@@ -709,7 +709,7 @@ public class Elements_Generator_Script : MonoBehaviour
 		}
 		
 		//SomeOrb is expected
-		if(Controller_Script.Current_Mileage-LastOrbMadeDistance > OrbMaxDistance )
+		if(Controller_Script.Current_Mileage-LastOrbMadeDistance > OrbMaxDistance && SomeOrbActivated==false)
 		{
 			int randElem = GetSomeRandomOrb();
 			

@@ -314,7 +314,7 @@ private void SetCharge()
     else if(Charge_State==2)
     {
      Charge_CurrentTime+=Time.fixedDeltaTime*2.0F;
-     Val=Mathf.Lerp(2.0f/Prev_Distance_Btw,15*Prev_Distance_Btw,Charge_CurrentTime);
+     Val=Mathf.Lerp(2.0f/Prev_Distance_Btw,15.0f/Prev_Distance_Btw,Charge_CurrentTime);
      Charge_Glow_LF.brightness=Val;
      if(Charge_CurrentTime>=1.0f)
      {

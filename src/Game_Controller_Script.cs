@@ -1089,13 +1089,13 @@ public class Game_Controller_Script : MonoBehaviour {
 			AchT = Ach_Script.AchUnlockArray_A.Length;
 			
 			string[] Stats_A = contents_A.Split("|"[0]);
-			for(countOfAch = countOfAch+0; countOfAch < AchT; ++countOfAch) if(Stats_A[countOfAch] == "True") Ach_Script.AchUnlockArray_A[countOfAch] = true; else if(Stats_A[countOfAch] == "False")  Ach_Script.AchUnlockArray_A[countOfAch] = false;
+			for(countOfAch = countOfAch+0; countOfAch < AchT && countOfAch < Stats_A.Length; ++countOfAch) if(Stats_A[countOfAch] == "True") Ach_Script.AchUnlockArray_A[countOfAch] = true; else if(Stats_A[countOfAch] == "False")  Ach_Script.AchUnlockArray_A[countOfAch] = false;
 
 			countOfAch=0*Ach_Script.AchUnlockArray_M.Length;
 			AchT = Ach_Script.AchUnlockArray_M.Length;
 			
 			Stats_A = contents_M.Split("|"[0]);
-			for(countOfAch = countOfAch+0; countOfAch < AchT; ++countOfAch) if(Stats_A[countOfAch] == "True") Ach_Script.AchUnlockArray_M[countOfAch] = true; else if(Stats_A[countOfAch] == "False")  Ach_Script.AchUnlockArray_M[countOfAch] = false;
+			for(countOfAch = countOfAch+0; countOfAch < AchT && countOfAch < Stats_A.Length; ++countOfAch) if(Stats_A[countOfAch] == "True") Ach_Script.AchUnlockArray_M[countOfAch] = true; else if(Stats_A[countOfAch] == "False")  Ach_Script.AchUnlockArray_M[countOfAch] = false;
 
 			if(PlayerPrefs.HasKey("Achievements_Stats")) {
 				Stats_A = Decrypt(PlayerPrefs.GetString("Achievements_Stats")).Split("|"[0]);

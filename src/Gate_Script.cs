@@ -87,7 +87,7 @@ public class Gate_Script : MonoBehaviour {
 		}
 	
 		// Gates are smashed only at Destroy_What 3 or higher, while discs go at 1 and walls at 2.
-		if((T_Parent.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 3)
+		if((T_Parent.position.x - Ball_T.position.x) > 0 && (T_Parent.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 3)
 		{
 			DestroyGate(2);
 		}

@@ -79,7 +79,7 @@ public class H_Wall_Script : MonoBehaviour {
 			return;
 		}
 	
-		if((transform.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2)
+		if((transform.position.x - Ball_T.position.x) > 0 && (transform.position.x - Ball_T.position.x) < Powerups_Main_Script.Destroy_Radius && Powerups_Main_Script.Destroy_What >= 2)
 		{
 			Destroy_H_Wall(2);
 		}

@@ -956,7 +956,7 @@ public class InGame_Script : MonoBehaviour
 			}
 			
 		}
-		if (Story_Mode)
+		if (Story_Mode && PauseStatus != 3)
 		{
 			HeartTimer();
 		}
@@ -1298,6 +1298,7 @@ public class InGame_Script : MonoBehaviour
 				// once per scene.
 				UnityEngine.Object.Destroy(objective.gameObject);
 				
+				StartTime = Time.time;
 				TrophyStatus = 2;
 			}
 			else
@@ -1330,7 +1331,7 @@ public class InGame_Script : MonoBehaviour
 					{
 						DM_Buttons_T[15].localPosition =
 						new Vector3(Mathf.Lerp(DM_Buttons_T[15].localPosition.x, 0, Time.deltaTime * 6/MenuSpeedFactor), DM_Buttons_T[15].localPosition.y, DM_Buttons_T[15].localPosition.z);
-						if (DM_Buttons_T[15].localPosition.x > -2)
+						if (DM_Buttons_T[15].localPosition.x < 2)
 						{
 							DM_Buttons_T[15].localPosition =
 							new Vector3(0, DM_Buttons_T[15].localPosition.y, DM_Buttons_T[15].localPosition.z);

@@ -146,7 +146,7 @@ if(Game_Controller_Script.MusicEnabled)
 		{
 			ChangeBGMusic_Flag = false;
 			BG_Musics[playing].volume = playing_level;
-			if(playing.Equals("mainmenu")) BG_Musics[playing].Stop(); else BG_Musics[playing].Pause(); 
+			if(playing == mainmenu) BG_Musics[playing].Stop(); else BG_Musics[playing].Pause(); 
 			BG_Musics[play].volume = play_level;
 			MusicChange_Speed = (int)one_and_half;
 		}

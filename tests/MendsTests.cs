@@ -1,5 +1,6 @@
-// The five slips mended in the first commit's code: the story start prompt, the hearts countdown,
-// the destroyed-object types, a story mission's starting difficulty and the lifetime destroy totals.
+// The slips mended in the first commit's code: the story start prompt, the hearts countdown, the
+// destroyed-object types, a story mission's starting difficulty, the lifetime destroy totals and
+// the load of a save with fewer achievements.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -98,5 +99,22 @@ public class MendsTests
 		DestroyObstacle(1);
 		Achievements.LevelFinished();
 		Assert.Equal(3, Ach_Script.AchElementsDestroyerTotalsArray[0]);
+	}
+
+	[Fact]
+	public void A_save_with_fewer_achievements_than_the_game_loads_with_the_rest_of_the_progress()
+	{
+		BootToMenu(true);
+		// As an earlier version saved them, before achievements were added.
+		Ach_Script.AchUnlockArray_A = new bool[12];
+		Ach_Script.AchUnlockArray_M = new bool[20];
+		Ach_Script.AchUnlockArray_M[3] = true;
+		Game_Controller_Script.CurrentOrbLevels[1] = 2;
+		Controller.SaveData();
+
+		BootToMenu(false);
+		Assert.Empty(Host.Errors);
+		Assert.True(Ach_Script.AchUnlockArray_M[3]);
+		Assert.Equal(2, Game_Controller_Script.CurrentOrbLevels[1]);
 	}
 }

@@ -54,14 +54,15 @@ public class ScoreTests
 		Assert.Equal(Mileage + 10 * Coins, HudScore);
 		Assert.Equal("" + Coins, Text(HUD + "HUD_Currency_Group/HUD_Currency_Text"));
 
-		// Past it: the checkpoint bonus (40 a second while the splash drains energy at 70, so at
-		// most 57) is added once, not once per frame of the splash.
-		RunUntil(() => Mileage > 330);
-		Assert.InRange(HudScore - Mileage - 10 * Coins, 1, 57);
-
 		// At 500 the mileage notice is on the screen.
 		RunUntil(() => Mileage > 505);
 		Assert.Contains(HUD + "HUD_Mileage_Notif_Group/HUD_Mileage_Notif_Text: \"500m\"", Game.Show());
+
+		// The first checkpoint ends the start boost; past the second (at 500), the checkpoint bonus
+		// (40 a second while the splash drains energy at 70, so at most 57) is added once, not once
+		// per frame of the splash.
+		RunUntil(() => Mileage > 580);
+		Assert.InRange(HudScore - Mileage - 10 * Coins, 1, 57);
 	}
 
 	[Fact]
