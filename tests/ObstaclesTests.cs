@@ -109,4 +109,29 @@ public class ObstaclesTests
 		GameObject.Find("Controller").GetComponent<Ach_Script>().LevelFinished();
 		Assert.Equal(new[] { 0, 0, 0, 0, 1 }, Ach_Script.AchElementsDestroyerTotalsArray);
 	}
+
+	[Fact]
+	public void Boulders_stay_off_the_road_while_the_difficulty_holds_them_back_even_beside_coins()
+	{
+		var prefs = Path.Combine(Path.GetTempPath(), "obstacles-tests.prefs");
+		File.Delete(prefs);
+		Host.Quiet = true;
+		Game.Boot(prefs, RuntimePlatform.WindowsPlayer);
+		Game_Controller_Script.Tut_Mode = false;
+		Assert.True(Game.StartWorld(1));
+		// Each 3000 long patch raises the difficulty by 7: boulders come from 15 (the fourth patch,
+		// from x 9000) and rolling boulders from 50 (the ninth, from x 24000); before that the
+		// generator places discs and coin lines, some with an obstacle beside the coins. God orbs
+		// carry the ball over the pit patch.
+		var early = new System.Collections.Generic.List<string>();
+		Assert.True(Game.RunUntil(() =>
+		{
+			if (!InGame_Script.GodMode) Powerups.PU_Collected((int)PU_Type_Enum.God);
+			foreach (Transform t in GameObject.Find("PF_Handles_Group").transform)
+				if (Host.IsActive(t.gameObject) && (t.name == "Boulder_Rolling_PF(Clone)" || (t.name == "Boulder_PF(Clone)" && Ball.position.x < 9000)))
+					early.Add(t.name + " at " + t.position);
+			return Ball.position.x > 24000;
+		}, 150));
+		Assert.Empty(early);
+	}
 }
