@@ -12,7 +12,7 @@ public class ObstaclesTests
 	static Powerups_Main_Script Powerups => GameObject.Find("Ball").GetComponent<Powerups_Main_Script>();
 	static AudioSource BreakSound => GameObject.Find("Obstacles_Break_Sound").GetComponent<AudioSource>();
 
-	static void StartRun()
+	static void StartRun(bool clearRoad = true)
 	{
 		var prefs = Path.Combine(Path.GetTempPath(), "obstacles-tests.prefs");
 		File.Delete(prefs);
@@ -20,6 +20,7 @@ public class ObstaclesTests
 		Game.Boot(prefs, RuntimePlatform.WindowsPlayer);
 		Game_Controller_Script.Tut_Mode = false;
 		Assert.True(Game.StartWorld(1));
+		if (!clearRoad) return;
 		Missions_Script.Clear_Road = true;
 		// Past the first checkpoint: the start boost and the checkpoint splash are over.
 		Assert.True(Game.RunUntil(() => !Controller_Script.start_boost && !Controller_Script.play_coins, 20));
@@ -113,12 +114,7 @@ public class ObstaclesTests
 	[Fact]
 	public void Boulders_stay_off_the_road_while_the_difficulty_holds_them_back_even_beside_coins()
 	{
-		var prefs = Path.Combine(Path.GetTempPath(), "obstacles-tests.prefs");
-		File.Delete(prefs);
-		Host.Quiet = true;
-		Game.Boot(prefs, RuntimePlatform.WindowsPlayer);
-		Game_Controller_Script.Tut_Mode = false;
-		Assert.True(Game.StartWorld(1));
+		StartRun(false);
 		// Each 3000 long patch raises the difficulty by 7: boulders come from 15 (the fourth patch,
 		// from x 9000) and rolling boulders from 50 (the ninth, from x 24000); before that the
 		// generator places discs and coin lines, some with an obstacle beside the coins. God orbs

@@ -44,6 +44,7 @@ public class ScoreTests
 	public void Hud_score_and_mileage_follow_the_distance_and_the_coins()
 	{
 		StartRun();
+		Missions_Script.Clear_Road = true;   // no obstacle cuts the run short of the second checkpoint
 		// Before the first checkpoint (at 250) the score is the mileage plus 10 per coin.
 		RunUntil(() => Mileage > 100);
 		Assert.Equal((int)Controller_Script.Current_Mileage, Mileage);
