@@ -280,10 +280,9 @@ public class Controller_Script : MonoBehaviour
 		{
 			for (i = 0; i < head_start_B.Length; i++)
 			{
-				float some_val_f = (float)10000;
-				Vector3 some_val_v = head_start_B[i].localPosition;
-				some_val_v.y = some_val_f;
-				head_start_B[i].localPosition = some_val_v;
+				Vector3 position = head_start_B[i].localPosition;
+				position.y = 10000f;
+				head_start_B[i].localPosition = position;
 			}
 			
 			left_Button_T.renderer.enabled = false;
@@ -316,10 +315,9 @@ public class Controller_Script : MonoBehaviour
 		
 		if (BoostUnavailable == true)
 		{
-			float some_val_f = (float)10000;
-			Vector3 some_val_v = HUD_Boost_T.localPosition;
-			some_val_v.y = some_val_f;
-			HUD_Boost_T.localPosition = some_val_v;
+			Vector3 position = HUD_Boost_T.localPosition;
+			position.y = 10000f;
+			HUD_Boost_T.localPosition = position;
 		}
 		
 		if (InGame_Script.LoadedFromMenu)
@@ -373,10 +371,9 @@ public class Controller_Script : MonoBehaviour
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/EndlessLifebar_bg").renderer.enabled = false;
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_middlegroup/healthbar_middle").renderer.enabled = false;
 			
-			float some_val_f = (float)1000;
-			Vector3 some_val_v = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition;
-			some_val_v.y = some_val_f;
-			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition = some_val_v;
+			Vector3 position = GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition;
+			position.y = 1000f;
+			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar/healthbar_headmaingroup").transform.localPosition = position;
 			
 			GameObject.Destroy(CP_Anim_T.gameObject);
 		}
@@ -386,20 +383,18 @@ public class Controller_Script : MonoBehaviour
 			GameObject.Destroy(Story_Healthbars.gameObject);
 			
 			HUD_Crystal = GameObject.Find("HUD_Main_Group/HUD_Group/HUD_Crystal").transform;
-			int some_val_f = 1000;
-			Vector3 some_val_v = HUD_Crystal.localPosition;
-			some_val_v.y = some_val_f;
-			HUD_Crystal.localPosition = some_val_v;
+			Vector3 position = HUD_Crystal.localPosition;
+			position.y = 1000;
+			HUD_Crystal.localPosition = position;
 		}
 		
 		blastPlane = Mesh_T.Find("boostblast").transform;
 		blastPlane.renderer.enabled = false;
 		
 		
-		int some_val_f_0 = 1000;
-		Vector3 some_val_v_0 = Nito_Secondlife_Visual_T.localPosition;
-		some_val_v_0.y = some_val_f_0;
-		Nito_Secondlife_Visual_T.localPosition = some_val_v_0;
+		Vector3 visualPosition = Nito_Secondlife_Visual_T.localPosition;
+		visualPosition.y = 1000;
+		Nito_Secondlife_Visual_T.localPosition = visualPosition;
 		
 		Second_Wind_Anim = HUD_SecondWind_T.Find("Second_Wind").GetComponent("Animation") as Animation;
 		
@@ -708,10 +703,9 @@ public class Controller_Script : MonoBehaviour
 		
 		HBRT_Rot = Mathf.Lerp(HBRT_Rot, Wanted_HBRT_Rot, Time.fixedDeltaTime * 2);
 		
-			float f_val = HBRT_Rot;
-			Vector3 vect_val = HUD_Boost_Rotor_T.localEulerAngles;
-			vect_val.z = f_val;
-			HUD_Boost_Rotor_T.localEulerAngles = vect_val;
+			Vector3 angles = HUD_Boost_Rotor_T.localEulerAngles;
+			angles.z = HBRT_Rot;
+			HUD_Boost_Rotor_T.localEulerAngles = angles;
 
 		
 		SetForwardSpeed();
@@ -728,10 +722,9 @@ public class Controller_Script : MonoBehaviour
 				{
 					CurrentForwardSpeed = 0;
 					
-					int some_val_i = 1000;
-					Vector3 some_val_v = Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition;
-					some_val_v.y = some_val_i;
-					Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition = some_val_v;
+					Vector3 position = Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition;
+					position.y = 1000;
+					Rot_T.FindChild("Ball_Mesh/Murphy_01").transform.localPosition = position;
 					
 					return;
 				}
@@ -876,10 +869,9 @@ public class Controller_Script : MonoBehaviour
 		
 		BlobShadowPlane_T.up = hitInfo.normal;
 		
-		float f_val = Rot_T.localEulerAngles.y;
-		Vector3 some_val = BlobShadowPlane_T.localEulerAngles;
-		some_val.y = f_val;
-		BlobShadowPlane_T.localEulerAngles = some_val;
+		Vector3 angles = BlobShadowPlane_T.localEulerAngles;
+		angles.y = Rot_T.localEulerAngles.y;
+		BlobShadowPlane_T.localEulerAngles = angles;
 		
 		BFC_T.position = Ball_T.position;
 		BFC_T.localEulerAngles = BlobShadowPlane_T.localEulerAngles;
@@ -888,16 +880,14 @@ public class Controller_Script : MonoBehaviour
 		
 		// The near collider grows with speed, to forward speed + 7 long. Its centre is moved to
 		// half that length, so the box reaches ahead of the ball instead of around it.
-		float some_val_0 = CurrentForwardSpeed + 7;
-			Vector3 vect_val_0 = BNC_C.size;
-			vect_val_0.x = some_val_0;
-			BNC_C.size = vect_val_0;
+		Vector3 size = BNC_C.size;
+		size.x = CurrentForwardSpeed + 7;
+		BNC_C.size = size;
 
 		
-		float some_val_1 = BNC_C.size.x / 2f;
-			Vector3 vect_val_1 = BNC_C.center;
-			vect_val_1.x = some_val_1;
-			BNC_C.center = vect_val_1;
+		Vector3 center = BNC_C.center;
+		center.x = BNC_C.size.x / 2f;
+		BNC_C.center = center;
 
 	}
 
@@ -915,10 +905,9 @@ public class Controller_Script : MonoBehaviour
 		Missions_Script.CM_Mileage = Current_Mileage;
 		CurrentAngle = CheckPoints_Main_Script_H.CurrentAngle;
 		
-		float some_val_y_0 = -CurrentAngle;
-			Vector3 vect_val_y_0 = Rot_T.localEulerAngles;
-			vect_val_y_0.y = some_val_y_0;
-			Rot_T.localEulerAngles = vect_val_y_0;
+		Vector3 angles = Rot_T.localEulerAngles;
+		angles.y = -CurrentAngle;
+		Rot_T.localEulerAngles = angles;
 
 		CurrentDirection = CheckPoints_Main_Script_H.CurrentDir;
 		
@@ -965,34 +954,30 @@ public class Controller_Script : MonoBehaviour
 		if (InAir == false)
 		{
 			// Keeps the ball 0.6 units above the contact point while grounded.
-			float some_val = ContactPointY + (float)0.6;
-				Vector3 vect_val = Ball_T.position;
-				vect_val.y = some_val;
-				Ball_T.position = vect_val;
+			Vector3 position = Ball_T.position;
+			position.y = ContactPointY + 0.6f;
+			Ball_T.position = position;
 
 		}
 		else
 		{
 			SetCurrentHeight();
 			
-			float some_val = CurrentHeight;
-				Vector3 vect_val = Ball_T.position;
-				vect_val.y = some_val;
-				Ball_T.position = vect_val;
+			Vector3 position = Ball_T.position;
+			position.y = CurrentHeight;
+			Ball_T.position = position;
 
 		}
 		
-		float some_val_x = Desired_Horinzontal_Pos.x;
-			Vector3 vect_val_x = Ball_T.position;
-			vect_val_x.x = some_val_x;
-			Ball_T.position = vect_val_x;
+		Vector3 positionX = Ball_T.position;
+		positionX.x = Desired_Horinzontal_Pos.x;
+		Ball_T.position = positionX;
 
 
 		
-		float some_val_z = Desired_Horinzontal_Pos.z;
-			Vector3 vect_val_z = Ball_T.position;
-			vect_val_z.z = some_val_z;
-			Ball_T.position = vect_val_z;
+		Vector3 positionZ = Ball_T.position;
+		positionZ.z = Desired_Horinzontal_Pos.z;
+		Ball_T.position = positionZ;
 
 
 		
@@ -1058,16 +1043,14 @@ public class Controller_Script : MonoBehaviour
 			Camera_Follow_Script.Death_Cam_Status = 2;
 			moveTime = Time.time;
 
-			int some_val_f_11 = -200;
-				Vector3 some_val_v_11 = HUD_Group_T.localPosition;
-				some_val_v_11.z = some_val_f_11;
-				HUD_Group_T.localPosition = some_val_v_11;
+			Vector3 hudPosition = HUD_Group_T.localPosition;
+			hudPosition.z = -200;
+			HUD_Group_T.localPosition = hudPosition;
 
 			
-			int some_val_f_1 = 205;
-				Vector3 some_val_v_1 = HUD_HealthBar.localPosition;
-				some_val_v_1.z = some_val_f_1;
-				HUD_HealthBar.localPosition = some_val_v_1;
+			Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+			healthBarPosition.z = 205;
+			HUD_HealthBar.localPosition = healthBarPosition;
 
 		
 			Character_A.Play("death");
@@ -1089,16 +1072,14 @@ public class Controller_Script : MonoBehaviour
 			Character_A["death"].speed = (float)1;
 			Character_A.Play("death");
 			
-			int some_val_f_0 = -200;
-				Vector3 some_val_v_0 = HUD_Group_T.localPosition;
-				some_val_v_0.z = some_val_f_0;
-				HUD_Group_T.localPosition = some_val_v_0;
+			Vector3 hudPosition = HUD_Group_T.localPosition;
+			hudPosition.z = -200;
+			HUD_Group_T.localPosition = hudPosition;
 
 			
-			int some_val_f_1 = 205;
-				Vector3 some_val_v_1 = HUD_HealthBar.localPosition;
-				some_val_v_1.z = some_val_f_1;
-				HUD_HealthBar.localPosition = some_val_v_1;
+			Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+			healthBarPosition.z = 205;
+			HUD_HealthBar.localPosition = healthBarPosition;
 
 		}
 
@@ -1132,10 +1113,9 @@ public class Controller_Script : MonoBehaviour
 				
 				onceOnDeath = false;
 				
-				int some_val_0 = 300;
-					Vector3 vect_val_0 = Mesh_T.Find("Death_laser").localPosition;
-					vect_val_0.y = some_val_0;
-					Mesh_T.Find("Death_laser").localPosition = vect_val_0;
+				Vector3 laserPosition = Mesh_T.Find("Death_laser").localPosition;
+				laserPosition.y = 300;
+				Mesh_T.Find("Death_laser").localPosition = laserPosition;
 
 				
 				ball_armor.animation.Rewind("fall");
@@ -1151,10 +1131,9 @@ public class Controller_Script : MonoBehaviour
 					Camera_Follow_Script.Death_Cam_Status = 2;
 					moveTime = Time.time;
 					
-					int some_val_f_0 = 5;
-						Vector3 some_val_v_0 = HUD_HealthBar.localPosition;
-						some_val_v_0.z = some_val_f_0;
-						HUD_HealthBar.localPosition = some_val_v_0;
+					Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+					healthBarPosition.z = 5;
+					HUD_HealthBar.localPosition = healthBarPosition;
 
 					print("set hud to 0");
 				}
@@ -1177,22 +1156,19 @@ public class Controller_Script : MonoBehaviour
 			{
 				Mesh_T.Find("Death_laser/Death_laser_child").renderer.enabled = true;
 				
-				int some_val_0_0 = -1;
-					Vector3 vect_val_0 = ball_armor.localPosition;
-					vect_val_0.y = some_val_0_0;
-					ball_armor.localPosition = vect_val_0;
+				Vector3 armorPosition = ball_armor.localPosition;
+				armorPosition.y = -1;
+				ball_armor.localPosition = armorPosition;
 
 				
-				int some_val_1 = 1000;
-					Vector3 vect_val_1 = Mesh_T.Find("Murphy_01").transform.localPosition;
-					vect_val_1.y = some_val_1;
-					Mesh_T.Find("Murphy_01").transform.localPosition = vect_val_1;
+				Vector3 murphyPosition = Mesh_T.Find("Murphy_01").transform.localPosition;
+				murphyPosition.y = 1000;
+				Mesh_T.Find("Murphy_01").transform.localPosition = murphyPosition;
 
 				
-				int some_val_1_0 = 1000;
-					Vector3 vect_val_1_0 = Mesh_T.Find("wings_anim").transform.localPosition;
-					vect_val_1_0.y = some_val_1_0;
-					Mesh_T.Find("wings_anim").transform.localPosition = vect_val_1_0;
+				Vector3 wingsPosition = Mesh_T.Find("wings_anim").transform.localPosition;
+				wingsPosition.y = 1000;
+				Mesh_T.Find("wings_anim").transform.localPosition = wingsPosition;
 
 				
 				GlideFlag = false;
@@ -1200,22 +1176,19 @@ public class Controller_Script : MonoBehaviour
 			}
 			else if (onceOnStop == false && Time.time - timeAfterStop < 3)
 			{
-				float some_val_0 = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.y, (float)10, Time.fixedDeltaTime * speed);
-					Vector3 vect_val_0 = Mesh_T.Find("Death_laser").localScale;
-					vect_val_0.y = some_val_0;
-					Mesh_T.Find("Death_laser").localScale = vect_val_0;
+				Vector3 scaleY = Mesh_T.Find("Death_laser").localScale;
+				scaleY.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.y, 10f, Time.fixedDeltaTime * speed);
+				Mesh_T.Find("Death_laser").localScale = scaleY;
 
 				
-				float some_val_1 = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.x, (float)10, Time.fixedDeltaTime * speed);
-					Vector3 vect_val_1 = Mesh_T.Find("Death_laser").localScale;
-					vect_val_1.x = some_val_1;
-					Mesh_T.Find("Death_laser").localScale = vect_val_1;
+				Vector3 scaleX = Mesh_T.Find("Death_laser").localScale;
+				scaleX.x = Mathf.Lerp(Mesh_T.Find("Death_laser").localScale.x, 10f, Time.fixedDeltaTime * speed);
+				Mesh_T.Find("Death_laser").localScale = scaleX;
 
 				
-				float some_val_2 = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, (float)300, Time.fixedDeltaTime * speed * (Time.time - timeAfterStop) * 0.5f);
-					Vector3 vect_val_2 = Mesh_T.Find("Death_laser").localPosition;
-					vect_val_2.y = some_val_2;
-					Mesh_T.Find("Death_laser").localPosition = vect_val_2;
+				Vector3 position = Mesh_T.Find("Death_laser").localPosition;
+				position.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, 300f, Time.fixedDeltaTime * speed * (Time.time - timeAfterStop) * 0.5f);
+				Mesh_T.Find("Death_laser").localPosition = position;
 
 			}
 			return true;
@@ -1242,16 +1215,14 @@ public class Controller_Script : MonoBehaviour
 			// The same HUD offsets are used by the death sequence.
 			CurrentHeight -= 40f * Time.fixedDeltaTime;
 			
-			int some_val_f_0 = -200;
-				Vector3 some_val_v_0 = HUD_Group_T.localPosition;
-				some_val_v_0.z = some_val_f_0;
-				HUD_Group_T.localPosition = some_val_v_0;
+			Vector3 hudPosition = HUD_Group_T.localPosition;
+			hudPosition.z = -200;
+			HUD_Group_T.localPosition = hudPosition;
 
 			
-			int some_val_f_1 = 205;
-				Vector3 some_val_v_1 = HUD_HealthBar.localPosition;
-				some_val_v_1.z = some_val_f_1;
-				HUD_HealthBar.localPosition = some_val_v_1;
+			Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+			healthBarPosition.z = 205;
+			HUD_HealthBar.localPosition = healthBarPosition;
 
 		}
 		
@@ -1427,10 +1398,9 @@ public class Controller_Script : MonoBehaviour
 				
 				left_Button_T.renderer.enabled = false;
 				
-				int some_val = 0;
-					Vector3 vect_val = Nito_Secondlife_Visual_T.localPosition;
-					vect_val.y = some_val;
-					Nito_Secondlife_Visual_T.localPosition = vect_val;
+				Vector3 visualPosition = Nito_Secondlife_Visual_T.localPosition;
+				visualPosition.y = 0;
+				Nito_Secondlife_Visual_T.localPosition = visualPosition;
 
 				
 				SL_tick = Time.time;
@@ -1474,24 +1444,21 @@ public class Controller_Script : MonoBehaviour
 				
 					head_start_B[0].renderer.enabled = false;
 					
-					int some_val_0 = 1000;
-						Vector3 vect_val_0 = head_start_B[0].localPosition;
-						vect_val_0.x = some_val_0;
-						head_start_B[0].localPosition = vect_val_0;
+					Vector3 firstPosition = head_start_B[0].localPosition;
+					firstPosition.x = 1000;
+					head_start_B[0].localPosition = firstPosition;
 					
 					head_start_B[1].renderer.enabled = false;
 					
-					int some_val_1 = 1000;
-						Vector3 vect_val_1 = head_start_B[1].localPosition;
-						vect_val_1.x = some_val_1;
-						head_start_B[1].localPosition = vect_val_1;
+					Vector3 secondPosition = head_start_B[1].localPosition;
+					secondPosition.x = 1000;
+					head_start_B[1].localPosition = secondPosition;
 					
 					head_start_B[2].renderer.enabled = false;
 					
-					int some_val_2 = 1000;
-						Vector3 vect_val_2 = head_start_B[2].localPosition;
-						vect_val_2.x = some_val_2;
-						head_start_B[2].localPosition = vect_val_2;
+					Vector3 thirdPosition = head_start_B[2].localPosition;
+					thirdPosition.x = 1000;
+					head_start_B[2].localPosition = thirdPosition;
 					
 					
 					Game_Controller_Script.OTUI[i] = Game_Controller_Script.OTUI[i] - 1;
