@@ -1585,16 +1585,14 @@ public class Controller_Script : MonoBehaviour
 		
 		Input_Mat.mainTextureScale = new Vector2(sizeX, sizeY);
 			
-			float some_val = posX;
-				Vector2 vect_val = Input_Mat.mainTextureOffset;
-				vect_val.x = some_val;
-				Input_Mat.mainTextureOffset = vect_val;
+			Vector2 offsetX = Input_Mat.mainTextureOffset;
+			offsetX.x = posX;
+			Input_Mat.mainTextureOffset = offsetX;
 
 		
-			float some_val_0 = 1 - posY;
-				Vector2 vect_val_0 = Input_Mat.mainTextureOffset;
-				vect_val_0.y = some_val_0;
-				Input_Mat.mainTextureOffset = vect_val_0;
+			Vector2 offsetY = Input_Mat.mainTextureOffset;
+			offsetY.y = 1 - posY;
+			Input_Mat.mainTextureOffset = offsetY;
 
 	}
 	
@@ -1661,10 +1659,9 @@ public class Controller_Script : MonoBehaviour
 			
 			Camera_Follow_Script_H.WantedOrthoSize = (float)100;
 			
-			float some_val = 100f;
-				Vector3 vect_val_0 = HUD_Boost_Rotor_T.localPosition;
-				vect_val_0.y = some_val;
-				HUD_Boost_Rotor_T.localPosition = vect_val_0;
+			Vector3 position = HUD_Boost_Rotor_T.localPosition;
+			position.y = 100f;
+			HUD_Boost_Rotor_T.localPosition = position;
 
 			
 			Energy_Main_Script.CurrentEnergy = (float)100;
@@ -1779,10 +1776,9 @@ public class Controller_Script : MonoBehaviour
 					boost_jump_speed = 2;
 					boost_increment = 125;
 					
-					float some = 0;
-						Vector3 vect_val = HUD_Boost_Rotor_T.localPosition;
-						vect_val.y = some;
-						HUD_Boost_Rotor_T.localPosition = vect_val;
+					Vector3 position = HUD_Boost_Rotor_T.localPosition;
+					position.y = 0;
+					HUD_Boost_Rotor_T.localPosition = position;
 					
 					boost = true;
 					HBT.text = "1x";
@@ -1807,10 +1803,9 @@ public class Controller_Script : MonoBehaviour
 				boost_increment = 0;
 				HUD_Boost_Visual_R.enabled = false;
 				
-				float some = 100f;
-					Vector3 vect_val = HUD_Boost_Rotor_T.localPosition;
-					vect_val.y = some;
-					HUD_Boost_Rotor_T.localPosition = vect_val;
+				Vector3 position = HUD_Boost_Rotor_T.localPosition;
+				position.y = 100f;
+				HUD_Boost_Rotor_T.localPosition = position;
 
 				
 				Wanted_HBRT_Rot = 0;
@@ -1962,10 +1957,9 @@ public class Controller_Script : MonoBehaviour
 		
 		if (jump_frame > 15)
 		{
-			float some_val = jump_location;
-				Vector3 some_vect = jump_sprite_G.localPosition;
-				some_vect.z = some_val;
-				jump_sprite_G.localPosition = some_vect;
+			Vector3 position = jump_sprite_G.localPosition;
+			position.z = jump_location;
+			jump_sprite_G.localPosition = position;
 
 			
 			jump_frame = 1;
@@ -1986,10 +1980,9 @@ public class Controller_Script : MonoBehaviour
 		Fireworks_PS.playbackSpeed = 1.5f;
 		
 		// Passing a checkpoint moves the gate 3000 units ahead for the next one.
-		float some_val = CP_Anim_T.position.x + 3000;
-			Vector3 vect_val = CP_Anim_T.position;
-			vect_val.x = some_val;
-			CP_Anim_T.position = vect_val;
+		Vector3 gatePosition = CP_Anim_T.position;
+		gatePosition.x = CP_Anim_T.position.x + 3000;
+		CP_Anim_T.position = gatePosition;
 
 		
 		Gate_A.Play("idle");
@@ -2013,10 +2006,9 @@ public class Controller_Script : MonoBehaviour
 			{
 				head_start_B[i].renderer.enabled = false;
 				
-				int some_val_0 = 1000;
-					Vector3 vect_val_0 = head_start_B[i].localPosition;
-					vect_val_0.x = some_val_0;
-					head_start_B[i].localPosition = vect_val_0;
+				Vector3 position = head_start_B[i].localPosition;
+				position.x = 1000;
+				head_start_B[i].localPosition = position;
 			}
 		}
 	}
@@ -2043,16 +2035,14 @@ public class Controller_Script : MonoBehaviour
 				
 				Energy_Main_Script.CurrentEnergy = (float)100;
 				
-				int some_val_f = 0;
-					Vector3 some_val_v = HUD_Group_T.localPosition;
-					some_val_v.z = some_val_f;
-					HUD_Group_T.localPosition = some_val_v;
+				Vector3 hudPosition = HUD_Group_T.localPosition;
+				hudPosition.z = 0;
+				HUD_Group_T.localPosition = hudPosition;
 
 				
-				int some_val_f_1 = 5;
-					Vector3 some_val_v_1 = HUD_HealthBar.localPosition;
-					some_val_v_1.z = some_val_f_1;
-					HUD_HealthBar.localPosition = some_val_v_1;
+				Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+				healthBarPosition.z = 5;
+				HUD_HealthBar.localPosition = healthBarPosition;
 
 				
 				// A second wind that was spent or declined (status 1000) becomes available again
@@ -2074,10 +2064,9 @@ public class Controller_Script : MonoBehaviour
 		{
 			Energy_Main_Script.Lives = 1;
 			
-			int some_val = 1000;
-				Vector3 vect_val = Nito_Secondlife_Visual_T.localPosition;
-				vect_val.y = some_val;
-				Nito_Secondlife_Visual_T.localPosition = vect_val;
+			Vector3 position = Nito_Secondlife_Visual_T.localPosition;
+			position.y = 1000;
+			Nito_Secondlife_Visual_T.localPosition = position;
 
 			
 			SL_OTUI_Time = Time.time;
@@ -2086,10 +2075,9 @@ public class Controller_Script : MonoBehaviour
 		}
 		else
 		{
-			float some_f = Nito_Secondlife_Visual_T.localEulerAngles.y + Time.fixedDeltaTime * 180;
-				Vector3 some_v = Nito_Secondlife_Visual_T.localEulerAngles;
-				some_v.y = some_f;
-				Nito_Secondlife_Visual_T.localEulerAngles = some_v;
+			Vector3 angles = Nito_Secondlife_Visual_T.localEulerAngles;
+			angles.y = Nito_Secondlife_Visual_T.localEulerAngles.y + Time.fixedDeltaTime * 180;
+			Nito_Secondlife_Visual_T.localEulerAngles = angles;
 
 		}
 	}
@@ -2108,10 +2096,9 @@ public class Controller_Script : MonoBehaviour
 			{
 				head_start_B[i].renderer.enabled = false;
 				
-				int some_val = 1000;
-					Vector3 vect_val = head_start_B[i].localPosition;
-					vect_val.x = some_val;
-					head_start_B[i].localPosition = vect_val;
+				Vector3 position = head_start_B[i].localPosition;
+				position.x = 1000;
+				head_start_B[i].localPosition = position;
 			}
 		}
 	}
@@ -2168,22 +2155,19 @@ public class Controller_Script : MonoBehaviour
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * cof;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			
-			float some_val_0 = Mathf.Lerp((float)(15), (float)(3), Curr_Lerp_Val);
-				Vector3 vect_val_0 = Mesh_T.Find("Death_laser").localScale;
-				vect_val_0.y = some_val_0;
-				Mesh_T.Find("Death_laser").localScale = vect_val_0;
+			Vector3 scaleY = Mesh_T.Find("Death_laser").localScale;
+			scaleY.y = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
+			Mesh_T.Find("Death_laser").localScale = scaleY;
 
 		
-			float some_val_1 = Mesh_T.Find("Death_laser").localScale.y;
-				Vector3 vect_val_1 = Mesh_T.Find("Death_laser").localScale;
-				vect_val_1.x = some_val_1;
-				Mesh_T.Find("Death_laser").localScale = vect_val_1;
+			Vector3 scaleX = Mesh_T.Find("Death_laser").localScale;
+			scaleX.x = Mesh_T.Find("Death_laser").localScale.y;
+			Mesh_T.Find("Death_laser").localScale = scaleX;
 
 			
-			float some_val_2 = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, (float)4, Curr_Lerp_Val);
-				Vector3 vect_val_2 = Mesh_T.Find("Death_laser").localPosition;
-				vect_val_2.y = some_val_2;
-				Mesh_T.Find("Death_laser").localPosition = vect_val_2;
+			Vector3 position = Mesh_T.Find("Death_laser").localPosition;
+			position.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, 4f, Curr_Lerp_Val);
+			Mesh_T.Find("Death_laser").localPosition = position;
 
 			
 			
@@ -2213,30 +2197,26 @@ public class Controller_Script : MonoBehaviour
 				
 				Curr_Lerp_ISin_Val = 0;
 				
-				float some_val = -1f;
-					Vector3 vect_val = ball_armor.localPosition;
-					vect_val.y = some_val;
-					ball_armor.localPosition = vect_val;
+				Vector3 armorPosition = ball_armor.localPosition;
+				armorPosition.y = -1f;
+				ball_armor.localPosition = armorPosition;
 
 			}
 			else
 			{
 			
-				float some_val_2 = -1f;
-					Vector3 vect_val_2 = Mesh_T.Find("Murphy_01").transform.localPosition;
-					vect_val_2.y = some_val_2;
-					Mesh_T.Find("Murphy_01").transform.localPosition = vect_val_2;
+				Vector3 murphyPosition = Mesh_T.Find("Murphy_01").transform.localPosition;
+				murphyPosition.y = -1f;
+				Mesh_T.Find("Murphy_01").transform.localPosition = murphyPosition;
 
 			
-				int some_val_0 = 1000;
-					Vector3 vect_val_0 = ball_armor.localPosition;
-					vect_val_0.y = some_val_0;
-					ball_armor.localPosition = vect_val_0;
+				Vector3 armorPosition = ball_armor.localPosition;
+				armorPosition.y = 1000;
+				ball_armor.localPosition = armorPosition;
 				
-				float some_val_1 = 0.8f;
-					Vector3 vect_val_1 = Mesh_T.Find("wings_anim").transform.localPosition;
-					vect_val_1.y = some_val_1;
-					Mesh_T.Find("wings_anim").transform.localPosition = vect_val_1;
+				Vector3 wingsPosition = Mesh_T.Find("wings_anim").transform.localPosition;
+				wingsPosition.y = 0.8f;
+				Mesh_T.Find("wings_anim").transform.localPosition = wingsPosition;
 
 			
 				Character_A.CrossFade("run", (float)0.5);
@@ -2261,24 +2241,21 @@ public class Controller_Script : MonoBehaviour
 			onceOnDeath = true;
 			onceOnStop = true;
 			
-			int some_val_f_0 = 0;
-				Vector3 some_val_v_0 = HUD_Group_T.localPosition;
-				some_val_v_0.z = some_val_f_0;
-				HUD_Group_T.localPosition = some_val_v_0;
+			Vector3 hudPosition = HUD_Group_T.localPosition;
+			hudPosition.z = 0;
+			HUD_Group_T.localPosition = hudPosition;
 
 			
-			int some_val_f_1 = 5;
-				Vector3 some_val_v_1 = HUD_HealthBar.localPosition;
-				some_val_v_1.z = some_val_f_1;
-				HUD_HealthBar.localPosition = some_val_v_1;
+			Vector3 healthBarPosition = HUD_HealthBar.localPosition;
+			healthBarPosition.z = 5;
+			HUD_HealthBar.localPosition = healthBarPosition;
 
 			
 			ControlsDisabled = false;
 			
-			float some_val = 1000f;
-				Vector3 vect_val_1 = Nito_Secondlife_Visual_T.localPosition;
-				vect_val_1.y = some_val;
-				Nito_Secondlife_Visual_T.localPosition = vect_val_1;
+			Vector3 visualPosition = Nito_Secondlife_Visual_T.localPosition;
+			visualPosition.y = 1000f;
+			Nito_Secondlife_Visual_T.localPosition = visualPosition;
 
 			
 			
@@ -2305,10 +2282,9 @@ public class Controller_Script : MonoBehaviour
 			
 			InGame_Script.PitFallingStart = false;
 			
-			int some_val_2 = 1000;
-				Vector3 vect_val_2 = Mesh_T.Find("Murphy_01").transform.localPosition;
-				vect_val_2.y = some_val_2;
-				Mesh_T.Find("Murphy_01").transform.localPosition = vect_val_2;
+			Vector3 murphyPosition = Mesh_T.Find("Murphy_01").transform.localPosition;
+			murphyPosition.y = 1000;
+			Mesh_T.Find("Murphy_01").transform.localPosition = murphyPosition;
 
 		}
 		else if (SecondLife_Status == 6)
@@ -2323,10 +2299,9 @@ public class Controller_Script : MonoBehaviour
 			
 			// The ball rises from its pit height to y = 10, then god mode runs for 6 s while a
 			// spot with ground is searched.
-			float some_val_3 = Mathf.Lerp(nito_y, (float)10, Curr_Lerp_Val);
-				Vector3 vect_val_3 = transform.position;
-				vect_val_3.y = some_val_3;
-				transform.position = vect_val_3;
+			Vector3 position = transform.position;
+			position.y = Mathf.Lerp(nito_y, 10f, Curr_Lerp_Val);
+			transform.position = position;
 
 			
 			if (Curr_Lerp_ISin_Val > 1.54f)
@@ -2358,10 +2333,9 @@ public class Controller_Script : MonoBehaviour
 				Energy_Main_Script.CurrentEnergy = (float)100;
 			
 			
-				float some_val_3 = Mathf.Lerp(nito_y, ContactPointY, Curr_Lerp_Val);
-					Vector3 vect_val_3 = transform.position;
-					vect_val_3.y = some_val_3;
-					transform.position = vect_val_3;
+				Vector3 position = transform.position;
+				position.y = Mathf.Lerp(nito_y, ContactPointY, Curr_Lerp_Val);
+				transform.position = position;
 
 
 			
@@ -2373,10 +2347,9 @@ public class Controller_Script : MonoBehaviour
 					Mesh_T.Find("Death_laser/Death_laser_child").renderer.enabled = true;
 					Mesh_T.Find("Death_laser").localScale = new Vector3(15, 15, 0);
 					
-					int some_val = 300;
-						Vector3 vect_val = Mesh_T.Find("Death_laser").localPosition;
-						vect_val.y = some_val;
-						Mesh_T.Find("Death_laser").localPosition = vect_val;
+					Vector3 laserPosition = Mesh_T.Find("Death_laser").localPosition;
+					laserPosition.y = 300;
+					Mesh_T.Find("Death_laser").localPosition = laserPosition;
 
 					
 					// Landing from a pit revive clears the streak, the run bonus and the boost.
@@ -2411,54 +2384,47 @@ public class Controller_Script : MonoBehaviour
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * cof;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			
-			float some_val_0 = Mathf.Lerp((float)(15), (float)(3), Curr_Lerp_Val);
-				Vector3 vect_val_0 = Mesh_T.Find("Death_laser").localScale;
-				vect_val_0.y = some_val_0;
-				Mesh_T.Find("Death_laser").localScale = vect_val_0;
+			Vector3 scaleY = Mesh_T.Find("Death_laser").localScale;
+			scaleY.y = Mathf.Lerp(15f, 3f, Curr_Lerp_Val);
+			Mesh_T.Find("Death_laser").localScale = scaleY;
 
 		
-			float some_val_1 = Mesh_T.Find("Death_laser").localScale.y;
-				Vector3 vect_val_1 = Mesh_T.Find("Death_laser").localScale;
-				vect_val_1.x = some_val_1;
-				Mesh_T.Find("Death_laser").localScale = vect_val_1;
+			Vector3 scaleX = Mesh_T.Find("Death_laser").localScale;
+			scaleX.x = Mesh_T.Find("Death_laser").localScale.y;
+			Mesh_T.Find("Death_laser").localScale = scaleX;
 
 		
-			float some_val_2 = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, (float)4, Curr_Lerp_Val);
-				Vector3 vect_val_2 = Mesh_T.Find("Death_laser").localPosition;
-				vect_val_2.y = some_val_2;
-				Mesh_T.Find("Death_laser").localPosition = vect_val_2;
+			Vector3 position = Mesh_T.Find("Death_laser").localPosition;
+			position.y = Mathf.Lerp(Mesh_T.Find("Death_laser").localPosition.y, 4f, Curr_Lerp_Val);
+			Mesh_T.Find("Death_laser").localPosition = position;
 
 			
 			
 			
 			if (Curr_Lerp_ISin_Val > 1.54f)
 			{
-				float some_val_f = ContactPointY;
-					Vector3 some_val_v = transform.position;
-					some_val_v.y = some_val_f;
-					transform.position = some_val_v;
+				Vector3 ballPosition = transform.position;
+				ballPosition.y = ContactPointY;
+				transform.position = ballPosition;
 
 				
-				float some_val = -1f;
-					Vector3 vect_val = Mesh_T.Find("Murphy_01").transform.localPosition;
-					vect_val.y = some_val;
-					Mesh_T.Find("Murphy_01").transform.localPosition = vect_val;
+				Vector3 murphyPosition = Mesh_T.Find("Murphy_01").transform.localPosition;
+				murphyPosition.y = -1f;
+				Mesh_T.Find("Murphy_01").transform.localPosition = murphyPosition;
 
 				
-				int some_val_4 = 1000;
-					Vector3 vect_val_4 = ball_armor.localPosition;
-					vect_val_4.y = some_val_4;
-					ball_armor.localPosition = vect_val_4;
+				Vector3 armorPosition = ball_armor.localPosition;
+				armorPosition.y = 1000;
+				ball_armor.localPosition = armorPosition;
 
 				
 				Mesh_T.Find("Death_laser").localScale = new Vector3(5, 6, 0);
 				Mesh_T.Find("Death_laser/Death_laser_child").renderer.enabled = false;
 				
 				
-				int some_val_3 = 10;
-					Vector3 vect_val_3 = Mesh_T.Find("Death_laser").localPosition;
-					vect_val_3.y = some_val_3;
-					Mesh_T.Find("Death_laser").localPosition = vect_val_3;
+				Vector3 laserPosition = Mesh_T.Find("Death_laser").localPosition;
+				laserPosition.y = 10;
+				Mesh_T.Find("Death_laser").localPosition = laserPosition;
 
 				
 				SecondLife_Status = 9;
@@ -2518,28 +2484,24 @@ public class Controller_Script : MonoBehaviour
 	{
 		if (Second_Wind_Status == 1)
 		{
-			float some_val_x_0 = 0;
-				Vector3 vect_val = Second_Wind_Anim.transform.localPosition;
-				vect_val.x = some_val_x_0;
-				Second_Wind_Anim.transform.localPosition = vect_val;
+			Vector3 animPosition = Second_Wind_Anim.transform.localPosition;
+			animPosition.x = 0;
+			Second_Wind_Anim.transform.localPosition = animPosition;
 
 			
-			float some_val_0 = 0;
-				Vector3 vect_val_0 = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
-				vect_val_0.y = some_val_0;
-				HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = vect_val_0;
+			Vector3 groupPosition = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
+			groupPosition.y = 0;
+			HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = groupPosition;
 
 			
-			float some_val_1 = (float)1000;
-				Vector3 vect_val_1 = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
-				vect_val_1.y = some_val_1;
-				HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = vect_val_1;
+			Vector3 savedPosition = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
+			savedPosition.y = 1000f;
+			HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = savedPosition;
 
 			
-			float some_val_1_0 = (float)1;
-				Vector3 vect_val_1_0 = SW_Bar_Group_T.localScale;
-				vect_val_1_0.x = some_val_1_0;
-				SW_Bar_Group_T.localScale = vect_val_1_0;
+			Vector3 barScale = SW_Bar_Group_T.localScale;
+			barScale.x = 1f;
+			SW_Bar_Group_T.localScale = barScale;
 
 				
 			Second_Wind_Anim.Rewind("destroy");
@@ -2557,29 +2519,26 @@ public class Controller_Script : MonoBehaviour
 				{
 					(HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed          heart\n\nto the magic stone\nby clicking on it to revive Nito";
 					
-					float some_val_f_0 = (float)(4);
-						Vector3 vect_val_2 = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition;
-						vect_val_2.x = some_val_f_0;
-						HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition = vect_val_2;
+					Vector3 bannerPosition = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition;
+					bannerPosition.x = 4f;
+					HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition = bannerPosition;
 
 				}
 				else
 				{
 					(HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").GetComponent(typeof(TextMesh)) as TextMesh).text = "Feed          hearts\u0010\n\nto the magic stone\nby clicking on it to revive Nito";
 					
-					float some_val_f_0 = (float)(5.6);
-						Vector3 vect_val_2 = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition;
-						vect_val_2.x = some_val_f_0;
-						HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition = vect_val_2;
+					Vector3 bannerPosition = HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition;
+					bannerPosition.x = 5.6f;
+					HUD_SecondWind_T.Find("SW_GroupToDisappear/SW_Banner").localPosition = bannerPosition;
 
 				}
 				
 				Second_Wind_Showing = true;
 				
-				int some_v = 0;
-					Vector3 vect = HUD_SecondWind_T.localPosition;
-					vect.y = some_v;
-					HUD_SecondWind_T.localPosition = vect;
+				Vector3 position = HUD_SecondWind_T.localPosition;
+				position.y = 0;
+				HUD_SecondWind_T.localPosition = position;
 
 				
 				Second_Wind_Time = Time.time;
@@ -2592,20 +2551,18 @@ public class Controller_Script : MonoBehaviour
 		{
 			// The offer bar shrinks from full to empty over 4.5 s. When time runs out, the offer
 			// closes as if skipped.
-			float some_val = 1f - (Time.time - Second_Wind_Time) / Second_Wind_Bar_Total_Time;
-				Vector3 vect_val_0 = SW_Bar_Group_T.localScale;
-				vect_val_0.x = some_val;
-				SW_Bar_Group_T.localScale = vect_val_0;
+			Vector3 barScale = SW_Bar_Group_T.localScale;
+			barScale.x = 1f - (Time.time - Second_Wind_Time) / Second_Wind_Bar_Total_Time;
+			SW_Bar_Group_T.localScale = barScale;
 
 			
 			if (Time.time - Second_Wind_Time > Second_Wind_Bar_Total_Time)
 			{
 				Second_Wind_Showing = false;
 				
-				float some_val_f = -500f;
-					Vector3 some_val_v = HUD_SecondWind_T.localPosition;
-					some_val_v.y = some_val_f;
-					HUD_SecondWind_T.localPosition = some_val_v;
+				Vector3 position = HUD_SecondWind_T.localPosition;
+				position.y = -500f;
+				HUD_SecondWind_T.localPosition = position;
 
 				
 				Current_Hearts_Script.DestroyIt = true;
@@ -2629,16 +2586,14 @@ public class Controller_Script : MonoBehaviour
 			
 			Second_Wind_Time = Time.time;
 			
-			float some_val_0 = (float)1000;
-				Vector3 vect_val_0 = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
-				vect_val_0.y = some_val_0;
-				HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = vect_val_0;
+			Vector3 groupPosition = HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition;
+			groupPosition.y = 1000f;
+			HUD_SecondWind_T.Find("SW_GroupToDisappear").localPosition = groupPosition;
 
 			
-			float some_val = 0;
-				Vector3 vect_val = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
-				vect_val.y = some_val;
-				HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = vect_val;
+			Vector3 savedPosition = HUD_SecondWind_T.Find("SW_Saved_Group").localPosition;
+			savedPosition.y = 0;
+			HUD_SecondWind_T.Find("SW_Saved_Group").localPosition = savedPosition;
 
 			
 			Game_Controller_Script.HeartsUpdate = Game_Controller_Script.HeartsUpdate - Req_Heart_Price;
@@ -2671,10 +2626,9 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (Second_Wind_Anim.IsPlaying("afterdestroy"))
 			{
-				float some_val_f_0 = 1000f;
-					Vector3 some_val_v_0 = Second_Wind_Anim.transform.localPosition;
-					some_val_v_0.x = some_val_f_0;
-					Second_Wind_Anim.transform.localPosition = some_val_v_0;
+				Vector3 position = Second_Wind_Anim.transform.localPosition;
+				position.x = 1000f;
+				Second_Wind_Anim.transform.localPosition = position;
 
 				
 				Second_Wind_Time = Time.time;
@@ -2688,10 +2642,9 @@ public class Controller_Script : MonoBehaviour
 			{
 				Second_Wind_Showing = false;
 				
-				float some_val_f = -500f;
-					Vector3 some_val_v = HUD_SecondWind_T.localPosition;
-					some_val_v.y = some_val_f;
-					HUD_SecondWind_T.localPosition = some_val_v;
+				Vector3 position = HUD_SecondWind_T.localPosition;
+				position.y = -500f;
+				HUD_SecondWind_T.localPosition = position;
 
 				
 				Second_Wind_Status = 1000;
@@ -2701,10 +2654,9 @@ public class Controller_Script : MonoBehaviour
 		{
 			Second_Wind_Showing = false;
 			
-			float some_val = -500f;
-				Vector3 some_v = HUD_SecondWind_T.localPosition;
-				some_v.y = some_val;
-				HUD_SecondWind_T.localPosition = some_v;
+			Vector3 position = HUD_SecondWind_T.localPosition;
+			position.y = -500f;
+			HUD_SecondWind_T.localPosition = position;
 
 			
 			Current_Hearts_Script.DestroyIt = true;
