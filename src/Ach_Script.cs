@@ -143,7 +143,6 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		int num = 0;
 		Ach_List_name_S = new string[34]
 		{
 			"Iron Will", "High-Souled", "An Unstoppable Force", "A Night-Sky Full Of Dreams", "Night Of A Thousand Dreams", "Dream Runner", "Great Prospect", "Holy warrior", "The God of night", "God of Destruction",
@@ -240,7 +239,7 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Init()
 	{
-		int num = 0;
+		int i = 0;
 		ObjectivesCompletedInThisGame = new int[0];
 		Update_Game_Controller_Objectives_Variables();
 		AchElementsDestroyerArray = new int[10];
@@ -253,23 +252,21 @@ public class Ach_Script : MonoBehaviour
 		SecondLifeUsed = 0;
 		WingsUsed = 0;
 		SecondWindWon = 0;
-		for (num = 0; num < 5; num++)
+		for (i = 0; i < 5; i++)
 		{
 			// Odd slots of AchElementsDestroyerArray hold running totals and start from the
 			// lifetime totals. Even slots count only non-story destroys and start at zero.
-			AchElementsDestroyerArray[num * 2 + 1] = AchElementsDestroyerTotalsArray[num];
+			AchElementsDestroyerArray[i * 2 + 1] = AchElementsDestroyerTotalsArray[i];
 		}
 		// Copying the saved unlocks into the display flags keeps achievements that are already
 		// unlocked from being announced again during the run.
-		for (num = 0; num < AchUnlockArray_S.Length; num++)
+		for (i = 0; i < AchUnlockArray_S.Length; i++)
 		{
-			bool newValue = AchUnlockArray_S[num];
-			AchDisplayUnlockArray_S[num] = newValue;
+			AchDisplayUnlockArray_S[i] = AchUnlockArray_S[i];
 		}
-		for (num = 0; num < AchUnlockArray_A.Length; num++)
+		for (i = 0; i < AchUnlockArray_A.Length; i++)
 		{
-			bool newValue = AchUnlockArray_A[num];
-			AchDisplayUnlockArray_A[num] = newValue;
+			AchDisplayUnlockArray_A[i] = AchUnlockArray_A[i];
 		}
 		// Records the objective that was current at the start of the run.
 		CurrentObjectiveAtRuntime = Game_Controller_Script.Current_Objective;
@@ -414,20 +411,19 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void UnlockAch(int index, bool UpdateObjectiveCompletedOrNot)
 	{
-		bool flag = true;
-		int num = 0;
+		int achNumber = 0;
 		if (index < 100)
 		{
 			if (!AchUnlockArray_S[index])
 			{
 				// Callers pass false when NumObjectiveCompleted will be recounted later by
 				// Update_Game_Controller_Objectives_Variables.
-				if (UpdateObjectiveCompletedOrNot == flag)
+				if (UpdateObjectiveCompletedOrNot)
 				{
 					Game_Controller_Script.NumObjectiveCompleted++;
 				}
 				AchUnlockArray_S[index] = true;
-				num = index + 1;
+				achNumber = index + 1;
 				FlurryBinding.logEvent("Trophy_Endless " + (index + 1), false);
 			}
 		}
@@ -435,38 +431,38 @@ public class Ach_Script : MonoBehaviour
 		{
 			if (!AchUnlockArray_A[index - 100])
 			{
-				if (UpdateObjectiveCompletedOrNot == flag)
+				if (UpdateObjectiveCompletedOrNot)
 				{
 					Game_Controller_Script.NumObjectiveCompleted++;
 				}
 				AchUnlockArray_A[index - 100] = true;
-				num = index - 100 + 1;
+				achNumber = index - 100 + 1;
 				FlurryBinding.logEvent("Trophy_Lifetime " + (index - 99), false);
 			}
 		}
 		else if (!AchUnlockArray_M[index - 200])
 		{
-			if (UpdateObjectiveCompletedOrNot == flag)
+			if (UpdateObjectiveCompletedOrNot)
 			{
 				Game_Controller_Script.NumObjectiveCompleted++;
 			}
 			AchUnlockArray_M[index - 200] = true;
-			num = index - 200 + 1;
+			achNumber = index - 200 + 1;
 			FlurryBinding.logEvent("Mission " + (index - 199) + " done", false);
 		}
 		// The index is appended to the run's completion list and the data is saved on every call,
 		// even when the flag was already set. Callers check the flag first.
-		int num2 = 0;
+		int i = 0;
 		// The array grows by one element per unlock by copying the old array.
-		int[] array = new int[ObjectivesCompletedInThisGame.Length];
-		for (num2 = 0; num2 < ObjectivesCompletedInThisGame.Length; num2++)
+		int[] oldList = new int[ObjectivesCompletedInThisGame.Length];
+		for (i = 0; i < ObjectivesCompletedInThisGame.Length; i++)
 		{
-			array[num2] = ObjectivesCompletedInThisGame[num2];
+			oldList[i] = ObjectivesCompletedInThisGame[i];
 		}
-		ObjectivesCompletedInThisGame = new int[array.Length + 1];
-		for (num2 = 0; num2 < array.Length; num2++)
+		ObjectivesCompletedInThisGame = new int[oldList.Length + 1];
+		for (i = 0; i < oldList.Length; i++)
 		{
-			ObjectivesCompletedInThisGame[num2] = array[num2];
+			ObjectivesCompletedInThisGame[i] = oldList[i];
 		}
 		ObjectivesCompletedInThisGame[ObjectivesCompletedInThisGame.Length - 1] = index;
 		Game_Controller_Script_H.SaveData();
@@ -499,13 +495,13 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void SetCurrentObjectiveAtRuntime()
 	{
-		int num = 0;
+		int i = 0;
 		CurrentObjectiveAtRuntime = -1;
-		for (num = 0; num < AchDisplayUnlockArray_S.Length; num++)
+		for (i = 0; i < AchDisplayUnlockArray_S.Length; i++)
 		{
-			if (!AchDisplayUnlockArray_S[Seq_Arr_S[num]])
+			if (!AchDisplayUnlockArray_S[Seq_Arr_S[i]])
 			{
-				CurrentObjectiveAtRuntime = Seq_Arr_S[num];
+				CurrentObjectiveAtRuntime = Seq_Arr_S[i];
 				break;
 			}
 		}
@@ -513,11 +509,11 @@ public class Ach_Script : MonoBehaviour
 		{
 			return;
 		}
-		for (num = 0; num < AchDisplayUnlockArray_A.Length; num++)
+		for (i = 0; i < AchDisplayUnlockArray_A.Length; i++)
 		{
-			if (!AchDisplayUnlockArray_A[Seq_Arr_A[num]])
+			if (!AchDisplayUnlockArray_A[Seq_Arr_A[i]])
 			{
-				CurrentObjectiveAtRuntime = Seq_Arr_A[num] + 100;
+				CurrentObjectiveAtRuntime = Seq_Arr_A[i] + 100;
 				break;
 			}
 		}
@@ -529,38 +525,36 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void LevelFinished()
 	{
-		bool flag = true;
-		int num = 0;
-		num = 0;
-		while (num < 5)
+		int i = 0;
+		while (i < 5)
 		{
-			AchElementsDestroyerTotalsArray[num] = AchElementsDestroyerArray[num * 2 + 1];
-			num++;
+			AchElementsDestroyerTotalsArray[i] = AchElementsDestroyerArray[i * 2 + 1];
+			i++;
 		}
-		int num2 = ObjectivesCompletedInThisGame.Length;
+		int completedBefore = ObjectivesCompletedInThisGame.Length;
 		// This repeats because each unlock raises NumObjectiveCompleted, which multiplies the
 		// score, and a higher score can pass further score thresholds. It stops once a pass adds
 		// no new entries to ObjectivesCompletedInThisGame.
 		while (true)
 		{
-			num2 = ObjectivesCompletedInThisGame.Length;
-			for (num = 0; num < AchUnlockArray_S.Length; num++)
+			completedBefore = ObjectivesCompletedInThisGame.Length;
+			for (i = 0; i < AchUnlockArray_S.Length; i++)
 			{
-				if (AchDisplayUnlockArray_S[num] == flag && !AchUnlockArray_S[num])
+				if (AchDisplayUnlockArray_S[i] && !AchUnlockArray_S[i])
 				{
-					UnlockAch(num, false);
+					UnlockAch(i, false);
 				}
 			}
-			for (num = 0; num < AchUnlockArray_A.Length; num++)
+			for (i = 0; i < AchUnlockArray_A.Length; i++)
 			{
-				if (AchDisplayUnlockArray_A[num] == flag && !AchUnlockArray_A[num])
+				if (AchDisplayUnlockArray_A[i] && !AchUnlockArray_A[i])
 				{
-					UnlockAch(num + 100, false);
+					UnlockAch(i + 100, false);
 				}
 			}
 			// Mission index is (world - 1) * 13 + mission - 1. For example, world 2 mission 3
 			// gives 15, which is unlocked as 215.
-			if (Game_Controller_Script.Story_Mode == flag && !AchUnlockArray_M[(Missions_Script.Curr_World - 1) * 13 + Missions_Script.CurrentMission_CW - 1])
+			if (Game_Controller_Script.Story_Mode && !AchUnlockArray_M[(Missions_Script.Curr_World - 1) * 13 + Missions_Script.CurrentMission_CW - 1])
 			{
 				UnlockAch((Missions_Script.Curr_World - 1) * 13 + Missions_Script.CurrentMission_CW - 1 + 200, false);
 				DisplayAchUnlock((Missions_Script.Curr_World - 1) * 13 + Missions_Script.CurrentMission_CW - 1 + 200);
@@ -577,7 +571,7 @@ public class Ach_Script : MonoBehaviour
 				InGame_Script.Level_Score *= Game_Controller_Script.NumObjectiveCompleted + 1;
 				Game_Controller_Script_H.UpdateStats();
 			}
-			if (num2 >= ObjectivesCompletedInThisGame.Length)
+			if (completedBefore >= ObjectivesCompletedInThisGame.Length)
 			{
 				break;
 			}
@@ -597,55 +591,54 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Update_Game_Controller_Objectives_Variables()
 	{
-		bool flag = true;
-		int num = 0;
+		int i = 0;
 		Game_Controller_Script.Current_Objective = -1;
-		for (num = 0; num < AchUnlockArray_S.Length; num++)
+		for (i = 0; i < AchUnlockArray_S.Length; i++)
 		{
-			if (!AchUnlockArray_S[Seq_Arr_S[num]])
+			if (!AchUnlockArray_S[Seq_Arr_S[i]])
 			{
-				Game_Controller_Script.Current_Objective = Seq_Arr_S[num];
+				Game_Controller_Script.Current_Objective = Seq_Arr_S[i];
 				break;
 			}
 		}
 		if (Game_Controller_Script.Current_Objective == -1)
 		{
-			for (num = 0; num < AchUnlockArray_A.Length; num++)
+			for (i = 0; i < AchUnlockArray_A.Length; i++)
 			{
-				if (!AchUnlockArray_A[Seq_Arr_A[num]])
+				if (!AchUnlockArray_A[Seq_Arr_A[i]])
 				{
-					Game_Controller_Script.Current_Objective = Seq_Arr_A[num] + 100;
+					Game_Controller_Script.Current_Objective = Seq_Arr_A[i] + 100;
 					break;
 				}
 			}
 		}
 		Game_Controller_Script.Story_Current_Objective = -1;
-		for (num = 0; num < AchUnlockArray_M.Length; num++)
+		for (i = 0; i < AchUnlockArray_M.Length; i++)
 		{
-			if (!AchUnlockArray_M[num])
+			if (!AchUnlockArray_M[i])
 			{
-				Game_Controller_Script.Story_Current_Objective = num;
+				Game_Controller_Script.Story_Current_Objective = i;
 				break;
 			}
 		}
 		Game_Controller_Script.NumObjectiveCompleted = 0;
-		for (num = 0; num < AchUnlockArray_S.Length; num++)
+		for (i = 0; i < AchUnlockArray_S.Length; i++)
 		{
-			if (AchUnlockArray_S[num] == flag)
+			if (AchUnlockArray_S[i])
 			{
 				Game_Controller_Script.NumObjectiveCompleted++;
 			}
 		}
-		for (num = 0; num < AchUnlockArray_A.Length; num++)
+		for (i = 0; i < AchUnlockArray_A.Length; i++)
 		{
-			if (AchUnlockArray_A[num] == flag)
+			if (AchUnlockArray_A[i])
 			{
 				Game_Controller_Script.NumObjectiveCompleted++;
 			}
 		}
-		for (num = 0; num < AchUnlockArray_M.Length; num++)
+		for (i = 0; i < AchUnlockArray_M.Length; i++)
 		{
-			if (AchUnlockArray_M[num] == flag)
+			if (AchUnlockArray_M[i])
 			{
 				Game_Controller_Script.NumObjectiveCompleted++;
 			}
@@ -791,9 +784,8 @@ public class Ach_Script : MonoBehaviour
 	{
 		if (Ach_Display_T)
 		{
-			float num = 10000f;
 			Vector3 localPosition = Ach_Display_T.localPosition;
-			localPosition.y = num;
+			localPosition.y = 10000f;
 			Ach_Display_T.localPosition = localPosition;
 		}
 		Ach_Display_Status = 0;
@@ -873,13 +865,12 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void OrbUnlocked(int orbNumber)
 	{
-		int num = 0;
-		num = ((orbNumber < 3) ? (9 + orbNumber) : (23 + orbNumber - 3));
-		if (!AchUnlockArray_S[num])
+		int achIndex = (orbNumber < 3) ? (9 + orbNumber) : (23 + orbNumber - 3);
+		if (!AchUnlockArray_S[achIndex])
 		{
-			AddCurrencyShaska(num);
-			DisplayAchUnlock(num);
-			UnlockAch(num, true);
+			AddCurrencyShaska(achIndex);
+			DisplayAchUnlock(achIndex);
+			UnlockAch(achIndex, true);
 		}
 	}
 
@@ -1022,31 +1013,30 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void CostumeBought()
 	{
-		bool flag = true;
-		int num = 0;
-		for (num = 0; num < 3; num++)
+		int i = 0;
+		for (i = 0; i < 3; i++)
 		{
-			if (AchUnlockArray_S[19 + num] || !Game_Controller_Script.costumes_buy_list[4 + num] || !Game_Controller_Script.costumes_buy_list[7 + num] || !Game_Controller_Script.costumes_buy_list[10 + num])
+			if (AchUnlockArray_S[19 + i] || !Game_Controller_Script.costumes_buy_list[4 + i] || !Game_Controller_Script.costumes_buy_list[7 + i] || !Game_Controller_Script.costumes_buy_list[10 + i])
 			{
 				continue;
 			}
-			AddCurrencyShaska(19 + num);
-			DisplayAchUnlock(19 + num);
-			UnlockAch(19 + num, true);
+			AddCurrencyShaska(19 + i);
+			DisplayAchUnlock(19 + i);
+			UnlockAch(19 + i, true);
 		}
-		int num2 = 0;
+		int helmetsBought = 0;
 		if (AchUnlockArray_S[22])
 		{
 			return;
 		}
-		for (num = 0; num < 4; num++)
+		for (i = 0; i < 4; i++)
 		{
-			if (Game_Controller_Script.costumes_buy_list[num] == flag)
+			if (Game_Controller_Script.costumes_buy_list[i])
 			{
-				num2++;
+				helmetsBought++;
 			}
 		}
-		if (num2 >= 3)
+		if (helmetsBought >= 3)
 		{
 			AddCurrencyShaska(22);
 			DisplayAchUnlock(22);
@@ -1257,30 +1247,28 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	private void ReportAllAchievementsToGC()
 	{
-		bool flag = true;
-		int num = 0;
-		int num2 = 0;
-		num2 = 0;
-		while (num2 < AchUnlockArray_S.Length)
+		int highestUnlocked = 0;
+		int i = 0;
+		while (i < AchUnlockArray_S.Length)
 		{
-			if (AchUnlockArray_S[num2] == flag)
+			if (AchUnlockArray_S[i])
 			{
-				num = num2 + 1;
+				highestUnlocked = i + 1;
 			}
-			num2++;
+			i++;
 		}
-		for (num2 = 0; num2 < AchUnlockArray_A.Length; num2++)
+		for (i = 0; i < AchUnlockArray_A.Length; i++)
 		{
-			if (AchUnlockArray_A[num2] == flag)
+			if (AchUnlockArray_A[i])
 			{
-				num = num2 + 1 + AchUnlockArray_S.Length;
+				highestUnlocked = i + 1 + AchUnlockArray_S.Length;
 			}
 		}
-		for (num2 = 0; num2 < AchUnlockArray_M.Length; num2++)
+		for (i = 0; i < AchUnlockArray_M.Length; i++)
 		{
-			if (AchUnlockArray_M[num2] == flag)
+			if (AchUnlockArray_M[i])
 			{
-				num = num2 + 1 + AchUnlockArray_S.Length + AchUnlockArray_A.Length;
+				highestUnlocked = i + 1 + AchUnlockArray_S.Length + AchUnlockArray_A.Length;
 			}
 		}
 	}
