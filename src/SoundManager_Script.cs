@@ -36,16 +36,14 @@ public class SoundManager_Script : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		SoundManager_Script soundManager_Script = this;
-		soundManager_Script.SetFlags();
-		if (StopAllSounds_Flag == flag)
+		SetFlags();
+		if (StopAllSounds_Flag)
 		{
 			// Pausing stops only the footsteps; boost and warning keep their state.
-			soundManager_Script.StopAllSounds();
+			StopAllSounds();
 			return;
 		}
-		if (PlayFootsteps == flag)
+		if (PlayFootsteps)
 		{
 			// Footstep pitch follows forward speed scaled by game time scale: speed 6 at time
 			// scale 1 gives pitch 1, speed 9 gives 1.5.
@@ -61,7 +59,7 @@ public class SoundManager_Script : MonoBehaviour
 				FootstepsPlaying = true;
 			}
 		}
-		else if (FootstepsPlaying == flag)
+		else if (FootstepsPlaying)
 		{
 			if (InGame_Script.SoundEnabled)
 			{
@@ -69,7 +67,7 @@ public class SoundManager_Script : MonoBehaviour
 			}
 			FootstepsPlaying = false;
 		}
-		if (PlayBoost == flag)
+		if (PlayBoost)
 		{
 			// Boost sound is held back while start_boost is set, and starts on a later frame once
 			// it clears if dashing continues.
@@ -82,7 +80,7 @@ public class SoundManager_Script : MonoBehaviour
 				BoostPlaying = true;
 			}
 		}
-		else if (BoostPlaying == flag)
+		else if (BoostPlaying)
 		{
 			if (InGame_Script.SoundEnabled)
 			{
@@ -150,8 +148,7 @@ public class SoundManager_Script : MonoBehaviour
 
 	private void SetFlags()
 	{
-		bool flag = true;
-		if (InGame_Script.GamePaused == flag)
+		if (InGame_Script.GamePaused)
 		{
 			StopAllSounds_Flag = true;
 		}
@@ -179,8 +176,7 @@ public class SoundManager_Script : MonoBehaviour
 
 	private void StopAllSounds()
 	{
-		bool flag = true;
-		if (FootstepsPlaying == flag)
+		if (FootstepsPlaying)
 		{
 			Sounds_ASs[0].Stop();
 			FootstepsPlaying = false;
