@@ -567,7 +567,7 @@ public class Ach_Script : MonoBehaviour
 				// Score is mileage plus 10 per coin, times (completed objectives + 1). For
 				// example, 3000 m and 200 coins give 5000, and with 4 objectives completed the
 				// score is 25000.
-				InGame_Script.Level_Score = (int)(Controller_Script.Current_Mileage * 1f + (float)(Powerups_Main_Script.Currency_Units * 10));
+				InGame_Script.Level_Score = (int)(Controller_Script.Current_Mileage * 1f + Powerups_Main_Script.Currency_Units * 10);
 				InGame_Script.Level_Score *= Game_Controller_Script.NumObjectiveCompleted + 1;
 				Game_Controller_Script_H.UpdateStats();
 			}
@@ -576,7 +576,7 @@ public class Ach_Script : MonoBehaviour
 				break;
 			}
 			Update_Game_Controller_Objectives_Variables();
-			InGame_Script.Level_Score = (int)(Controller_Script.Current_Mileage * 1f + (float)(Powerups_Main_Script.Currency_Units * 10));
+			InGame_Script.Level_Score = (int)(Controller_Script.Current_Mileage * 1f + Powerups_Main_Script.Currency_Units * 10);
 			InGame_Script.Level_Score *= Game_Controller_Script.NumObjectiveCompleted + 1;
 			Game_Controller_Script_H.UpdateStats();
 			CheckForAch();
@@ -727,15 +727,14 @@ public class Ach_Script : MonoBehaviour
 			{
 				// Lerp by deltaTime * 5 closes a fixed fraction of the gap each frame, so it never
 				// reaches the target exactly. The 0.1 threshold snaps it into place.
-				float num2 = Mathf.Lerp(Ach_Display_T.localPosition.y, Ach_Display_FYP, Time.deltaTime * 5f);
-				Vector3 localPosition2 = Ach_Display_T.localPosition;
-				localPosition2.y = num2;
-				Ach_Display_T.localPosition = localPosition2;
+				Vector3 localPosition = Ach_Display_T.localPosition;
+				localPosition.y = Mathf.Lerp(Ach_Display_T.localPosition.y, Ach_Display_FYP, Time.deltaTime * 5f);
+				Ach_Display_T.localPosition = localPosition;
 				if (Mathf.Abs(Ach_Display_T.localPosition.y - Ach_Display_FYP) < 0.1f)
 				{
-					Vector3 localPosition3 = Ach_Display_T.localPosition;
-					localPosition3.y = Ach_Display_FYP;
-					Ach_Display_T.localPosition = localPosition3;
+					Vector3 finalPosition = Ach_Display_T.localPosition;
+					finalPosition.y = Ach_Display_FYP;
+					Ach_Display_T.localPosition = finalPosition;
 					Ach_Display_ST = Time.time;
 					Ach_Display_Status = 3;
 				}
@@ -764,17 +763,15 @@ public class Ach_Script : MonoBehaviour
 				Ach_Display_Status = 0;
 				return;
 			}
-			float num4 = Mathf.Lerp(Ach_Display_T.localPosition.y, Ach_Display_SYP, Time.deltaTime * 5f);
-			Vector3 localPosition4 = Ach_Display_T.localPosition;
-			localPosition4.y = num4;
-			Ach_Display_T.localPosition = localPosition4;
+			Vector3 localPosition = Ach_Display_T.localPosition;
+			localPosition.y = Mathf.Lerp(Ach_Display_T.localPosition.y, Ach_Display_SYP, Time.deltaTime * 5f);
+			Ach_Display_T.localPosition = localPosition;
 			if (!(Mathf.Abs(Ach_Display_T.localPosition.y - Ach_Display_SYP) >= 0.1f))
 			{
 				// A y of 10000 parks the banner out of view instead of disabling it.
-				float num5 = 10000f;
-				Vector3 localPosition5 = Ach_Display_T.localPosition;
-				localPosition5.y = num5;
-				Ach_Display_T.localPosition = localPosition5;
+				Vector3 parkedPosition = Ach_Display_T.localPosition;
+				parkedPosition.y = 10000f;
+				Ach_Display_T.localPosition = parkedPosition;
 				Ach_Display_Status = 0;
 			}
 		}
@@ -1104,73 +1101,73 @@ public class Ach_Script : MonoBehaviour
 	/// </summary>
 	public virtual void MM_OM_Init()
 	{
-		int num = 0;
+		int i = 0;
 		Transform transform = null;
 		if (!MM_OM_Obj_S_Subgroup)
 		{
-			Transform transform3 = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_S_Group").transform;
-			Transform transform4 = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_A_Group").transform;
-			Transform transform5 = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_M_Group").transform;
+			Transform sGroup = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_S_Group").transform;
+			Transform aGroup = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_A_Group").transform;
+			Transform mGroup = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_M_Group").transform;
 			MM_OM_Obj_S_Subgroup = new GameObject("MM_OM_Obj_S_Subgroup").transform;
 			MM_OM_Obj_A_Subgroup = new GameObject("MM_OM_Obj_A_Subgroup").transform;
 			MM_OM_Obj_M_Subgroup = new GameObject("MM_OM_Obj_M_Subgroup").transform;
-			MM_OM_Obj_S_Subgroup.parent = transform3;
+			MM_OM_Obj_S_Subgroup.parent = sGroup;
 			MM_OM_Obj_S_Subgroup.localPosition = new Vector3(0f, -0.35f, 0f);
 			MM_OM_Obj_S_Subgroup.localEulerAngles = new Vector3(0f, 0f, 0f);
 			MM_OM_Obj_S_Subgroup.localScale = new Vector3(1f, 1f, 1f);
-			MM_OM_Obj_A_Subgroup.parent = transform4;
+			MM_OM_Obj_A_Subgroup.parent = aGroup;
 			MM_OM_Obj_A_Subgroup.localPosition = new Vector3(0f, -0.35f, 0f);
 			MM_OM_Obj_A_Subgroup.localEulerAngles = new Vector3(0f, 0f, 0f);
 			MM_OM_Obj_A_Subgroup.localScale = new Vector3(1f, 1f, 1f);
-			MM_OM_Obj_M_Subgroup.parent = transform5;
+			MM_OM_Obj_M_Subgroup.parent = mGroup;
 			MM_OM_Obj_M_Subgroup.localPosition = new Vector3(0f, -0.35f, 0f);
 			MM_OM_Obj_M_Subgroup.localEulerAngles = new Vector3(0f, 0f, 0f);
 			MM_OM_Obj_M_Subgroup.localScale = new Vector3(1f, 1f, 1f);
-			GameObject gameObject = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_S_Group/S_Objective_1");
-			for (num = 0; num < AchUnlockArray_S.Length; num++)
+			GameObject template = GameObject.Find("MainMenu/MM_Objectives_Menu/MM_OM_Obj_Group/MM_OM_Obj_S_Group/S_Objective_1");
+			for (i = 0; i < AchUnlockArray_S.Length; i++)
 			{
-				transform = ((GameObject)UnityEngine.Object.Instantiate(gameObject)).transform;
+				transform = ((GameObject)UnityEngine.Object.Instantiate(template)).transform;
 				transform.parent = MM_OM_Obj_S_Subgroup;
 				transform.localPosition = new Vector3(0f, 0f, 0f);
 				transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 				transform.localScale = new Vector3(1f, 1f, 1f);
 				Vector3 localPosition = transform.localPosition;
 				// Rows are spaced 0.8 apart from 1.4 downward. For example, row 10 sits at -6.6.
-				localPosition.y = 1.4f - 0.8f * (float)num;
+				localPosition.y = 1.4f - 0.8f * i;
 				transform.localPosition = localPosition;
-				transform.name = "S_Objective_" + (num + 1);
+				transform.name = "S_Objective_" + (i + 1);
 			}
-			for (num = 0; num < AchUnlockArray_A.Length; num++)
+			for (i = 0; i < AchUnlockArray_A.Length; i++)
 			{
-				transform = ((GameObject)UnityEngine.Object.Instantiate(gameObject)).transform;
+				transform = ((GameObject)UnityEngine.Object.Instantiate(template)).transform;
 				transform.parent = MM_OM_Obj_A_Subgroup;
 				transform.localPosition = new Vector3(0f, 0f, 0f);
 				transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 				transform.localScale = new Vector3(1f, 1f, 1f);
-				Vector3 localPosition2 = transform.localPosition;
-				localPosition2.y = 1.4f - 0.8f * (float)num;
-				transform.localPosition = localPosition2;
-				transform.name = "A_Objective_" + (num + 1);
+				Vector3 localPosition = transform.localPosition;
+				localPosition.y = 1.4f - 0.8f * i;
+				transform.localPosition = localPosition;
+				transform.name = "A_Objective_" + (i + 1);
 			}
-			for (num = 0; num < AchUnlockArray_M.Length; num++)
+			for (i = 0; i < AchUnlockArray_M.Length; i++)
 			{
-				transform = ((GameObject)UnityEngine.Object.Instantiate(gameObject)).transform;
+				transform = ((GameObject)UnityEngine.Object.Instantiate(template)).transform;
 				transform.parent = MM_OM_Obj_M_Subgroup;
 				transform.localPosition = new Vector3(0f, 0f, 0f);
 				transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 				transform.localScale = new Vector3(1f, 1f, 1f);
-				Vector3 localPosition3 = transform.localPosition;
-				localPosition3.y = 1.4f - 0.8f * (float)num;
-				transform.localPosition = localPosition3;
-				transform.name = "M_Objective_" + (num + 1);
+				Vector3 localPosition = transform.localPosition;
+				localPosition.y = 1.4f - 0.8f * i;
+				transform.localPosition = localPosition;
+				transform.name = "M_Objective_" + (i + 1);
 			}
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(template);
 		}
-		for (num = 0; num < AchUnlockArray_S.Length; num++)
+		for (i = 0; i < AchUnlockArray_S.Length; i++)
 		{
-			transform = MM_OM_Obj_S_Subgroup.Find("S_Objective_" + (num + 1));
+			transform = MM_OM_Obj_S_Subgroup.Find("S_Objective_" + (i + 1));
 			// S and A rows follow the Seq_Arr order, while M rows use their plain index.
-			if (!AchUnlockArray_S[Seq_Arr_S[num]])
+			if (!AchUnlockArray_S[Seq_Arr_S[i]])
 			{
 				transform.Find("BG_On").renderer.enabled = false;
 				transform.Find("BG_Off").renderer.enabled = true;
@@ -1181,19 +1178,19 @@ public class Ach_Script : MonoBehaviour
 				transform.Find("BG_On").renderer.enabled = true;
 				transform.Find("BG_Off").renderer.enabled = false;
 				transform.Find("Icon").renderer.material = MM_OM_Icon_On;
-				Vector3 localPosition4 = transform.Find("Bonus_Group").localPosition;
+				Vector3 bonusPosition = transform.Find("Bonus_Group").localPosition;
 				// Moving the bonus to x = 1000 hides the reward on completed rows.
-				localPosition4.x = 1000f;
-				transform.Find("Bonus_Group").localPosition = localPosition4;
+				bonusPosition.x = 1000f;
+				transform.Find("Bonus_Group").localPosition = bonusPosition;
 			}
-			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_S[Seq_Arr_S[num]];
-			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_S[Seq_Arr_S[num]];
-			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(Seq_Arr_S[num]);
+			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_S[Seq_Arr_S[i]];
+			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_S[Seq_Arr_S[i]];
+			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(Seq_Arr_S[i]);
 		}
-		for (num = 0; num < AchUnlockArray_A.Length; num++)
+		for (i = 0; i < AchUnlockArray_A.Length; i++)
 		{
-			transform = MM_OM_Obj_A_Subgroup.Find("A_Objective_" + (num + 1));
-			if (!AchUnlockArray_A[Seq_Arr_A[num]])
+			transform = MM_OM_Obj_A_Subgroup.Find("A_Objective_" + (i + 1));
+			if (!AchUnlockArray_A[Seq_Arr_A[i]])
 			{
 				transform.Find("BG_On").renderer.enabled = false;
 				transform.Find("BG_Off").renderer.enabled = true;
@@ -1204,18 +1201,18 @@ public class Ach_Script : MonoBehaviour
 				transform.Find("BG_On").renderer.enabled = true;
 				transform.Find("BG_Off").renderer.enabled = false;
 				transform.Find("Icon").renderer.material = MM_OM_Icon_On;
-				Vector3 localPosition5 = transform.Find("Bonus_Group").localPosition;
-				localPosition5.x = 1000f;
-				transform.Find("Bonus_Group").localPosition = localPosition5;
+				Vector3 bonusPosition = transform.Find("Bonus_Group").localPosition;
+				bonusPosition.x = 1000f;
+				transform.Find("Bonus_Group").localPosition = bonusPosition;
 			}
-			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_A[Seq_Arr_A[num]];
-			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_A[Seq_Arr_A[num]];
-			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(Seq_Arr_A[num] + 100);
+			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_A[Seq_Arr_A[i]];
+			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_A[Seq_Arr_A[i]];
+			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(Seq_Arr_A[i] + 100);
 		}
-		for (num = 0; num < AchUnlockArray_M.Length; num++)
+		for (i = 0; i < AchUnlockArray_M.Length; i++)
 		{
-			transform = MM_OM_Obj_M_Subgroup.Find("M_Objective_" + (num + 1));
-			if (!AchUnlockArray_M[num])
+			transform = MM_OM_Obj_M_Subgroup.Find("M_Objective_" + (i + 1));
+			if (!AchUnlockArray_M[i])
 			{
 				transform.Find("BG_On").renderer.enabled = false;
 				transform.Find("BG_Off").renderer.enabled = true;
@@ -1226,13 +1223,13 @@ public class Ach_Script : MonoBehaviour
 				transform.Find("BG_On").renderer.enabled = true;
 				transform.Find("BG_Off").renderer.enabled = false;
 				transform.Find("Icon").renderer.material = MM_OM_Icon_On;
-				Vector3 localPosition6 = transform.Find("Bonus_Group").localPosition;
-				localPosition6.x = 1000f;
-				transform.Find("Bonus_Group").localPosition = localPosition6;
+				Vector3 bonusPosition = transform.Find("Bonus_Group").localPosition;
+				bonusPosition.x = 1000f;
+				transform.Find("Bonus_Group").localPosition = bonusPosition;
 			}
-			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_M[num];
-			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_M[num];
-			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(num + 200);
+			(transform.Find("Heading").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_List_name_M[i];
+			(transform.Find("Desc").GetComponent(typeof(TextMesh)) as TextMesh).text = Ach_Descs_M[i];
+			(transform.Find("Bonus_Group/Bonus").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + GetCoinIncrement(i + 200);
 		}
 	}
 
