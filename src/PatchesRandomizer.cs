@@ -263,7 +263,7 @@ public class PatchesRandomizer : MonoBehaviour  {
 	
 	
 	private int NextPatchDecider (){
-		int temp= 1;
+		int patchId= 1;
 		Current_Inside_Num++;
 		if (Current_P_Type == 1){
 			// With limit 4 the switch happens when Current_P_Num reaches 4, so the patch spawned
@@ -293,7 +293,7 @@ public class PatchesRandomizer : MonoBehaviour  {
 				Current_Inside_Num = 0;
 				Random_Sort2(Normal_Array);
 			}
-			temp = Normal_Array[Current_Inside_Num];
+			patchId = Normal_Array[Current_Inside_Num];
 		}
 		else if (Current_P_Type == 2){
 			if (Current_Inside_Num >= Medium_P_Num ){
@@ -301,9 +301,9 @@ public class PatchesRandomizer : MonoBehaviour  {
 				Random_Sort2(Medium_Array);
 			}
 			if (Current_Inside_Num < 0)//-1 somewhere else means that we want to create the starting medium patch
-				temp = -2;
+				patchId = -2;
 			else
-				temp = Medium_Array[Current_Inside_Num];
+				patchId = Medium_Array[Current_Inside_Num];
 		}
 		else if (Current_P_Type == 3){
 			if (Current_Inside_Num >= Hard_P_Num ){
@@ -311,12 +311,12 @@ public class PatchesRandomizer : MonoBehaviour  {
 				Random_Sort2(Hard_Array);
 			}
 			if (Current_Inside_Num < 0)//-1 somewhere else means that we want to create the starting hard patch
-				temp = -3;
+				patchId = -3;
 			else
-				temp = Hard_Array[Current_Inside_Num];
+				patchId = Hard_Array[Current_Inside_Num];
 		}
 		
-		return temp;
+		return patchId;
 	}
 	
 	private void  Random_Sort1 (int[] intArray ){
@@ -324,14 +324,14 @@ public class PatchesRandomizer : MonoBehaviour  {
 			return;
 
 		
-		var temp2= 0;
-		var temp3= 0;
+		var swapValue= 0;
+		var randomIndex= 0;
 		
 		for (var g= intArray.Length-1; g > 1; g --) {
-			temp3 = Random.Range(1,(g+1));
-			temp2 = intArray[g];
-			intArray[g] = intArray[temp3];
-			intArray[temp3] = temp2; 
+			randomIndex = Random.Range(1,(g+1));
+			swapValue = intArray[g];
+			intArray[g] = intArray[randomIndex];
+			intArray[randomIndex] = swapValue; 
 		}
 		
 	}
@@ -346,8 +346,8 @@ public class PatchesRandomizer : MonoBehaviour  {
 
 		
 		var index= 1;
-		var temp2= 0;
-		var temp3= 0;
+		var swapValue= 0;
+		var randomIndex= 0;
 		
 		for (var g = 0; g < Normal_P_Num; g++){
 			Normal_Array[g] = index++;
@@ -360,10 +360,10 @@ public class PatchesRandomizer : MonoBehaviour  {
 		}
 		
 		for (var g= intArray.Length-1; g > 0; g --) {
-			temp3 = Random.Range(0,(g+1));
-			temp2 = intArray[g];
-			intArray[g] = intArray[temp3];
-			intArray[temp3] = temp2; 
+			randomIndex = Random.Range(0,(g+1));
+			swapValue = intArray[g];
+			intArray[g] = intArray[randomIndex];
+			intArray[randomIndex] = swapValue; 
 		}
 		
 	}
