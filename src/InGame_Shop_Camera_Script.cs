@@ -52,11 +52,11 @@ public class InGame_Shop_Camera_Script : MonoBehaviour
         {
             // Flips the sign in LandscapeLeft so tilting the device turns the view the same way in
             // both landscape orientations.
-            direction = (float) - 1;
+            direction = -1f;
         }
         else
         {
-            direction = (float)1;
+            direction = 1f;
         }
         if (Application.isEditor)
         {
@@ -80,11 +80,11 @@ public class InGame_Shop_Camera_Script : MonoBehaviour
         // the base rotation takes the short path instead of sweeping through almost 360 degrees.
         if (PreviousRot.x > 180f)
         {
-            PreviousRot.x = PreviousRot.x - (float)360;
+            PreviousRot.x = PreviousRot.x - 360f;
         }
         if (PreviousRot.y > 180f)
         {
-            PreviousRot.y = PreviousRot.y - (float)360;
+            PreviousRot.y = PreviousRot.y - 360f;
         }
     }
     

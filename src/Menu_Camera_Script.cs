@@ -118,11 +118,11 @@ public class Menu_Camera_Script : MonoBehaviour
             float direction = 1f;
             if (Screen.orientation == ScreenOrientation.LandscapeLeft)
             {
-                direction = (float) - 1;
+                direction = -1f;
             }
             else
             {
-                direction = (float)1;
+                direction = 1f;
             }
             if (Game_Controller_Script.MouseBasedControls)
             {
@@ -150,11 +150,11 @@ public class Menu_Camera_Script : MonoBehaviour
             PreviousRot = transform.localEulerAngles;
             if (PreviousRot.x > 180f)
             {
-                PreviousRot.x = PreviousRot.x - (float)360;
+                PreviousRot.x = PreviousRot.x - 360f;
             }
             if (PreviousRot.y > 180f)
             {
-                PreviousRot.y = PreviousRot.y - (float)360;
+                PreviousRot.y = PreviousRot.y - 360f;
             }
         }
     }
@@ -294,11 +294,11 @@ public class Menu_Camera_Script : MonoBehaviour
             PreviousRot = transform.localEulerAngles;
             if (PreviousRot.x > 180f)
             {
-                PreviousRot.x = PreviousRot.x - (float)360;
+                PreviousRot.x = PreviousRot.x - 360f;
             }
             if (PreviousRot.y > 180f)
             {
-                PreviousRot.y = PreviousRot.y - (float)360;
+                PreviousRot.y = PreviousRot.y - 360f;
             }
             Menu_UI_Script_H.CamMoveActualFinished();
         }
@@ -317,11 +317,11 @@ public class Menu_Camera_Script : MonoBehaviour
         InitialGroup_R = transform.localEulerAngles;
         if (InitialGroup_R.x > 180f)
         {
-            InitialGroup_R.x = InitialGroup_R.x - (float)360;
+            InitialGroup_R.x = InitialGroup_R.x - 360f;
         }
         if (InitialGroup_R.y > 180f)
         {
-            InitialGroup_R.y = InitialGroup_R.y - (float)360;
+            InitialGroup_R.y = InitialGroup_R.y - 360f;
         }
     }
     
