@@ -191,7 +191,7 @@ public class Tut_Script : MonoBehaviour
 			// prompt holds the game at MinimumTimeScale. Any touch count other than one clears it.
 			if (Input.touchCount == 1)
 			{
-				if (!(Input.GetTouch(0).position.x <= (float)Screen.width / 2f) && InGame_Script.InGameTimeScale == this.MinimumTimeScale)
+				if (!(Input.GetTouch(0).position.x <= Screen.width / 2f) && InGame_Script.InGameTimeScale == this.MinimumTimeScale)
 				{
 					Tut_Script.TutMouseDown = true;
 				}
@@ -611,22 +611,22 @@ public class Tut_Script : MonoBehaviour
 						coinIndex = 0;
 						for (; coinIndex < 10; coinIndex++)
 						{
-							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + (float)coinIndex * 35f, 0f);
+							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + coinIndex * 35f, 0f);
 						}
 						coinIndex = 10;
 						for (; coinIndex < 20; coinIndex++)
 						{
-							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 200f + (float)coinIndex * 35f, 12f);
+							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 200f + coinIndex * 35f, 12f);
 						}
 						coinIndex = 20;
 						for (; coinIndex < 30; coinIndex++)
 						{
-							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 400f + (float)coinIndex * 35f, -12f);
+							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 400f + coinIndex * 35f, -12f);
 						}
 						coinIndex = 30;
 						for (; coinIndex < 40; coinIndex++)
 						{
-							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 600f + (float)coinIndex * 35f, 0f);
+							this.InstantiateByNumber(this.Coins_Handles[coinIndex], 8, this.Distance_Before_Obstacles + 600f + coinIndex * 35f, 0f);
 						}
 						Tut_Script.CollidedWithObstacles = false;
 					}
@@ -973,7 +973,7 @@ public class Tut_Script : MonoBehaviour
 		{
 			Vector3 bgScale = this.Tut_Text_BG_Group_T.localScale;
 			// Height is 0.7 plus 0.25 per line break; three breaks give 1.45.
-			bgScale.y = (float)this.GetLineBreaks(inputString) / 4f + 0.7f;
+			bgScale.y = this.GetLineBreaks(inputString) / 4f + 0.7f;
 			this.Tut_Text_BG_Group_T.localScale = bgScale;
 			Vector3 textGroupPos = this.Tut_Text_Group_T.localPosition;
 			textGroupPos.y = textPosition;
