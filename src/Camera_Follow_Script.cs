@@ -72,8 +72,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 
 	public void Update() {
 		
-		bool pausedState = true;
-		if(InGame_Script.GamePaused==pausedState)
+		if(InGame_Script.GamePaused==true)
 		{
 			// While paused the camera runs one frame only, then holds until play resumes.
 			if(!Set_Cam_once)
@@ -93,10 +92,9 @@ public class Camera_Follow_Script : MonoBehaviour {
 		// Distance eases toward the target set by the branch below, so switches from 15 to 30 or
 		// 40 glide instead of jumping.
 		cam_dist_temp = Mathf.Lerp(cam_dist_temp, Cam_Dist_Lerp_val, Time.deltaTime * 1.5f);
-		bool pitFallingState = true;
 		// Pit camera takes over while falling into a pit or for second-life stages above 4 except
 		// 10.
-		if(InGame_Script.PitFallingStart == pitFallingState || Controller_Script.SecondLife_Status > 4 && Controller_Script.SecondLife_Status != 10)
+		if(InGame_Script.PitFallingStart == true || Controller_Script.SecondLife_Status > 4 && Controller_Script.SecondLife_Status != 10)
 		{
 			PitFallingCamera();
 			Sky_T.localPosition = new Vector3(Sky_Offset + Camera.main.transform.position.x, Sky_T.localPosition.y, Sky_T.localPosition.z);
@@ -177,8 +175,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 			
 			// Despite its name, the target feeds the perspective field of view.
 			Cam.fieldOfView = Mathf.Lerp(Cam.fieldOfView, WantedOrthoSize, Time.deltaTime * 2f);
-			bool hasShakeImpulse = Cam_Shake_Impulse > 0;
-			if(hasShakeImpulse)
+			if(Cam_Shake_Impulse > 0)
 			{
 				Make_Cam_Shake_Impulse();
 			}
@@ -216,8 +213,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 		Cam_T.position = new Vector3(Cam_T.position.x, Cam_T.position.y, Cam_T.position.z + Random.Range(-Cam_Shake_Impulse, Cam_Shake_Impulse));
 		// Decays about 4 times per second; below 0.01 it snaps to zero so shaking ends.
 		Cam_Shake_Impulse = Cam_Shake_Impulse - (Time.deltaTime * Cam_Shake_Impulse * 4f);
-		bool impulseFaded = Cam_Shake_Impulse < 0.01f;
-		if(impulseFaded)
+		if(Cam_Shake_Impulse < 0.01f)
 		{
 			Cam_Shake_Impulse = 0;
 		}
@@ -240,7 +236,6 @@ public class Camera_Follow_Script : MonoBehaviour {
 	
 	public void Set_Cam_Shake_Impulse_Value(int CSI_Val)
 	{
-		bool tutorialState = true;
 		// Values outside 1 to 5 keep the current impulse but still report the collision.
 		if(CSI_Val == 1)
 		{
@@ -264,7 +259,7 @@ public class Camera_Follow_Script : MonoBehaviour {
 		}
 
 
-		if(InGame_Script.Tut_Mode == tutorialState && Tut_Script.Tut_Stage == 12)
+		if(InGame_Script.Tut_Mode == true && Tut_Script.Tut_Stage == 12)
 			Tut_Script.CollidedWithObstacles = true;
 		if(InGame_Script.LoadedFromMenu)
 			Ach_Script_H.ObjectDestroyed(CSI_Val);
@@ -275,12 +270,10 @@ public class Camera_Follow_Script : MonoBehaviour {
 	{
 		// Both branches aim 8 above the ball; only respawn (status 9) eases back in, others keep
 		// the stored height.
-		bool hasExtraLives = Energy_Main_Script.Lives > 1;	
-		if(hasExtraLives)
+		if(Energy_Main_Script.Lives > 1)
 		{
 			Camera.main.transform.LookAt(Ball_Mesh_T.position + new Vector3(0, 8, 0));
-			bool isRespawning = Controller_Script.SecondLife_Status == 9;
-			if(isRespawning)
+			if(Controller_Script.SecondLife_Status == 9)
 			{
 				Cam_Dist_Lerp_val = 15;
 				Cam_T.position = Vector3.Lerp(Cam_T.position, (Ball_Mesh_T.position + (Cam_Direction * cam_dist_temp) + new Vector3(0, 10, 0)), Time.deltaTime * 2);
