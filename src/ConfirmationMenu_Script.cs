@@ -67,7 +67,6 @@ public class ConfirmationMenu_Script : MonoBehaviour
 
     public virtual void CM_GUI ()
 {
-        bool result = true;
         Vector3  V3_ScreenPoint;
         Vector2  V2_ButtonSize;
         V2_ButtonSize = WhatSize(RM_Buttons_T[0]) * 1.5f;
@@ -91,12 +90,12 @@ public class ConfirmationMenu_Script : MonoBehaviour
             Time.timeScale = 1.0f;
             print(Exit_Type);
             if (Exit_Type == 1)
-   if (InGame_Script.LoadedFromMenu == result) {
+   if (InGame_Script.LoadedFromMenu) {
                 FlurryBinding.logEvent("Retry clicked", false);
                 Game_Controller_Script.LoadGameLevel = Application.loadedLevel - 1;
             }
                else Application.LoadLevel(Application.loadedLevelName);
-            else if (Exit_Type == 2) if (InGame_Script.LoadedFromMenu == result) Game_Controller_Script.LoadGameMenu = 1;
+            else if (Exit_Type == 2) if (InGame_Script.LoadedFromMenu) Game_Controller_Script.LoadGameMenu = 1;
      else Application.LoadLevel(1);
             Destroy(gameObject);
         }
