@@ -17,7 +17,6 @@ private Vector3 HB_H_Glow_T_Scale;
 
 public virtual void Start ()
 {
-    bool setinstorymode = true;
     CurrentEnergy=100;
     Lives=1;
     DifficultyFactor=0;    
@@ -38,7 +37,7 @@ public virtual void Start ()
     
     ConvertEnergytoDisplay();
     
-    if(InGame_Script.Story_Mode==setinstorymode) Missions_Script_H=GameObject.Find ("Ball").GetComponent <Missions_Script>() as Missions_Script;
+    if(InGame_Script.Story_Mode==true) Missions_Script_H=GameObject.Find ("Ball").GetComponent <Missions_Script>() as Missions_Script;
 }
 
  public virtual void Update()
