@@ -85,9 +85,8 @@ public class Disc_Script : MonoBehaviour {
 			// The last small gap is snapped to exactly 0 before the disc counts as risen.
 			if(transform.localPosition.y > -0.01f)
 			{
-				float Value = 0;
 				Vector3 T2_V3 = transform.localPosition;
-				T2_V3.y = Value;
+				T2_V3.y = 0;
 				transform.localPosition = T2_V3;
 				Disc_State = 2;
 			}		
