@@ -134,7 +134,6 @@ if(Game_Controller_Script.MusicEnabled)
 	
 	void ChangeBGMusic()
 	{
-		var one_and_half = (int)1.5f;
 		// Dividing by Time.timeScale keeps the fade moving while the game is slowed down; a
 		// timeScale of 0 gives a division by zero.
 		BG_Musics[playing].volume = Mathf.Lerp(BG_Musics[playing].volume, playing_level, Time.deltaTime * MusicChange_Speed / Time.timeScale);
@@ -148,7 +147,7 @@ if(Game_Controller_Script.MusicEnabled)
 			BG_Musics[playing].volume = playing_level;
 			if(playing == mainmenu) BG_Musics[playing].Stop(); else BG_Musics[playing].Pause(); 
 			BG_Musics[play].volume = play_level;
-			MusicChange_Speed = (int)one_and_half;
+			MusicChange_Speed = (int)1.5f;
 		}
 	}
 }
