@@ -38,7 +38,6 @@ public class Hearts_Menu_Script : MonoBehaviour
             "HM_HeartsLeft").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Game_Controller_Script.HeartsLeft;
         DateTime CurrentTime_DT, HeartsChargeTime_DT;
         TimeSpan DeltaTime_TS;
-        float yPos;
         Vector3 tempVec;
         // The countdown is only shown while hearts are below the start limit; at or above it the
         // panel explains when counting begins.
@@ -49,10 +48,8 @@ public class Hearts_Menu_Script : MonoBehaviour
             CurrentTime_DT = ToTime(ToSeconds(System.DateTime.Now) - Game_Controller_Script.HeartCharge);
             HeartsChargeTime_DT = ToTime(Game_Controller_Script.HeartsChargeTime);
             DeltaTime_TS = HeartsChargeTime_DT.Subtract(CurrentTime_DT);
-            yPos = -1.6f;
             tempVec = HM_Buttons_T[1].localPosition;
-            // Despite its name, yPos moves the info text along x.
-            tempVec.x = yPos;
+            tempVec.x = -1.6f;
             HM_Buttons_T[1].localPosition = tempVec;
             if (Game_Controller_Script.TimeReward == 1)
             {
@@ -69,9 +66,8 @@ public class Hearts_Menu_Script : MonoBehaviour
         }
         else
         {
-            yPos = -2.3f;
             tempVec = HM_Buttons_T[1].localPosition;
-            tempVec.x = yPos;
+            tempVec.x = -2.3f;
             HM_Buttons_T[1].localPosition = tempVec;
             (transform.Find(
                 "Info_text_2").GetComponent(typeof(TextMesh)) as TextMesh).text = "Counter starts when you\nhave less then " + Game_Controller_Script.HeartsTimerStartLimit + " hearts";
