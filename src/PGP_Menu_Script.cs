@@ -17,8 +17,6 @@ public class PGP_Menu_Script : MonoBehaviour
 		
 	void Start () 
 	{	
-		int i = 0;
-		
 		ButtonsGUIStyle = new GUIStyle();
 		ButtonsGUIStyle.active = ButtonsGUIStyleState;
 		ButtonsGUIStyle2 = new GUIStyle();

@@ -20,8 +20,6 @@ public class ReviewMenu_Script : MonoBehaviour
 
 	void Start () 
 	{	
-		int i = 0;
-		
 		ButtonsGUIStyle = new GUIStyle();
 		ButtonsGUIStyle.active = ButtonsGUIStyleState;
 		ButtonsGUIStyle2 = new GUIStyle();
