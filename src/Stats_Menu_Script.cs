@@ -56,48 +56,41 @@ public class Stats_Menu_Script : MonoBehaviour
 		STM_Scroller_T = transform.Find("STM_Scroller");
 		STM_SG_T = transform.Find("STM_Stats_Group");
 		STM_Init();
-		return;
 	}
 
 	public virtual void Update()
 	{
 		STM_Update();
-		return;
 	}
 
 	public virtual void OnGUI()
 	{
 		STM_GUI();
-		return;
 	}
 
 	public virtual void STM_GUI()
 	{
-		Vector3 Btn_1_A_W2S;
-		Vector2 Btn_1_A_New_Size;
-		Vector2 Btn_1_A_New_Size2;
-		Vector3 Btn_1_A_W2S2;
-		Vector2 Btn_1_A_New_Size3;
-		Vector3 Btn_1_A_W2S3;
+		Vector3 GC_W2S;
+		Vector2 GC_Size;
+		Vector2 Back_Size;
+		Vector3 Back_W2S;
+		Vector2 Scroller_Size;
+		Vector3 Scroller_W2S;
 		Vector3 Group_Pos;
-		Btn_1_A_W2S = new Vector3();
-		Btn_1_A_New_Size = new Vector2();
-		Btn_1_A_New_Size = WhatSize(STM_GC_T);
-		Btn_1_A_W2S = Cam_cam.WorldToScreenPoint(STM_GC_T.position);
+		GC_Size = WhatSize(STM_GC_T);
+		GC_W2S = Cam_cam.WorldToScreenPoint(STM_GC_T.position);
 		// WorldToScreenPoint puts y at the bottom, while GUI rects put y at the top, so y is
 		// flipped.
-		Btn_1_A_W2S.y = Screen.height - Btn_1_A_W2S.y;
-		if (GUI.Button(new Rect(Btn_1_A_W2S.x - Btn_1_A_New_Size.x * 0.5f, Btn_1_A_W2S.y - Btn_1_A_New_Size.y * 0.5f, Btn_1_A_New_Size.x, Btn_1_A_New_Size.y), Transparent_Tex, ButtonsGUIStyle))
+		GC_W2S.y = Screen.height - GC_W2S.y;
+		if (GUI.Button(new Rect(GC_W2S.x - GC_Size.x * 0.5f, GC_W2S.y - GC_Size.y * 0.5f, GC_Size.x, GC_Size.y), Transparent_Tex, ButtonsGUIStyle))
 		{
 			play_tap_sound();
 			MonoBehaviour.print("GameCenter");
 		}
-		Btn_1_A_New_Size2 = new Vector2();
-		Btn_1_A_New_Size2 = (WhatSize(STM_Back_B_T) * 1.5f);
-		Btn_1_A_W2S2 = new Vector3();
-		Btn_1_A_W2S2 = Cam_cam.WorldToScreenPoint(STM_Back_B_T.position);
-		Btn_1_A_W2S2.y = Screen.height - Btn_1_A_W2S2.y;
-		if (GUI.Button(new Rect(Btn_1_A_W2S2.x - Btn_1_A_New_Size2.x * 0.5f, Btn_1_A_W2S2.y - Btn_1_A_New_Size2.y * 0.5f, Btn_1_A_New_Size2.x, Btn_1_A_New_Size2.y), Transparent_Tex, ButtonsGUIStyle))
+		Back_Size = (WhatSize(STM_Back_B_T) * 1.5f);
+		Back_W2S = Cam_cam.WorldToScreenPoint(STM_Back_B_T.position);
+		Back_W2S.y = Screen.height - Back_W2S.y;
+		if (GUI.Button(new Rect(Back_W2S.x - Back_Size.x * 0.5f, Back_W2S.y - Back_Size.y * 0.5f, Back_Size.x, Back_Size.y), Transparent_Tex, ButtonsGUIStyle))
 		{
 			play_tap_sound();
 			if (GameObject.Find("Ball"))
@@ -116,12 +109,10 @@ public class Stats_Menu_Script : MonoBehaviour
 			Group_Pos.y = 0;
 			STM_SG_T.localPosition = Group_Pos;
 		}
-		Btn_1_A_New_Size3 = new Vector2();
-		Btn_1_A_New_Size3 = WhatSize(STM_Scroller_T);
-		Btn_1_A_W2S3 = new Vector3();
-		Btn_1_A_W2S3 = Cam_cam.WorldToScreenPoint(STM_Scroller_T.position);
-		Btn_1_A_W2S3.y = Screen.height - Btn_1_A_W2S3.y;
-		if (GUI.RepeatButton(new Rect(Btn_1_A_W2S3.x - Btn_1_A_New_Size3.x * 0.5f, Btn_1_A_W2S3.y - Btn_1_A_New_Size3.y * 0.5f, Btn_1_A_New_Size3.x, Btn_1_A_New_Size3.y), Transparent_Tex, ButtonsGUIStyle2))
+		Scroller_Size = WhatSize(STM_Scroller_T);
+		Scroller_W2S = Cam_cam.WorldToScreenPoint(STM_Scroller_T.position);
+		Scroller_W2S.y = Screen.height - Scroller_W2S.y;
+		if (GUI.RepeatButton(new Rect(Scroller_W2S.x - Scroller_Size.x * 0.5f, Scroller_W2S.y - Scroller_Size.y * 0.5f, Scroller_Size.x, Scroller_Size.y), Transparent_Tex, ButtonsGUIStyle2))
 		{
 			// The flag runs 0 (idle), 1 (pressed in OnGUI), 2 (dragging in Update); setting 1 only
 			// from 0 keeps the drag start position from being reset every GUI pass.
@@ -130,7 +121,6 @@ public class Stats_Menu_Script : MonoBehaviour
 				STM_Scroller_Flag = 1;
 			}
 		}
-		return;
 	}
 
 	public virtual void play_tap_sound()
@@ -147,7 +137,6 @@ public class Stats_Menu_Script : MonoBehaviour
 				Button_Tap_Sound_AS.Play();
 			}
 		}
-		return;
 	}
 
 	void STM_Update()
@@ -156,8 +145,6 @@ public class Stats_Menu_Script : MonoBehaviour
 		float Current_M_Pos;
 		float New_Y;
 		Vector3 Group_Pos;
-		Mouse_Pos = new Vector3();
-		Current_M_Pos = 0.0f;
 		if (Input.GetMouseButton(0))
 		{
 			if (STM_Scroller_Flag == 1)
@@ -201,7 +188,6 @@ public class Stats_Menu_Script : MonoBehaviour
 			// restarts.
 			STM_Scroller_Flag = 0;
 		}
-		return;
 	}
 
 	public virtual void STM_Init()
@@ -223,7 +209,6 @@ public class Stats_Menu_Script : MonoBehaviour
 		(transform.Find("STM_Stats_Group/STM_TM_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = ("" + Game_Controller_Script.Total_Mileage);
 		(transform.Find("STM_Stats_Group/STM_TC_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = ("" + Game_Controller_Script.Total_Currency);
 		(transform.Find("STM_Stats_Group/STM_TS_DMG/D_Text").GetComponent(typeof(TextMesh)) as TextMesh).text = ("" + Game_Controller_Script.Total_Score);
-		return;
 	}
 
 	public virtual Vector2 WhatSize(Transform target)
