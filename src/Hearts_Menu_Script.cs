@@ -10,7 +10,7 @@ public class Hearts_Menu_Script : MonoBehaviour
         ButtonsGUIStyle2 = new GUIStyle();
         // In-game this panel is drawn by the HUD camera and plays taps through the sound manager;
         // in the menu it uses the main camera and the AudioSource on Menu_UI_GO.
-        if ((bool)GameObject.Find("Ball"))
+        if (GameObject.Find("Ball"))
         {
             InGame_Script_H = GameObject.Find("Ball").GetComponent(typeof(InGame_Script)) as InGame_Script;
             Cam_cam = GameObject.Find("HUD_Camera").camera;
@@ -87,8 +87,8 @@ public class Hearts_Menu_Script : MonoBehaviour
     /// </summary>
     public virtual void HM_GUI()
     {
-        Vector3 scrCoords = default(Vector3);
-        Vector2 buttonSize = default(Vector2);
+        Vector3 scrCoords;
+        Vector2 buttonSize;
         buttonSize = WhatSize(HM_Buttons_T[0]) * 1.5f;
         scrCoords = Cam_cam.WorldToScreenPoint(HM_Buttons_T[0].position);
         // Screen space has y going up from the bottom, GUI space has y going down from the top, so
@@ -97,7 +97,7 @@ public class Hearts_Menu_Script : MonoBehaviour
         if (GUI.Button(new Rect(scrCoords.x - (buttonSize.x * 0.5f), scrCoords.y - (buttonSize.y * 0.5f), buttonSize.x, buttonSize.y), Transparent_Tex, ButtonsGUIStyle))
         {
             play_tap_sound();
-            if ((bool)GameObject.Find("Ball"))
+            if (GameObject.Find("Ball"))
             {
                 InGame_Script_H.HM_Flag = false;
             }
@@ -115,7 +115,7 @@ public class Hearts_Menu_Script : MonoBehaviour
         if (GUI.Button(new Rect(scrCoords.x - (buttonSize.x * 0.5f), scrCoords.y - (buttonSize.y * 0.5f), buttonSize.x, buttonSize.y), Transparent_Tex, ButtonsGUIStyle))
         {
             play_tap_sound();
-            if ((bool)GameObject.Find("Ball"))
+            if (GameObject.Find("Ball"))
             {
                 // Opens the shop at a preset menu; the time scale is reset to 1 first because the
                 // in-game shop would otherwise stay frozen under a paused game.
@@ -139,7 +139,7 @@ public class Hearts_Menu_Script : MonoBehaviour
     {
         (transform.Find(
             "HM_HeartsLeft").GetComponent(typeof(TextMesh)) as TextMesh).text = string.Empty + Game_Controller_Script.HeartsLeft;
-        if ((bool)GameObject.Find("Ball"))
+        if (GameObject.Find("Ball"))
         {
             InGame_Script_H.UpdateHeartsText();
         }
@@ -187,7 +187,7 @@ public class Hearts_Menu_Script : MonoBehaviour
     {
         if (Game_Controller_Script.SoundEnabled)
         {
-            if ((bool)GameObject.Find("Ball"))
+            if (GameObject.Find("Ball"))
             {
                 SM_Script_H.PlaySound(Sounds_List.Tap);
             }
