@@ -115,7 +115,7 @@ public class Tut_Script : MonoBehaviour
 			Vector3 tutGroupPos = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition;
 			tutGroupPos.x = 10000f;
 			GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = tutGroupPos;
-			((Behaviour)this).enabled = false;
+			this.enabled = false;
 			UnityEngine.Object.Destroy(GameObject.Find("HUD_Main_Group/Tut_Group"));
 			return;
 		}
@@ -752,7 +752,7 @@ public class Tut_Script : MonoBehaviour
 						Vector3 tutGroupPos = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition;
 						tutGroupPos.x = 10000f;
 						GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = tutGroupPos;
-						((Behaviour)this).enabled = false;
+						this.enabled = false;
 						UnityEngine.Object.Destroy(GameObject.Find("HUD_Main_Group/Tut_Group"));
 						Tut_Script.TutMouseDown = false;
 						InGame_Script.CurrentOrbLevels[4] = Game_Controller_Script.CurrentOrbLevels[4];
@@ -812,7 +812,7 @@ public class Tut_Script : MonoBehaviour
 						Vector3 tutGroupPos = GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition;
 						tutGroupPos.x = 10000f;
 						GameObject.Find("HUD_Main_Group/Tut_Group").transform.localPosition = tutGroupPos;
-						((Behaviour)this).enabled = false;
+						this.enabled = false;
 						UnityEngine.Object.Destroy(GameObject.Find("HUD_Main_Group/Tut_Group"));
 						Tut_Script.TutMouseDown = false;
 						InGame_Script.CurrentOrbLevels[4] = Game_Controller_Script.CurrentOrbLevels[4];
