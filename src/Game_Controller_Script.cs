@@ -1109,7 +1109,6 @@ public class Game_Controller_Script : MonoBehaviour {
 	
 	private void SaveAch() {
 
-		bool Bool_true = true;
 		var val_S = String.Empty;
 		var val_A = String.Empty;
 		var val_M = String.Empty;
@@ -1118,13 +1117,13 @@ public class Game_Controller_Script : MonoBehaviour {
 		int countOfAch = 0;
 
 		countOfAch = 0; //SURVIVAL
-		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_S.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_S[countOfAch] == Bool_true) val_S = val_S + "True" + "|"; else if(Ach_Script.AchUnlockArray_S[countOfAch] == false)  val_S = val_S + "False" + "|";
+		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_S.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_S[countOfAch] == true) val_S = val_S + "True" + "|"; else if(Ach_Script.AchUnlockArray_S[countOfAch] == false)  val_S = val_S + "False" + "|";
 		
 		countOfAch = 0; //ACHIEVEMENT
-		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_A.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_A[countOfAch] == Bool_true) val_A = val_A + "True" + "|"; else if(Ach_Script.AchUnlockArray_A[countOfAch] == false)  val_A = val_A + "False" + "|";
+		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_A.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_A[countOfAch] == true) val_A = val_A + "True" + "|"; else if(Ach_Script.AchUnlockArray_A[countOfAch] == false)  val_A = val_A + "False" + "|";
 
 		countOfAch = 0; //MARATHON
-		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_M.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_M[countOfAch] == Bool_true) val_M = val_M + "True" + "|"; else if(Ach_Script.AchUnlockArray_M[countOfAch] == false)  val_M = val_M + "False" + "|";
+		for( countOfAch = 0; countOfAch < Ach_Script.AchUnlockArray_M.Length ; ++countOfAch) if(Ach_Script.AchUnlockArray_M[countOfAch] == true) val_M = val_M + "True" + "|"; else if(Ach_Script.AchUnlockArray_M[countOfAch] == false)  val_M = val_M + "False" + "|";
 		
 		for( countOfAch = 0; countOfAch < Ach_Script.AchElementsDestroyerTotalsArray.Length ; ++countOfAch) val_Stats = val_Stats + Ach_Script.AchElementsDestroyerTotalsArray[countOfAch] + "|";
 		val_Stats = val_Stats + Ach_Script.TotalHeadStartsUsed+ "|";
@@ -1140,7 +1139,6 @@ public class Game_Controller_Script : MonoBehaviour {
 	
 	private void SaveStore() {
 		
-		bool Bool_true = true;
 		var val = String.Empty;
 		val = gameVersion+"|";
 		
@@ -1153,7 +1151,7 @@ public class Game_Controller_Script : MonoBehaviour {
 		for( countOfAch = 0; countOfAch < CurrentOrbLevels.Length ; ++countOfAch) val = val + CurrentOrbLevels[countOfAch] + "|";
 		// Costume flags are written as "True"/"False" text. GetStore reads them in the same order,
 		// right after the orb levels.
-		for( countOfAch = 0; countOfAch < costumes_buy_list.Length ; ++countOfAch) if(costumes_buy_list[countOfAch] == Bool_true) val = val + "True" + "|"; else if(costumes_buy_list[countOfAch] == false) val = val + "False" + "|";
+		for( countOfAch = 0; countOfAch < costumes_buy_list.Length ; ++countOfAch) if(costumes_buy_list[countOfAch] == true) val = val + "True" + "|"; else if(costumes_buy_list[countOfAch] == false) val = val + "False" + "|";
 		
 		val = val + Shop_Script.currencySymbols + "|";
 		
