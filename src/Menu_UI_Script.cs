@@ -214,8 +214,6 @@ public class Menu_UI_Script : MonoBehaviour
     {
         ClickingEnabled = true;
 
-        Menu_UI_Script _Menu_UI_Script = this;
-
         // Game Status
         MenuStatus = 4;
         CurrentMenu = 1;
@@ -315,8 +313,7 @@ public class Menu_UI_Script : MonoBehaviour
 
         // Main Menu
         Menus_Group_T[1] = GameObject.Find("MainMenu").transform;
-        float height = 0;
-        Menus_Group_T[1].transform.position = new Vector3(Menus_Group_T[1].transform.position.x, height, Menus_Group_T[1].transform.position.z);
+        Menus_Group_T[1].transform.position = new Vector3(Menus_Group_T[1].transform.position.x, 0, Menus_Group_T[1].transform.position.z);
         Menu_Buttons_Num[1] = 15;
 
         MM_Buttons_T = new Transform[15];
@@ -366,12 +363,11 @@ public class Menu_UI_Script : MonoBehaviour
         MM_OM_Obj_M_Group_T = MM_OM_OG_T.Find("MM_OM_Obj_M_Group");
 
         // Visual objects poped out
-        float someX = 10000;
         // Sub-panels are hidden by moving them to x 10000. Opening one sets its x to 5.
-        Vector3 moveMent = MM_Buttons_T[7].localPosition;
-        moveMent.x = someX;
+        Vector3 objectivesPosition = MM_Buttons_T[7].localPosition;
+        objectivesPosition.x = 10000;
 
-        MM_Buttons_T[7].localPosition = moveMent;
+        MM_Buttons_T[7].localPosition = objectivesPosition;
 
         MM_HeartsLeft_TM = ((MM_Buttons_T[10]).GetComponent(typeof(TextMesh))) as TextMesh;
 
@@ -420,10 +416,9 @@ public class Menu_UI_Script : MonoBehaviour
 
         // This tab is set to y 100 before positions are recorded, so it stays out of view in every
         // grow/shrink.
-        float someY = 100f;
-        Vector3 ff = SM_Buttons_T[9].localPosition;
-        ff.y = someY;
-        SM_Buttons_T[9].localPosition = ff;
+        Vector3 tabPosition = SM_Buttons_T[9].localPosition;
+        tabPosition.y = 100f;
+        SM_Buttons_T[9].localPosition = tabPosition;
         for (int i = 0; i < Menu_Buttons_Num[2]; i++)
             SM_Buttons_S[i] = SM_Buttons_T[i].localPosition;
         SM_Group_Center = Menus_Group_T[2].Find("SM_GroupCenter").localPosition;
@@ -456,8 +451,7 @@ public class Menu_UI_Script : MonoBehaviour
 
         // Chapter Select Menu
         Menus_Group_T[4] = GameObject.Find("ChapterSelectMenu").transform;
-        float width = 0;
-        Menus_Group_T[4].localPosition = new Vector3(Menus_Group_T[4].localPosition.x, width, Menus_Group_T[4].localPosition.z);
+        Menus_Group_T[4].localPosition = new Vector3(Menus_Group_T[4].localPosition.x, 0, Menus_Group_T[4].localPosition.z);
         Menu_Buttons_Num[4] = 13;
 
         CS_Buttons_T = new Transform[Menu_Buttons_Num[4]];
@@ -484,10 +478,9 @@ public class Menu_UI_Script : MonoBehaviour
 
         
         // The selection panel starts 1000 units up, hidden until a chapter is picked.
-        float AnotherY = 1000;
-        Vector3 asd = CS_Buttons_T[7].localPosition;
-        asd.y = AnotherY;
-        CS_Buttons_T[7].localPosition = asd;
+        Vector3 selectionPosition = CS_Buttons_T[7].localPosition;
+        selectionPosition.y = 1000;
+        CS_Buttons_T[7].localPosition = selectionPosition;
         CS_Group_Center = Menus_Group_T[4].Find("CS_GroupCenter").localPosition;
 
         CS_Chapters_Group_T = CS_Buttons_T[2].Find("CS_Chapters_Group");
@@ -506,9 +499,9 @@ public class Menu_UI_Script : MonoBehaviour
             go.localRotation = chapter_item_templet_T.localRotation;
             go.localPosition = chapter_item_templet_T.localPosition;
 
-            Vector3 ff1 = go.localPosition;
-            ff1.y = prev_Height;
-            go.localPosition = ff1;
+            Vector3 rowPosition = go.localPosition;
+            rowPosition.y = prev_Height;
+            go.localPosition = rowPosition;
             (go.Find("Title").GetComponent("TextMesh") as TextMesh).text = Mission_List_Title[i];
             // Rows are 12 units apart, the same spacing as CS_item_gap and the list offset.
             prev_Height = prev_Height - 12;
@@ -593,7 +586,7 @@ public class Menu_UI_Script : MonoBehaviour
             MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition = new Vector3(3.6f, MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition.y, MM_Buttons_T[7].Find("MM_OM_Progress_Group").localPosition.z);
         }
 
-        _Menu_UI_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
+        SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 
         string Store = "1.0";
         string old = "";
@@ -850,8 +843,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     public virtual void Update()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
-
         // While a loading screen is up, all menu logic is paused. StartTime is kept fresh so that
         // animations do not jump ahead when loading ends.
         if (Game_Controller_Script.Loading_Screen_Status != 0 && Game_Controller_Script.Loading_Screen_Status != 10)
@@ -870,7 +861,7 @@ public class Menu_UI_Script : MonoBehaviour
         {
             if (CurrentMenu == 1)
             {
-                _Menu_UI_Script.MainMenu_Update();
+                MainMenu_Update();
 
                 // HeartsUpdate is the target count and HeartsLeft the displayed and saved one. A
                 // mismatch starts the heart animation, unless the target has become unlimited.
@@ -900,9 +891,9 @@ public class Menu_UI_Script : MonoBehaviour
                 }
             }
             else if (CurrentMenu == 3)
-                _Menu_UI_Script.ZoneSelect_Update();
+                ZoneSelect_Update();
             else if (CurrentMenu == 4)
-                _Menu_UI_Script.ChaptersSelect_Update();
+                ChaptersSelect_Update();
         }
         else if (MenuStatus == 1)
         {
@@ -913,13 +904,13 @@ public class Menu_UI_Script : MonoBehaviour
             ClickingEnabled = false;
         }
         else if (MenuStatus == 2)
-            _Menu_UI_Script.ShrinkCurrentButtons();
+            ShrinkCurrentButtons();
         else if (MenuStatus == 3)
         {
         }
         else if (MenuStatus == 4)
         {
-            _Menu_UI_Script.GrowNewButtons();
+            GrowNewButtons();
         }
 
         // Every 15 s outside world select, a random idle variant is played. It is queued back to
@@ -950,7 +941,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void updateHearts()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int wanted = Game_Controller_Script.HeartsUpdate;
         Transform heartTransform = this.MM_Buttons_T[9].Find("MM_Heart");
 
@@ -989,7 +979,7 @@ public class Menu_UI_Script : MonoBehaviour
         }
         else if (HeartStatus == 2)
         {
-            _Menu_UI_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
+            SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
             heartFrame += Time.deltaTime * 14;
 
             if ((heartFrame) >= 63)
@@ -998,7 +988,7 @@ public class Menu_UI_Script : MonoBehaviour
                 // number appears at the peak.
                 this.MM_HeartsLeft_TM.text = "" + wanted;
                 heartFrame = 35;
-                _Menu_UI_Script.SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
+                SetFrameInSpriteSheet(8, 8, (int)heartFrame, Heart_mat);
 
                 Curr_Lerp_ISin_Val = 0;
                 moveTime = Time.time;
@@ -1020,7 +1010,7 @@ public class Menu_UI_Script : MonoBehaviour
             tempC.y = tempA;
             heartTransform.localScale = tempC;
 
-            _Menu_UI_Script.SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
+            SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 
             // 1.54 is just under pi/2, where sin is about 1, so the lerp has effectively landed.
             // The same threshold is used for the other sine-eased moves.
@@ -1064,8 +1054,6 @@ public class Menu_UI_Script : MonoBehaviour
     
     public virtual void MainMenu_GUI()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
-
         Vector3 ChargeBarPosition = new Vector3();
         Vector2 ChargeBarSize = new Vector2();
 
@@ -1084,7 +1072,7 @@ public class Menu_UI_Script : MonoBehaviour
                 play_tap_sound();
                 
                 MM_OL_Selected = 1;
-                _Menu_UI_Script.UpdateAchProgressInfo();
+                UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
                 // added cause might have scrolled
                 float tempA = 0;
@@ -1130,7 +1118,7 @@ public class Menu_UI_Script : MonoBehaviour
                 play_tap_sound();
 
                 MM_OL_Selected = 2;
-                _Menu_UI_Script.UpdateAchProgressInfo();
+                UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
                 // added cause might have scrolled
                 float tempA = 0;
@@ -1174,7 +1162,7 @@ public class Menu_UI_Script : MonoBehaviour
                 play_tap_sound();
 
                 MM_OL_Selected = 3;
-                _Menu_UI_Script.UpdateAchProgressInfo();
+                UpdateAchProgressInfo();
                 Wanted_MOOG = 0;
                 // added cause might have scrolled
                 float tempA = 0;
@@ -1627,8 +1615,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     public virtual void ZoneSelectMenu_GUI()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
-
         Vector3 ChargeBarPosition = new Vector3();
         Vector2 ChargeBarSize = new Vector2();
 
@@ -1642,7 +1628,7 @@ public class Menu_UI_Script : MonoBehaviour
             if (GUI.Button(new Rect(ChargeBarPosition.x - ChargeBarSize.x * 0.5f, ChargeBarPosition.y - ChargeBarSize.y * 0.5f, ChargeBarSize.x, ChargeBarSize.y), Transparent_Tex, ButtonsGUIStyle))
             {
                 play_tap_sound();
-                _Menu_UI_Script.ZSM_LR_B_Clicked(-1);
+                ZSM_LR_B_Clicked(-1);
             }
         }
 
@@ -1656,7 +1642,7 @@ public class Menu_UI_Script : MonoBehaviour
             if (GUI.Button(new Rect(ChargeBarPosition.x - ChargeBarSize.x * 0.5f, ChargeBarPosition.y - ChargeBarSize.y * 0.5f, ChargeBarSize.x, ChargeBarSize.y), Transparent_Tex, ButtonsGUIStyle))
             {
                 play_tap_sound();
-                _Menu_UI_Script.ZSM_LR_B_Clicked(+1);
+                ZSM_LR_B_Clicked(+1);
             }
         }
 
@@ -1730,8 +1716,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     public virtual void ChaptersSelectMenu_GUI()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
-
         Vector3 ChargeBarPosition = new Vector3();
         Vector2 ChargeBarSize = new Vector2();
 
@@ -1823,7 +1807,7 @@ public class Menu_UI_Script : MonoBehaviour
             if (GUI.Button(new Rect(ChargeBarPosition.x - ChargeBarSize.x * 0.5f, ChargeBarPosition.y - ChargeBarSize.y * 0.5f, ChargeBarSize.x, ChargeBarSize.y), Transparent_Tex, ButtonsGUIStyle2))
             {
                 play_tap_sound();
-                _Menu_UI_Script.CS_Select_World(1);
+                CS_Select_World(1);
                 Wanted_CISF = 1;
                 
             }
@@ -1835,7 +1819,7 @@ public class Menu_UI_Script : MonoBehaviour
             if (GUI.Button(new Rect(ChargeBarPosition.x - ChargeBarSize.x * 0.5f, ChargeBarPosition.y - ChargeBarSize.y * 0.5f, ChargeBarSize.x, ChargeBarSize.y), Transparent_Tex, ButtonsGUIStyle2))
             {
                 play_tap_sound();
-                _Menu_UI_Script.CS_Select_World(2);
+                CS_Select_World(2);
                 Wanted_CISF = 1;
                 
             }
@@ -1875,7 +1859,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void MainMenu_Update()
     {
-        Boolean TRUE = true;
         Vector3 mouse_pos = new Vector3();
 
         if (Input.GetMouseButton(0))        //if Mouse Button is held down
@@ -1886,7 +1869,7 @@ public class Menu_UI_Script : MonoBehaviour
                 MM_OM_Scroller_Flag = 2;
                 mouse_pos = Input.mousePosition;
                 Scroll_St_MOOG_M_Pos = mouse_pos.y;
-                if (MM_Credits_Flag == TRUE)
+                if (MM_Credits_Flag == true)
                     Scroll_St_MOOG = MM_CR_Text_G_T.localPosition.y;
                 else Scroll_St_MOOG = MM_OM_OG_T.localPosition.y;
             }
@@ -1914,7 +1897,7 @@ public class Menu_UI_Script : MonoBehaviour
 
                 // Scroll limits depend on the content: credits text 20, and objective tabs 24,
                 // 17.5 and 8.75.
-                if (MM_Credits_Flag == TRUE)
+                if (MM_Credits_Flag == true)
                     Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0f, 20f);
                 else if (MM_OL_Selected == 1)
                     Wanted_MOOG = Mathf.Clamp(Wanted_MOOG, 0f, 24f);
@@ -1935,7 +1918,7 @@ public class Menu_UI_Script : MonoBehaviour
             MM_OM_OG_T.localPosition = tempC;
             MM_OM_Scroller_Flag = 0;
 
-            if (MM_Credits_Flag == TRUE)
+            if (MM_Credits_Flag == true)
             {
                 // With no touch, credits scroll slowly on their own at 0.5 units per second up to
                 // the limit.
@@ -1951,7 +1934,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void ZoneSelect_Update()
     {
-        bool TRUE = true;
         int i = 0;
         float tempA = Mathf.Lerp(ZSM_Visual_World_Group_T.localPosition.x, ZSM_WorldSelectFloatVal, Time.deltaTime * 10);
         Vector3 tempC = ZSM_Visual_World_Group_T.localPosition;
@@ -1983,7 +1965,7 @@ public class Menu_UI_Script : MonoBehaviour
         }
         // Taps come back once the world slide is within 2 units of its target. This only happens
         // after the camera has arrived at least once.
-        if (Mathf.Abs(ZSM_Visual_World_Group_T.localPosition.x - ZSM_WorldSelectFloatVal) < 2 && (ZSM_World_Screen_Scrolling_Once == TRUE))
+        if (Mathf.Abs(ZSM_Visual_World_Group_T.localPosition.x - ZSM_WorldSelectFloatVal) < 2 && (ZSM_World_Screen_Scrolling_Once == true))
             ClickingEnabled = true;
     }
 
@@ -2025,16 +2007,14 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void ChaptersSelect_Update()
     {
-        Boolean TRUE = true;
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
         Vector3 mouse_pos = new Vector3();
         Vector3 tmp = new Vector3();
 
-        _Menu_UI_Script.GetCISF_Val();
+        GetCISF_Val();
 
         if(CS_move_bg != 0)
-            _Menu_UI_Script.CS_move();
+            CS_move();
 
         // The list offset is 12 units per row, matching CS_item_gap. With Curr_Item_Sel_float 1
         // the list sits at the base height 40.
@@ -2042,7 +2022,7 @@ public class Menu_UI_Script : MonoBehaviour
 
         if (Input.GetMouseButton(0))        //if Mouse Button is held down
         {
-            if(LS_JustStarted == TRUE)
+            if(LS_JustStarted == true)
                 return;
 
             //if First time to press
@@ -2078,13 +2058,13 @@ public class Menu_UI_Script : MonoBehaviour
         }
         else // if mouse is not down though!!
         {
-            if (LS_JustStarted == TRUE)
+            if (LS_JustStarted == true)
             {
                 LS_JustStarted = false;
                 return;
             }
 
-            if (LS_Dragged != TRUE && LS_FirstTimeMouseDown == TRUE)
+            if (LS_Dragged == false && LS_FirstTimeMouseDown == true)
             {
 
                 RaycastHit itemHit = new RaycastHit();
@@ -2102,7 +2082,7 @@ public class Menu_UI_Script : MonoBehaviour
                     {
                         // A new selection is accepted only when the previous select and deselect
                         // animations have both finished. Taps in between are ignored.
-                        if (list_set == TRUE && list_reset == TRUE)
+                        if (list_set == true && list_reset == true)
                         {
                             CS_privious_Selected = CS_Selected;
                             CS_Selected = i;
@@ -2123,23 +2103,22 @@ public class Menu_UI_Script : MonoBehaviour
 
         }
         if (change_status != 0)
-            _Menu_UI_Script.CS_Change_update();
+            CS_Change_update();
 
         if (CS_Selected != -1 && !list_set)
-            _Menu_UI_Script.CS_Select_item();
+            CS_Select_item();
 
     }
 
     private void CS_Select_item()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
 
         // The old selection is first animated closed. CS_Select_item begins its own animation only
         // after CS_DeSelect_item sets list_reset.
         if (!list_reset && CS_privious_Selected != -1)
         {
-            _Menu_UI_Script.CS_DeSelect_item();
+            CS_DeSelect_item();
             return;
         }
 
@@ -2540,10 +2519,9 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void CS_Select_World(int index)
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         // The whole list is reset before the rows of one world are laid out. The other world's
         // rows are moved 1000 units up, out of view.
-        _Menu_UI_Script.CS_reset();
+        CS_reset();
         int i = 0;
 
         if (index == 1)
@@ -2629,7 +2607,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void CS_Change_update()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         Curr_Lerp_ISin_Val = (Time.time - StartTime) * M_Move_Speed;
         Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
         int i = 0;
@@ -2647,7 +2624,7 @@ public class Menu_UI_Script : MonoBehaviour
                 if (i == 10 || i == 5 || i == 6 || i == 0)
                     continue;
 
-                CS_Buttons_T[i].localPosition = Vector3.Lerp(CS_Buttons_S[i], _Menu_UI_Script.GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 2, Curr_Lerp_Val);
+                CS_Buttons_T[i].localPosition = Vector3.Lerp(CS_Buttons_S[i], GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 2, Curr_Lerp_Val);
             }
 
             // A z of -1 is only set on iPad in Start. It brings the world panel forward or back
@@ -2667,7 +2644,7 @@ public class Menu_UI_Script : MonoBehaviour
                     if (i == 10 || i == 5 || i == 6 || i == 0)
                         continue;
 
-                    CS_Buttons_T[i].localPosition = _Menu_UI_Script.GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 2;
+                    CS_Buttons_T[i].localPosition = GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 2;
                 }
 
                 CS_Buttons_T[5].Find("next_button_visual").renderer.enabled = true;
@@ -2697,7 +2674,7 @@ public class Menu_UI_Script : MonoBehaviour
                 if (i == 10 || i == 5 || i == 6 || i == 0)
                     continue;
 
-                CS_Buttons_T[i].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(CS_Buttons_S[i], CS_Group_Center), CS_Buttons_S[i], Curr_Lerp_Val);
+                CS_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(CS_Buttons_S[i], CS_Group_Center), CS_Buttons_S[i], Curr_Lerp_Val);
             }
 
             if (CS_Buttons_S[10].z == -1)
@@ -2747,17 +2724,16 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void MM_Init(int notFirstTime)
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
         // With a non-zero argument, buttons start at their pushed-out positions so GrowNewButtons
         // can animate them in. The counters are refreshed either way.
         if (notFirstTime != 0)
         {
             for (i = 0; i < Menu_Buttons_Num[1]; i++)
-                MM_Buttons_T[i].localPosition = _Menu_UI_Script.GetOutPos(MM_Buttons_S[i], MM_Group_Center);
+                MM_Buttons_T[i].localPosition = GetOutPos(MM_Buttons_S[i], MM_Group_Center);
         }
 
-        (MM_HeartsLeft_TM as TextMesh).text = "" + Game_Controller_Script.HeartsLeft;
+        MM_HeartsLeft_TM.text = "" + Game_Controller_Script.HeartsLeft;
 
         (MM_Buttons_T[4].Find("MM_Objectives_Progress_Text_Group/MM_O_P_Text_1").GetComponent(typeof(TextMesh)) as TextMesh).text = "" + Game_Controller_Script.NumObjectiveCompleted;
 
@@ -2776,7 +2752,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void ZSM_Init()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
 
         if (ZSM_CurrentWorld > 1)
@@ -2790,7 +2765,7 @@ public class Menu_UI_Script : MonoBehaviour
             ZSM_Buttons_S[1].x = 17 + 7;
 
         for (i = 0; i < Menu_Buttons_Num[3]; i++)
-            ZSM_Buttons_T[i].localPosition = _Menu_UI_Script.GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center);
+            ZSM_Buttons_T[i].localPosition = GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center);
 
         for (i = 0; i < ZSM_World_Titles.Length; i++)
         {
@@ -2827,14 +2802,13 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void CS_Init()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
 
         // The pushed-out positions are multiplied by 4 so that everything starts far off screen.
         // Only the back button, worlds and world-panel group (0, 5, 6, 10) are animated back by
         // GrowNewButtons. The rest come in with CS_Change_update after a world is picked.
         for (i = 0; i < Menu_Buttons_Num[4]; i++)
-            CS_Buttons_T[i].localPosition = _Menu_UI_Script.GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 4;
+            CS_Buttons_T[i].localPosition = GetOutPos(CS_Buttons_S[i], CS_Group_Center) * 4;
 
         CS_Buttons_T[10].localPosition = new Vector3(0, CS_Buttons_T[10].localPosition.y, CS_Buttons_T[10].localPosition.z);
 
@@ -2844,7 +2818,7 @@ public class Menu_UI_Script : MonoBehaviour
 
         CS_Selected = -1;
         CS_privious_Selected = -1;
-        _Menu_UI_Script.CS_reset();
+        CS_reset();
 
         for (i = 0; i < CS_NumChapters; i++)
         {
@@ -2869,12 +2843,11 @@ public class Menu_UI_Script : MonoBehaviour
             CS_Chapters_T[Game_Controller_Script.MissionsUnlocked - 1].Find("Status/Status_3").renderer.enabled = false;
         }
 
-        _Menu_UI_Script.ChaptersSelect_Update();
+        ChaptersSelect_Update();
     }
 
     private void ShrinkCurrentButtons()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
         Curr_Lerp_ISin_Val = 1f * M_Move_Speed * (Time.time - StartTime);
         Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
@@ -2883,29 +2856,29 @@ public class Menu_UI_Script : MonoBehaviour
         {
             for (i = 0; i < Menu_Buttons_Num[CurrentMenu]; i++)
             {
-                MM_Buttons_T[i].localPosition = Vector3.Lerp(MM_Buttons_S[i], _Menu_UI_Script.GetOutPos(MM_Buttons_S[i], MM_Group_Center), Curr_Lerp_Val);
+                MM_Buttons_T[i].localPosition = Vector3.Lerp(MM_Buttons_S[i], GetOutPos(MM_Buttons_S[i], MM_Group_Center), Curr_Lerp_Val);
             }
         }
         else if (CurrentMenu == 2)
         {
             for (i = 0; i < Menu_Buttons_Num[CurrentMenu]; i++)
             {
-                SM_Buttons_T[i].localPosition = Vector3.Lerp(SM_Buttons_S[i], _Menu_UI_Script.GetOutPos(SM_Buttons_S[i], SM_Group_Center), Curr_Lerp_Val);
+                SM_Buttons_T[i].localPosition = Vector3.Lerp(SM_Buttons_S[i], GetOutPos(SM_Buttons_S[i], SM_Group_Center), Curr_Lerp_Val);
             }
         }
         else if (CurrentMenu == 3)
         {
             for (i = 0; i < Menu_Buttons_Num[CurrentMenu]; i++)
             {
-                ZSM_Buttons_T[i].localPosition = Vector3.Lerp(ZSM_Buttons_S[i], _Menu_UI_Script.GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center), Curr_Lerp_Val);
+                ZSM_Buttons_T[i].localPosition = Vector3.Lerp(ZSM_Buttons_S[i], GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center), Curr_Lerp_Val);
             }
         }
         else if (CurrentMenu == 4)
         {
-            CS_Buttons_T[10].localPosition = Vector3.Lerp(CS_Buttons_S[10], _Menu_UI_Script.GetOutPos(CS_Buttons_S[10], CS_Group_Center), Curr_Lerp_Val);
-            CS_Buttons_T[5].localPosition = Vector3.Lerp(CS_Buttons_S[5], _Menu_UI_Script.GetOutPos(CS_Buttons_S[5], CS_Group_Center), Curr_Lerp_Val);
-            CS_Buttons_T[6].localPosition = Vector3.Lerp(CS_Buttons_S[6], _Menu_UI_Script.GetOutPos(CS_Buttons_S[6], CS_Group_Center), Curr_Lerp_Val);
-            CS_Buttons_T[0].localPosition = Vector3.Lerp(CS_Buttons_S[0], _Menu_UI_Script.GetOutPos(CS_Buttons_S[0], CS_Group_Center), Curr_Lerp_Val);
+            CS_Buttons_T[10].localPosition = Vector3.Lerp(CS_Buttons_S[10], GetOutPos(CS_Buttons_S[10], CS_Group_Center), Curr_Lerp_Val);
+            CS_Buttons_T[5].localPosition = Vector3.Lerp(CS_Buttons_S[5], GetOutPos(CS_Buttons_S[5], CS_Group_Center), Curr_Lerp_Val);
+            CS_Buttons_T[6].localPosition = Vector3.Lerp(CS_Buttons_S[6], GetOutPos(CS_Buttons_S[6], CS_Group_Center), Curr_Lerp_Val);
+            CS_Buttons_T[0].localPosition = Vector3.Lerp(CS_Buttons_S[0], GetOutPos(CS_Buttons_S[0], CS_Group_Center), Curr_Lerp_Val);
         }
 
         // Past the sine peak the old menu is deactivated. The state machine waits in 3 for
@@ -2920,8 +2893,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void GrowNewButtons()
     {
-        Boolean TRUE = true;
-        Menu_UI_Script _Menu_UI_Script = this;
         int i = 0;
         Curr_Lerp_ISin_Val = 1f * M_Move_Speed * (Time.time - StartTime);
         Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
@@ -2933,7 +2904,7 @@ public class Menu_UI_Script : MonoBehaviour
         else if (NextMenu == 1)
         {
             for (i = 0; i < Menu_Buttons_Num[NextMenu]; i++)
-                MM_Buttons_T[i].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(MM_Buttons_S[i], MM_Group_Center), MM_Buttons_S[i], Curr_Lerp_Val);
+                MM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(MM_Buttons_S[i], MM_Group_Center), MM_Buttons_S[i], Curr_Lerp_Val);
 
             // This uses 1.56, slightly later than the 1.54 of shrink, before snapping exactly to
             // the rest positions.
@@ -2947,7 +2918,7 @@ public class Menu_UI_Script : MonoBehaviour
         else if (NextMenu == 2)
         {
             for (i = 0; i < Menu_Buttons_Num[NextMenu]; i++)
-                SM_Buttons_T[i].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(SM_Buttons_S[i], SM_Group_Center), SM_Buttons_S[i], Curr_Lerp_Val);
+                SM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(SM_Buttons_S[i], SM_Group_Center), SM_Buttons_S[i], Curr_Lerp_Val);
 
             if ((Curr_Lerp_ISin_Val) > 1.56f)
             {
@@ -2959,7 +2930,7 @@ public class Menu_UI_Script : MonoBehaviour
         else if (NextMenu == 3)
         {
             for (i = 0; i < Menu_Buttons_Num[NextMenu]; i++)
-                ZSM_Buttons_T[i].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center), ZSM_Buttons_S[i], Curr_Lerp_Val);
+                ZSM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(ZSM_Buttons_S[i], ZSM_Group_Center), ZSM_Buttons_S[i], Curr_Lerp_Val);
 
             if ((Curr_Lerp_ISin_Val) > 1.56f)
             {
@@ -2970,10 +2941,10 @@ public class Menu_UI_Script : MonoBehaviour
         }
         else if (NextMenu == 4)
         {
-            CS_Buttons_T[10].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(CS_Buttons_S[10], CS_Group_Center), CS_Buttons_S[10], Curr_Lerp_Val);
-            CS_Buttons_T[5].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(CS_Buttons_S[5], CS_Group_Center), CS_Buttons_S[5], Curr_Lerp_Val);
-            CS_Buttons_T[6].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(CS_Buttons_S[6], CS_Group_Center), CS_Buttons_S[6], Curr_Lerp_Val);
-            CS_Buttons_T[0].localPosition = Vector3.Lerp(_Menu_UI_Script.GetOutPos(CS_Buttons_S[0], CS_Group_Center), CS_Buttons_S[0], Curr_Lerp_Val);
+            CS_Buttons_T[10].localPosition = Vector3.Lerp(GetOutPos(CS_Buttons_S[10], CS_Group_Center), CS_Buttons_S[10], Curr_Lerp_Val);
+            CS_Buttons_T[5].localPosition = Vector3.Lerp(GetOutPos(CS_Buttons_S[5], CS_Group_Center), CS_Buttons_S[5], Curr_Lerp_Val);
+            CS_Buttons_T[6].localPosition = Vector3.Lerp(GetOutPos(CS_Buttons_S[6], CS_Group_Center), CS_Buttons_S[6], Curr_Lerp_Val);
+            CS_Buttons_T[0].localPosition = Vector3.Lerp(GetOutPos(CS_Buttons_S[0], CS_Group_Center), CS_Buttons_S[0], Curr_Lerp_Val);
 
             if ((Curr_Lerp_ISin_Val) > 1.56f)
             {
@@ -2985,7 +2956,7 @@ public class Menu_UI_Script : MonoBehaviour
             }
         }
 
-        if (STATUS == TRUE)
+        if (STATUS == true)
         {
             CurrentMenu = NextMenu;
             MenuStatus = 0;
@@ -3003,8 +2974,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     public virtual void CamMoveFinished()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
-
         // Ignores camera callbacks unless the shrink phase has finished. This keeps the order
         // shrink -> camera -> grow.
         if (MenuStatus != 3)
@@ -3023,11 +2992,11 @@ public class Menu_UI_Script : MonoBehaviour
             Game_Controller_Script.LoadGameLevel = ZSM_CurrentWorld;
         }
         else if (NextMenu == 1) // that means we want to go to the mainmenu(1)
-            _Menu_UI_Script.MM_Init(1);
+            MM_Init(1);
         else if (NextMenu == 3) // that means we want to go to the zone select menu(3)
-            _Menu_UI_Script.ZSM_Init();
+            ZSM_Init();
         else if (NextMenu == 4) // that means we want to go to the chapter select menu(4)
-            _Menu_UI_Script.CS_Init();
+            CS_Init();
 
         // Now we need to set the game status
         MenuStatus = 4;
@@ -3086,7 +3055,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void DisplayObjectivesListMenu()
     {
-        Menu_UI_Script _Menu_UI_Script = this;
         MM_OL_Flag = true;
         float tempA = 5;
         Vector3 tempB = MM_Buttons_T[7].localPosition;
@@ -3094,7 +3062,7 @@ public class Menu_UI_Script : MonoBehaviour
         MM_Buttons_T[7].localPosition = tempB;
 
         MM_OL_Selected = 1;
-        _Menu_UI_Script.UpdateAchProgressInfo();
+        UpdateAchProgressInfo();
 
         // resetting old tab's position
         tempA = 0;
@@ -3132,7 +3100,6 @@ public class Menu_UI_Script : MonoBehaviour
 
     private void UpdateAchProgressInfo()
     {
-        Boolean TRUE = true;
         int i = 0;
         int count = 0;
 
@@ -3141,7 +3108,7 @@ public class Menu_UI_Script : MonoBehaviour
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh)) as TextMesh).text = "/ " + Ach_Script.AchUnlockArray_S.Length;
 
             for (i = 0; i < Ach_Script.AchUnlockArray_S.Length; i++)
-                if (Ach_Script.AchUnlockArray_S[i] == TRUE)
+                if (Ach_Script.AchUnlockArray_S[i] == true)
                     count++;
 
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh)) as TextMesh).text = "" + count;
@@ -3151,7 +3118,7 @@ public class Menu_UI_Script : MonoBehaviour
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh)) as TextMesh).text = "/ " + Ach_Script.AchUnlockArray_M.Length;
 
             for (i = 0; i < Ach_Script.AchUnlockArray_M.Length; i++)
-                if (Ach_Script.AchUnlockArray_M[i] == TRUE)
+                if (Ach_Script.AchUnlockArray_M[i] == true)
                     count++;
 
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh)) as TextMesh).text = "" + count;
@@ -3161,7 +3128,7 @@ public class Menu_UI_Script : MonoBehaviour
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Total").GetComponent(typeof(TextMesh)) as TextMesh).text = "/ " + Ach_Script.AchUnlockArray_A.Length;
 
             for (i = 0; i < Ach_Script.AchUnlockArray_A.Length; i++)
-                if (Ach_Script.AchUnlockArray_A[i] == TRUE)
+                if (Ach_Script.AchUnlockArray_A[i] == true)
                     count++;
 
             (MM_Buttons_T[7].Find("MM_OM_Progress_Group/Ach_Done").GetComponent(typeof(TextMesh)) as TextMesh).text = "" + count;
