@@ -455,9 +455,8 @@ public class Game_Controller_Script : MonoBehaviour {
 		{
 			Loading_Screen_Group_T = GameObject.Find("HUD_Main_Group/HUD_Camera/Loading_Screen_Group").transform;
 			
-			float yAxis = 10000;
-			Transform trans1 = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
-			trans1.localPosition = new Vector3( trans1.localPosition.x, yAxis, trans1.localPosition.z);
+			Transform hudGroup = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
+			hudGroup.localPosition = new Vector3( hudGroup.localPosition.x, 10000, hudGroup.localPosition.z);
 		}
 		
 		SetScreenResolution();
@@ -495,9 +494,7 @@ public class Game_Controller_Script : MonoBehaviour {
 		{
 			((MeshRenderer)(LS_TapToStart_Group_T.Find("LS_TapToStart_Text").GetComponent(typeof(MeshRenderer)) as MeshRenderer)).enabled = false;
 			
-			float xAxis = 2.5f;
-			Transform trans3 = LS_NowLoading_Group_T;
-			trans3.localPosition = new Vector3( xAxis, trans3.localPosition.y, trans3.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3( 2.5f, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
 			// The else binds to the inner if, so the 0.39 × 0.26 scale applies only inside the
 			// menu when WhatToLoad is not 4.
@@ -551,25 +548,16 @@ public class Game_Controller_Script : MonoBehaviour {
 		}
 		if(Loading_Screen_Status ==3)
 		{
-			float xAxis = 2.5f;
-			Transform trans5 = LS_NowLoading_Group_T;
-			trans5.localPosition = new Vector3(xAxis, trans5.localPosition.y, trans5.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3(2.5f, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
-			Transform trans6 = LS_TapToStart_Group_T;
-			trans6.localPosition = new Vector3(targetX, trans6.localPosition.y, trans6.localPosition.z);
+			LS_TapToStart_Group_T.localPosition = new Vector3(targetX, LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 			
 			// progress is halved before scaling, so at 0.9 the glow sits at x = -0.2 with scale
 			// (0.09, 0.135).
-			float xAxis1 = -2+(levelLoad_ASO.progress / 2)*4;
-			Transform trans7 = LS_NowLoading_Glow_T;
-			trans7.localPosition = new Vector3(xAxis1, trans7.localPosition.y, trans7.localPosition.z);
+			LS_NowLoading_Glow_T.localPosition = new Vector3(-2+(levelLoad_ASO.progress / 2)*4, LS_NowLoading_Glow_T.localPosition.y, LS_NowLoading_Glow_T.localPosition.z);
 			
-			float xAxis2 = (levelLoad_ASO.progress / 2)*0.2f;
-			Transform trans8 = LS_NowLoading_Glow_T;
-			trans8.localScale = new Vector3(xAxis2, trans8.localScale.y, trans8.localScale.z);
-			float xAxis3 = (levelLoad_ASO.progress / 2)*0.3f;
-			Transform trans9 = LS_NowLoading_Glow_T;
-			trans9.localScale = new Vector3(trans9.localScale.x, xAxis3, trans9.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3((levelLoad_ASO.progress / 2)*0.2f, LS_NowLoading_Glow_T.localScale.y, LS_NowLoading_Glow_T.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(LS_NowLoading_Glow_T.localScale.x, (levelLoad_ASO.progress / 2)*0.3f, LS_NowLoading_Glow_T.localScale.z);
 			
 			// The phase moves on only once progress equals exactly 1, which is the value reported
 			// when the load is done.
@@ -581,23 +569,14 @@ public class Game_Controller_Script : MonoBehaviour {
 		}
 		else if(Loading_Screen_Status ==4)
 		{
-			float xAxis = 2.5f;
-			Transform trans10 = LS_NowLoading_Group_T;
-			trans10.localPosition = new Vector3(xAxis, trans10.localPosition.y, trans10.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3(2.5f, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
-			Transform trans11 = LS_TapToStart_Group_T;
-			trans11.localPosition = new Vector3(targetX, trans11.localPosition.y, trans11.localPosition.z);
+			LS_TapToStart_Group_T.localPosition = new Vector3(targetX, LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 			
-			float xAxis1 = 0;
-			Transform trans12 = LS_NowLoading_Glow_T;
-			trans12.localPosition = new Vector3(xAxis1, trans12.localPosition.y, trans12.localPosition.z);
+			LS_NowLoading_Glow_T.localPosition = new Vector3(0, LS_NowLoading_Glow_T.localPosition.y, LS_NowLoading_Glow_T.localPosition.z);
 			
-			float xAxis2 = 0.1f;
-			Transform trans13 = LS_NowLoading_Glow_T;
-			trans13.localScale = new Vector3(xAxis2, trans13.localScale.y, trans13.localScale.z);
-			float xAxis3 = 0.15f;
-			Transform trans14 = LS_NowLoading_Glow_T;
-			trans14.localScale = new Vector3(trans14.localScale.x, xAxis3, trans14.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(0.1f, LS_NowLoading_Glow_T.localScale.y, LS_NowLoading_Glow_T.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(LS_NowLoading_Glow_T.localScale.x, 0.15f, LS_NowLoading_Glow_T.localScale.z);
 			
 			Loading_Delay_Time = Loading_Delay_Time+ Time.deltaTime;
 			if(Loading_Delay_Time > 0.2f)
@@ -743,9 +722,7 @@ public class Game_Controller_Script : MonoBehaviour {
 			
 			if(Curr_Lerp_ISin_Val > 1.54f){ // Time after which to conclude animation
 				// Move the y out of the way
-				float yAxis = 10000;
-				Transform trans34 = Loading_Screen_Group_T;
-				trans34.localPosition = new Vector3(trans34.localPosition.x, yAxis, trans34.localPosition.z);
+				Loading_Screen_Group_T.localPosition = new Vector3(Loading_Screen_Group_T.localPosition.x, 10000, Loading_Screen_Group_T.localPosition.z);
 				
 				for (i = 0; i < LS_Elements_Pos.Length; ++i) LS_Elements_T[i].localPosition = LS_Elements_Pos[i];
 				Loading_Screen_Group_T.Find("LS_BG").renderer.material.SetColor("_Color", new Color(1,1,1,0) );
@@ -755,9 +732,8 @@ public class Game_Controller_Script : MonoBehaviour {
 				Loading_Screen_Status = 0;
 				
 				if(GameObject.Find("HUD_Main_Group/HUD_Group")==true){
-					float yAxis1 = 0;
-					Transform trans35 = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
-					trans35.localPosition = new Vector3( trans35.localPosition.x, yAxis1, trans35.localPosition.z);
+					Transform hudGroup = GameObject.Find("HUD_Main_Group/HUD_Group").transform;
+					hudGroup.localPosition = new Vector3( hudGroup.localPosition.x, 0, hudGroup.localPosition.z);
 				}
 			}
 			
