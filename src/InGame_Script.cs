@@ -133,10 +133,6 @@ public class InGame_Script : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool isTrue;
-		isTrue = true;
-		InGame_Script self;
-		self = this;
 		GodMode = false;
 		PitFallingStart = false;
 		DeathByCollision = false;
@@ -144,7 +140,7 @@ public class InGame_Script : MonoBehaviour
 		okToDie = false;
 		Starting_Story_Ended = false;
 		InGameTimeScale = 1.0f;
-		self.ResetInGameVariables();
+		ResetInGameVariables();
 		Current_Hearts_Script.DestroyIt = false;
 		Current_Hearts_Script.ChangeIt = false;
 		MouseBasedControls = true;
@@ -174,7 +170,7 @@ public class InGame_Script : MonoBehaviour
 		Controller_Script.run_increment = 100.0f;
 		Controller_Script_H = (Controller_Script)GetComponent(typeof(Controller_Script));
 		Missions_Script_H = (Missions_Script)GameObject.Find("Ball").GetComponent(typeof(Missions_Script));
-		if (LoadedFromMenu == isTrue)
+		if (LoadedFromMenu)
 		{
 			MouseBasedControls = Game_Controller_Script.MouseBasedControls;
 			WebBuild = Game_Controller_Script.WebBuild;
@@ -200,7 +196,7 @@ public class InGame_Script : MonoBehaviour
 			Controller_Script.start_boost = true;
 			Controller_Script.BoostUnavailable = false;
 			Controller_Script.run_increment = 0;
-			if (Story_Mode == isTrue)
+			if (Story_Mode)
 			{
 				Controller_Script.run_increment = 100.0f;
 				Controller_Script.start_boost = false;
@@ -268,7 +264,7 @@ public class InGame_Script : MonoBehaviour
 		}
 		if (Game_Controller_Script.DreamMaker_Enabled)
 		{
-			self.Instantiate_DreamMaker_Group_H();
+			Instantiate_DreamMaker_Group_H();
 		}
 		if (Tut_Mode)
 		{
@@ -292,7 +288,7 @@ public class InGame_Script : MonoBehaviour
 			new Vector3(t.localPosition.x, 10000, t.localPosition.z);
 			UnityEngine.Object.Destroy(t.gameObject);
 		}
-		if (Story_Mode == isTrue)
+		if (Story_Mode)
 		{
 			GO_Text.text = " ";
 		}
@@ -400,7 +396,7 @@ public class InGame_Script : MonoBehaviour
 		HUD_Cam = GameObject.Find("HUD_Camera").camera;
 		Cam_Group_Previous_Rot = new Vector3(0, 0, 0);
 		SoundEnabled = Game_Controller_Script.SoundEnabled;
-		if (Story_Mode == isTrue)
+		if (Story_Mode)
 		{
 			PM_Buttons_T[4].Find("Story").localPosition =
 			new Vector3(PM_Buttons_T[4].Find("Story").localPosition.x, 0, PM_Buttons_T[4].Find("Story").localPosition.z);
@@ -745,10 +741,6 @@ public class InGame_Script : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue;
-		isTrue = true;
-		InGame_Script self;
-		self = this;
 		int i;
 		i = 0;
 		Transform t;
@@ -766,7 +758,7 @@ public class InGame_Script : MonoBehaviour
 			if (PauseStatus == 1)
 			{
 				PM_HeartsLeft_TM.text = (string.Empty + Game_Controller_Script.HeartsLeft);
-				self.PM_Update_Objective();
+				PM_Update_Objective();
 				PM_GrowComplete = false;
 				PauseOrDeathFlag = 0;
 				PM_T.localPosition =
@@ -776,10 +768,10 @@ public class InGame_Script : MonoBehaviour
 				i = 0;
 				for (; i < PM_Num_Buttons; i++)
 				{
-					PM_Buttons_T[i].localPosition = self.GetOutPos(PM_Buttons_S[i], PM_Group_Center);
+					PM_Buttons_T[i].localPosition = GetOutPos(PM_Buttons_S[i], PM_Group_Center);
 				}
 				PM_BG_Group_T.localScale = new Vector3(6, 6, 6);
-				if (Story_Mode == isTrue)
+				if (Story_Mode)
 				{
 					PM_BG_Mat.SetColor("_Color", new Color(1, 1, 0, 0));
 				}
@@ -798,7 +790,7 @@ public class InGame_Script : MonoBehaviour
 					// 5, so it is fully opaque at scale 1.
 					PM_BG_Group_T.localScale =
 					Vector3.Lerp(PM_BG_Group_T.localScale, new Vector3(1.2f, 1, 1), Time.deltaTime * 13 / MenuSpeedFactor);
-					if (Story_Mode == isTrue)
+					if (Story_Mode)
 					{
 						PM_BG_Mat.SetColor("_Color", new Color(1, 1, 0, (6 - PM_BG_Group_T.localScale.x) / 5));
 					}
@@ -809,12 +801,12 @@ public class InGame_Script : MonoBehaviour
 					
 					if (PM_GrowComplete == false)
 					{
-						self.ShrinkNewButtons(0);
+						ShrinkNewButtons(0);
 					}
-					if (PM_BG_Group_T.localScale.x < 1.23f && PM_GrowComplete == isTrue)
+					if (PM_BG_Group_T.localScale.x < 1.23f && PM_GrowComplete)
 					{
 						PM_BG_Group_T.localScale = new Vector3(1.2f, 1, 1);
-						if (Story_Mode == isTrue)
+						if (Story_Mode)
 						{
 							PM_BG_Mat.SetColor("_Color", new Color(1, 1, 0, 1));
 						}
@@ -835,8 +827,8 @@ public class InGame_Script : MonoBehaviour
 						{
 							HeartTimer();
 						}
-						self.Get_PM_Clicks();
-						self.GetGyroRot();
+						Get_PM_Clicks();
+						GetGyroRot();
 					}
 					else
 					{
@@ -853,7 +845,7 @@ public class InGame_Script : MonoBehaviour
 							{
 								PM_BG_Group_T.localScale =
 								Vector3.Lerp(PM_BG_Group_T.localScale, new Vector3(10, 10, 10), Time.deltaTime * 2 / MenuSpeedFactor);
-								if (Story_Mode == isTrue)
+								if (Story_Mode)
 								{
 									PM_BG_Mat.SetColor("_Color", new Color(1, 1, 0, (6 - PM_BG_Group_T.localScale.x) / 5));
 								}
@@ -867,7 +859,7 @@ public class InGame_Script : MonoBehaviour
 								if (PM_BG_Group_T.localScale.x > 5.9f)
 								{
 									PM_BG_Group_T.localScale = new Vector3(6, 6, 6);
-									if (Story_Mode == isTrue)
+									if (Story_Mode)
 									{
 										PM_BG_Mat.SetColor("_Color", new Color(1, 1, 0, 0));
 									}
@@ -971,11 +963,11 @@ public class InGame_Script : MonoBehaviour
 				{
 					if (Game_Controller_Script.Total_Endless_Mileage < 20000)
 					{
-						FlurryBinding.logEvent("Total Distance under " + self.GetEventName(Game_Controller_Script.Total_Endless_Mileage, 1000), false);
+						FlurryBinding.logEvent("Total Distance under " + GetEventName(Game_Controller_Script.Total_Endless_Mileage, 1000), false);
 					}
 					else
 					{
-						FlurryBinding.logEvent("Total Distance under " + self.GetEventName(Game_Controller_Script.Total_Endless_Mileage, 5000), false);
+						FlurryBinding.logEvent("Total Distance under " + GetEventName(Game_Controller_Script.Total_Endless_Mileage, 5000), false);
 					}
 				}
 				DM_GrowComplete = false;
@@ -999,19 +991,19 @@ public class InGame_Script : MonoBehaviour
 							case 9:
 								break;
 							default:
-								DM_Buttons_T[i].localPosition = self.GetOutPos(DM_Buttons_S[i], DM_Group_Center);
+								DM_Buttons_T[i].localPosition = GetOutPos(DM_Buttons_S[i], DM_Group_Center);
 								break;
 						}
 					}
 					else
 					{
-						DM_Buttons_T[i].localPosition = self.GetOutPos(DM_Buttons_S[i], DM_Group_Center);
+						DM_Buttons_T[i].localPosition = GetOutPos(DM_Buttons_S[i], DM_Group_Center);
 					}
 				}
 				i = 0;
 				for (; i < Extensions.get_length(DM_Clickables); i++)
 				{
-					DM_Clickables[i].localPosition = self.GetOutPos(DM_Clickables_S[i], DM_Group_Center);
+					DM_Clickables[i].localPosition = GetOutPos(DM_Clickables_S[i], DM_Group_Center);
 				}
 				DM_BG_Alpha = 1.1f;
 				// When arriving back from the post panel, or with objectives completed, the
@@ -1029,7 +1021,7 @@ public class InGame_Script : MonoBehaviour
 				{
 					Ach_Script_H.Update_Game_Controller_Objectives_Variables();
 				}
-				self.DM_Update_Objective();
+				DM_Update_Objective();
 				if (!DM_Numbers_Set)
 				{
 					((Score_and_Shaska_Displayer)GameObject.Find("Ball").GetComponent(typeof(Score_and_Shaska_Displayer))).Update_DM_Numbers(0);
@@ -1054,9 +1046,9 @@ public class InGame_Script : MonoBehaviour
 					
 					if (DM_GrowComplete == false)
 					{
-						self.ShrinkNewButtons(1);
+						ShrinkNewButtons(1);
 					}
-					if (DM_BG_Alpha > 1f && DM_GrowComplete == isTrue)
+					if (DM_BG_Alpha > 1f && DM_GrowComplete)
 					{
 						DM_BG_Top_mat.SetColor("_Color", new Color(1, 1, 1, 1));
 						DM_BG_Bottom_mat.SetColor("_Color", new Color(1, 1, 1, 1));
@@ -1069,17 +1061,17 @@ public class InGame_Script : MonoBehaviour
 						// review prompt, until it is rated or refused, on every 5th game without it.
 						if (Game_Controller_Script.Total_Games == 3)
 						{
-							self.DisplayShopPromoMenu();
+							DisplayShopPromoMenu();
 						}
 						else
 						{
 							if (Game_Controller_Script.Total_Games % 13 == 0)
 							{
-								self.DisplayShopPromoMenu();
+								DisplayShopPromoMenu();
 							}
 							else if (Game_Controller_Script.ReviewOpen && Game_Controller_Script.Total_Games % 5 == 0)
 							{
-								self.DisplayReviewMenu();
+								DisplayReviewMenu();
 							}
 						}
 						DeathStatus = 3;
@@ -1089,7 +1081,7 @@ public class InGame_Script : MonoBehaviour
 				{
 					if (DeathStatus == 3)
 					{
-						self.GetGyroRot();
+						GetGyroRot();
 						// In story mode, after a failure the displayed count is above the
 						// spent-life count, so the heart-minus animation plays before the menu
 						// takes input.
@@ -1104,7 +1096,7 @@ public class InGame_Script : MonoBehaviour
 						else
 						{
 							DeathStatus = 4;
-							self.ResetInGameVariables();
+							ResetInGameVariables();
 							if (LoadedFromMenu)
 							{
 								Game_Controller_Script_H.SaveData();
@@ -1164,7 +1156,7 @@ public class InGame_Script : MonoBehaviour
 										Game_Controller_Script.HeartsLeft = Game_Controller_Script.HeartsUpdate;
 										UpdateHeartsText();
 										DeathStatus = 4;
-										self.ResetInGameVariables();
+										ResetInGameVariables();
 										if (LoadedFromMenu)
 										{
 											Game_Controller_Script_H.SaveData();
@@ -1178,8 +1170,8 @@ public class InGame_Script : MonoBehaviour
 					{
 						if (DeathStatus == 4)
 						{
-							self.Get_DM_Clicks();
-							self.GetGyroRot();
+							Get_DM_Clicks();
+							GetGyroRot();
 						}
 						else
 						{
@@ -1236,7 +1228,7 @@ public class InGame_Script : MonoBehaviour
 							case 9:
 								break;
 							default:
-								DM_Buttons_T[i].localPosition = self.GetOutPos(DM_Buttons_S[i], DM_Group_Center);
+								DM_Buttons_T[i].localPosition = GetOutPos(DM_Buttons_S[i], DM_Group_Center);
 								break;
 						}
 					}
@@ -1244,14 +1236,14 @@ public class InGame_Script : MonoBehaviour
 					{
 						if (i != 10)
 						{
-							DM_Buttons_T[i].localPosition = self.GetOutPos(DM_Buttons_S[i], DM_Group_Center);
+							DM_Buttons_T[i].localPosition = GetOutPos(DM_Buttons_S[i], DM_Group_Center);
 						}
 					}
 				}
 				i = 0;
 				for (; i < Extensions.get_length(DM_Clickables); i++)
 				{
-					DM_Clickables[i].localPosition = self.GetOutPos(DM_Clickables_S[i], DM_Group_Center);
+					DM_Clickables[i].localPosition = GetOutPos(DM_Clickables_S[i], DM_Group_Center);
 				}
 				DM_BG_Top_mat.SetColor("_Color", new Color(1, 1, 1, 0));
 				DM_BG_Bottom_mat.SetColor("_Color", new Color(1, 1, 1, 0));
@@ -1311,9 +1303,9 @@ public class InGame_Script : MonoBehaviour
 					DM_MissionFailed_BG_mat.SetColor("_Color", new Color(1, 1, 1, DM_BG_Alpha));
 					if (DM_GrowComplete == false)
 					{
-						self.ShrinkNewButtons(1);
+						ShrinkNewButtons(1);
 					}
-					if (DM_BG_Alpha > 1f && DM_GrowComplete == isTrue)
+					if (DM_BG_Alpha > 1f && DM_GrowComplete)
 					{
 						DM_BG_Top_mat.SetColor("_Color", new Color(1, 1, 1, 1));
 						DM_BG_Bottom_mat.SetColor("_Color", new Color(1, 1, 1, 1));
@@ -1507,7 +1499,7 @@ public class InGame_Script : MonoBehaviour
 			PostStatus = 2;
 			String scr;
 			scr = ((TextMesh)GameObject.Find("HUD_Main_Group/DeathMenu/DM_Elements/DM_Score_Group/DM_Score_Text").GetComponent("TextMesh")).text;
-			if (LoadedFromMenu == isTrue)
+			if (LoadedFromMenu)
 			{
 				if (Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame) >= 1)
 				{
@@ -1538,7 +1530,7 @@ public class InGame_Script : MonoBehaviour
 			i = 11;
 			for (; i < DM_Num_Buttons; i++)
 			{
-				DM_Buttons_T[i].localPosition = self.GetOutPos(DM_Buttons_S[i], DM_Group_Center);
+				DM_Buttons_T[i].localPosition = GetOutPos(DM_Buttons_S[i], DM_Group_Center);
 			}
 			StartTime = Time.time;
 			DM_GrowComplete = false;
@@ -1549,9 +1541,9 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (DM_GrowComplete == false)
 				{
-					self.ShrinkNewButtons(2);
+					ShrinkNewButtons(2);
 				}
-				if (DM_GrowComplete == isTrue)
+				if (DM_GrowComplete)
 				{
 					DM_BG_Top_mat.SetColor("_Color", new Color(1, 1, 1, 1));
 					DM_BG_Bottom_mat.SetColor("_Color", new Color(1, 1, 1, 1));
@@ -1565,8 +1557,8 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (PostStatus == 3)
 				{
-					self.Get_DMPostClicks();
-					self.GetGyroRot();
+					Get_DMPostClicks();
+					GetGyroRot();
 				}
 				else
 				{
@@ -1582,11 +1574,9 @@ public class InGame_Script : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		bool isTrue;
-		isTrue = true;
 		float musicSpeed;
 		musicSpeed = 5f;
-		if (GameOver == isTrue)
+		if (GameOver)
 		{
 			return;
 		}
@@ -1594,7 +1584,7 @@ public class InGame_Script : MonoBehaviour
 		// waits for the opening story to end.
 		if (Game_Controller_Script.Loading_Screen_Status == 0 && GO_Text.text == "click\nto\nstart")
 		{
-			if (isTrue == Story_Mode && !(Starting_Story_Ended))
+			if (Story_Mode && !(Starting_Story_Ended))
 			{
 				return;
 			}
@@ -1607,7 +1597,7 @@ public class InGame_Script : MonoBehaviour
 				world = GameObject.Find("World_Select_Cave").transform;
 				UnityEngine.Object.Destroy(world.gameObject, 2);
 			}
-			if (LoadedFromMenu == isTrue)
+			if (LoadedFromMenu)
 			{
 				MusicManager_Script.MusicChange_Speed = (int)(musicSpeed);
 			}
@@ -1616,7 +1606,7 @@ public class InGame_Script : MonoBehaviour
 				UnityEngine.Object.Instantiate(InGame_Music_Prefab_H, Vector3.zero, default(Quaternion));
 			}
 		}
-		if (GamePaused == isTrue)
+		if (GamePaused)
 		{
 			return;
 		}
@@ -2033,11 +2023,7 @@ public class InGame_Script : MonoBehaviour
 
 	private void Get_PM_Clicks()
 	{
-		bool isTrue;
-		isTrue = true;
-		InGame_Script self;
-		self = this;
-		if (HM_Flag == isTrue || !(ClickingEnabled) || CM_Flag)
+		if (HM_Flag || !(ClickingEnabled) || CM_Flag)
 		{
 			return;
 		}
@@ -2053,7 +2039,7 @@ public class InGame_Script : MonoBehaviour
 		// the first frame of the press, and the action fires on release.
 		if (Input.GetMouseButton(0))
 		{
-			if (PM_Clicked_Index == -1 && MouseReleased == isTrue)
+			if (PM_Clicked_Index == -1 && MouseReleased)
 			{
 				i = 0;
 				for (; i < Extensions.get_length(PM_Clickables); i++)
@@ -2105,7 +2091,7 @@ public class InGame_Script : MonoBehaviour
 				mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 				if (mouserect.Contains(Input.mousePosition))
 				{
-					self.PM_ProcessClicks(PM_Clicked_Index);
+					PM_ProcessClicks(PM_Clicked_Index);
 				}
 			}
 			MouseReleased = true;
@@ -2117,10 +2103,8 @@ public class InGame_Script : MonoBehaviour
 
 	private void Get_DM_Clicks()
 	{
-		bool isTrue;
-		isTrue = true;
 		// No results-menu button reacts while any overlay menu is open on top of it.
-		if (STM_Flag == isTrue || HM_Flag == isTrue || RM_Flag || SM_Flag || SPM_Flag || !(ClickingEnabled))
+		if (STM_Flag || HM_Flag || RM_Flag || SM_Flag || SPM_Flag || !(ClickingEnabled))
 		{
 			return;
 		}
@@ -2134,7 +2118,7 @@ public class InGame_Script : MonoBehaviour
 		i = 0;
 		if (Input.GetMouseButton(0))
 		{
-			if (DM_Clicked_Index == -1 && MouseReleased == isTrue)
+			if (DM_Clicked_Index == -1 && MouseReleased)
 			{
 				i = 0;
 				// Only indices 0 to 12 are tested; 13 and 14 belong to the post panel and are
@@ -2198,8 +2182,6 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	private void PM_ProcessClicks(int buttonIndex)
 	{
-		InGame_Script self;
-		self = this;
 		SM_Script_H.PlaySound(Sounds_List.Tap);
 		if (buttonIndex == 0)
 		{
@@ -2211,7 +2193,7 @@ public class InGame_Script : MonoBehaviour
 			{
 				ClickingEnabled = false;
 				ConfirmationMenu_Script.Exit_Type = buttonIndex;
-				self.DisplayConfirmationMenu();
+				DisplayConfirmationMenu();
 				Missions_Script.Display_DGs = false;
 			}
 		}
@@ -2222,24 +2204,20 @@ public class InGame_Script : MonoBehaviour
 
 	public virtual void DM_ProcessClicks(int buttonIndex)
 	{
-		bool isTrue;
-		isTrue = true;
-		InGame_Script self;
-		self = this;
 		SM_Script_H.PlaySound(Sounds_List.Tap);
 		if (buttonIndex == 0)
 		{
 			Missions_Script.Display_DGs = false;
-			if (Game_Controller_Script.HeartsLeft <= 0 && Story_Mode == isTrue)
+			if (Game_Controller_Script.HeartsLeft <= 0 && Story_Mode)
 			{
-				self.DisplayHeartsMenu(2);
+				DisplayHeartsMenu(2);
 			}
 			else
 			{
 				ClickingEnabled = false;
 				InGameTimeScale = 1f;
 				Time.timeScale = InGameTimeScale;
-				if (LoadedFromMenu == isTrue)
+				if (LoadedFromMenu)
 				{
 					// The game controller performs the load on its side; this value is assumed to
 					// reload the level just played.
@@ -2261,7 +2239,7 @@ public class InGame_Script : MonoBehaviour
 				ClickingEnabled = false;
 				InGameTimeScale = 1f;
 				Time.timeScale = InGameTimeScale;
-				if (LoadedFromMenu == isTrue)
+				if (LoadedFromMenu)
 				{
 					Game_Controller_Script.LoadGameMenu = 1;
 				}
@@ -2276,7 +2254,7 @@ public class InGame_Script : MonoBehaviour
 				{
 					if (LoadedFromMenu)
 					{
-						self.DisplayStatsMenu();
+						DisplayStatsMenu();
 					}
 				}
 				else
@@ -2285,7 +2263,7 @@ public class InGame_Script : MonoBehaviour
 					{
 						print("STORE CLICKED");
                         FlurryBinding.logEvent("Store opened from death menu", false);
-						if (LoadedFromMenu == isTrue)
+						if (LoadedFromMenu)
 						{
 							InGameTimeScale = 1f;
 							Time.timeScale = InGameTimeScale;
@@ -2310,7 +2288,7 @@ public class InGame_Script : MonoBehaviour
 							offset.y = offsetY;
 							((Material)DM_Buttons_T[16].renderer.material).mainTextureOffset = offset;
 							DeathStatus = 5;
-							self.post = 0;
+							post = 0;
 						}
 						else
 						{
@@ -2324,7 +2302,7 @@ public class InGame_Script : MonoBehaviour
 								((Material)DM_Buttons_T[16].renderer.material).mainTextureOffset = offset;
 								UnityEngine.Debug.Log("Facebook CLICKED");
 								DeathStatus = 5;
-								self.post = 1;
+								post = 1;
 							}
 							else
 							{
@@ -2336,7 +2314,7 @@ public class InGame_Script : MonoBehaviour
 								{
 									if (buttonIndex == 7 || buttonIndex == 8 || buttonIndex == 9 || buttonIndex == 10)
 									{
-										self.DisplayHeartsMenu(2);
+										DisplayHeartsMenu(2);
 										return;
 									}
 									else
@@ -2348,7 +2326,7 @@ public class InGame_Script : MonoBehaviour
 											print("CHAPTERS CLICKED");
 											InGameTimeScale = 1f;
 											Time.timeScale = InGameTimeScale;
-											if (LoadedFromMenu == isTrue)
+											if (LoadedFromMenu)
 											{
 												Game_Controller_Script.LoadGameMenu = 1;
 											}
@@ -2381,7 +2359,7 @@ public class InGame_Script : MonoBehaviour
 													{
 														if (Missions_Script.Curr_World == 2)
 														{
-															if (LoadedFromMenu == isTrue)
+															if (LoadedFromMenu)
 															{
 																Game_Controller_Script.LoadGameMenu = 1;
 															}
@@ -2393,7 +2371,7 @@ public class InGame_Script : MonoBehaviour
 														}
 													}
 												}
-												if (LoadedFromMenu == isTrue)
+												if (LoadedFromMenu)
 												{
 													Game_Controller_Script.LoadGameLevel = Missions_Script.Curr_World;
 												}
@@ -2493,10 +2471,8 @@ public class InGame_Script : MonoBehaviour
 
 	public virtual void UpdateLives(int currentLives)
 	{
-		bool isTrue;
-		isTrue = true;
 		CurrentOrbLevels[3] = currentLives;
-		if (LoadedFromMenu == isTrue)
+		if (LoadedFromMenu)
 		{
 			Game_Controller_Script.CurrentOrbLevels[3] = CurrentOrbLevels[3];
 		}
@@ -2509,8 +2485,6 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	private void ShrinkNewButtons(int pauseordeathmenu)
 	{
-		InGame_Script self;
-		self = this;
 		int i;
 		i = 0;
 		// StartTime must be reset by the caller right before the first call, or the sine starts
@@ -2522,7 +2496,7 @@ public class InGame_Script : MonoBehaviour
 			i = 0;
 			for (; i < PM_Num_Buttons; i++)
 			{
-				PM_Buttons_T[i].localPosition = Vector3.Lerp(self.GetOutPos(PM_Buttons_S[i], PM_Group_Center), PM_Buttons_S[i], Curr_Lerp_Val);
+				PM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(PM_Buttons_S[i], PM_Group_Center), PM_Buttons_S[i], Curr_Lerp_Val);
 			}
 			// The last step snaps each button to its exact rest position, so the overshoot of the
 			// final frame is never left on screen.
@@ -2556,12 +2530,12 @@ public class InGame_Script : MonoBehaviour
 						case 9:
 							continue;
 					}
-					DM_Buttons_T[i].localPosition = Vector3.Lerp(self.GetOutPos(DM_Buttons_S[i], DM_Group_Center), DM_Buttons_S[i], Curr_Lerp_Val);
+					DM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(DM_Buttons_S[i], DM_Group_Center), DM_Buttons_S[i], Curr_Lerp_Val);
 				}
 				i = 0;
 				for (; i < Extensions.get_length(DM_Clickables); i++)
 				{
-					DM_Clickables[i].localPosition = Vector3.Lerp(self.GetOutPos(DM_Clickables_S[i], DM_Group_Center), DM_Clickables_S[i], Curr_Lerp_Val);
+					DM_Clickables[i].localPosition = Vector3.Lerp(GetOutPos(DM_Clickables_S[i], DM_Group_Center), DM_Clickables_S[i], Curr_Lerp_Val);
 				}
 				if (Curr_Lerp_ISin_Val > 1.56f)
 				{
@@ -2585,7 +2559,7 @@ public class InGame_Script : MonoBehaviour
 					i = 11;
 					for (; i < DM_Num_Buttons; i++)
 					{
-						DM_Buttons_T[i].localPosition = Vector3.Lerp(self.GetOutPos(DM_Buttons_S[i], DM_Group_Center), DM_Buttons_S[i], Curr_Lerp_Val);
+						DM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(DM_Buttons_S[i], DM_Group_Center), DM_Buttons_S[i], Curr_Lerp_Val);
 					}
 					if (Curr_Lerp_ISin_Val > 1.56f)
 					{
@@ -2768,11 +2742,7 @@ public class InGame_Script : MonoBehaviour
 
 	private void Get_DMPostClicks()
 	{
-		bool isTrue;
-		isTrue = true;
-		InGame_Script self;
-		self = this;
-		if (STM_Flag == isTrue || HM_Flag == isTrue)
+		if (STM_Flag || HM_Flag)
 		{
 			return;
 		}
@@ -2786,7 +2756,7 @@ public class InGame_Script : MonoBehaviour
 		i = 0;
 		if (Input.GetMouseButton(0))
 		{
-			if (DM_Clicked_Post_Index == -1 && MouseReleased == isTrue)
+			if (DM_Clicked_Post_Index == -1 && MouseReleased)
 			{
 				i = 13;
 				for (; i < 15; i++)
@@ -2833,7 +2803,7 @@ public class InGame_Script : MonoBehaviour
 				mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 				if (mouserect.Contains(Input.mousePosition))
 				{
-					self.DM_ProcessPostClicks(DM_Clicked_Post_Index);
+					DM_ProcessPostClicks(DM_Clicked_Post_Index);
 				}
 			}
 			MouseReleased = true;
@@ -2867,8 +2837,6 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	public virtual void HeartTimer()
 	{
-		InGame_Script self;
-		self = this;
 		int heartchargeVar;
 		heartchargeVar = Game_Controller_Script.HeartCharge;
 		int tempsec;
@@ -2932,7 +2900,7 @@ public class InGame_Script : MonoBehaviour
 		}
 		if (HeartStatus != -1 && Story_Mode)
 		{
-			self.updateHearts();
+			updateHearts();
 		}
 	}
 
@@ -2942,8 +2910,6 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	private void updateHearts()
 	{
-		InGame_Script self;
-		self = this;
 		Transform t1;
 		t1 = PM_Buttons_T[9].Find("PM_Heart");
 		Transform t2;
@@ -2989,7 +2955,7 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (HeartStatus == 2)
 				{
-					self.SetFrameInSpriteSheet(8, 8, (int)(heartFrame), Heart_mat);
+					SetFrameInSpriteSheet(8, 8, (int)(heartFrame), Heart_mat);
 					heartFrame += Time.deltaTime * 14/MenuSpeedFactor;
 					// Frames 35 through 63 are stepped through at about 14 per second of real
 					// time; the last frame, 64, is then set exactly so the sheet never rests
@@ -2997,7 +2963,7 @@ public class InGame_Script : MonoBehaviour
 					if (heartFrame >= 64)
 					{
 						heartFrame = 35;
-						self.SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
+						SetFrameInSpriteSheet(8, 8, 64, Heart_mat);
 						Curr_Lerp_ISin_Val = 0;
 						moveTime = Time.time;
 						HeartStatus = 3;
