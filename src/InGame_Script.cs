@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class InGame_Script : MonoBehaviour
@@ -353,9 +351,9 @@ public class InGame_Script : MonoBehaviour
 		new Vector3(DM_Clickables[5].localPosition.x, 1000, DM_Clickables[5].localPosition.z);
 		DM_Clickables[6].localPosition =
 		new Vector3(DM_Clickables[6].localPosition.x, 1000, DM_Clickables[6].localPosition.z);
-		DM_Clickables_S = new Vector3[Extensions.get_length(DM_Clickables)];
+		DM_Clickables_S = new Vector3[DM_Clickables.Length];
 		i = 0;
-		for (; i < Extensions.get_length(DM_Clickables); i++)
+		for (; i < DM_Clickables.Length; i++)
 		{
 			DM_Clickables_S[i] = DM_Clickables[i].localPosition;
 		}
@@ -1001,14 +999,14 @@ public class InGame_Script : MonoBehaviour
 					}
 				}
 				i = 0;
-				for (; i < Extensions.get_length(DM_Clickables); i++)
+				for (; i < DM_Clickables.Length; i++)
 				{
 					DM_Clickables[i].localPosition = GetOutPos(DM_Clickables_S[i], DM_Group_Center);
 				}
 				DM_BG_Alpha = 1.1f;
 				// When arriving back from the post panel, or with objectives completed, the
 				// background stays visible; only a fresh plain result fades in.
-				if (LoadedFromMenu && PostStatus != -1 && Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame) == 0)
+				if (LoadedFromMenu && PostStatus != -1 && Ach_Script.ObjectivesCompletedInThisGame.Length == 0)
 				{
 					DM_BG_Top_mat.SetColor("_Color", new Color(1, 1, 1, 0));
 					DM_BG_Bottom_mat.SetColor("_Color", new Color(1, 1, 1, 0));
@@ -1208,7 +1206,7 @@ public class InGame_Script : MonoBehaviour
 				new Vector3(DM_Post_Group_T.localPosition.x, 1000, DM_Post_Group_T.localPosition.z);
 				if (LoadedFromMenu)
 				{
-					Ach_Num = Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame);
+					Ach_Num = Ach_Script.ObjectivesCompletedInThisGame.Length;
 				}
 				else
 				{
@@ -1241,7 +1239,7 @@ public class InGame_Script : MonoBehaviour
 					}
 				}
 				i = 0;
-				for (; i < Extensions.get_length(DM_Clickables); i++)
+				for (; i < DM_Clickables.Length; i++)
 				{
 					DM_Clickables[i].localPosition = GetOutPos(DM_Clickables_S[i], DM_Group_Center);
 				}
@@ -1501,15 +1499,15 @@ public class InGame_Script : MonoBehaviour
 			scr = ((TextMesh)GameObject.Find("HUD_Main_Group/DeathMenu/DM_Elements/DM_Score_Group/DM_Score_Text").GetComponent("TextMesh")).text;
 			if (LoadedFromMenu)
 			{
-				if (Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame) >= 1)
+				if (Ach_Script.ObjectivesCompletedInThisGame.Length >= 1)
 				{
-					if (Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame) == 1)
+					if (Ach_Script.ObjectivesCompletedInThisGame.Length == 1)
 					{
-						textFieldString = (((("I Scored " + scr) + "\n and unlocked ") + Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame)) + " objective\nin Dream Chaser");
+						textFieldString = (((("I Scored " + scr) + "\n and unlocked ") + Ach_Script.ObjectivesCompletedInThisGame.Length) + " objective\nin Dream Chaser");
 					}
 					else
 					{
-						textFieldString = (((("I Scored " + scr) + "\n and unlocked ") + Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame)) + " objectives\nin Dream Chaser");
+						textFieldString = (((("I Scored " + scr) + "\n and unlocked ") + Ach_Script.ObjectivesCompletedInThisGame.Length) + " objectives\nin Dream Chaser");
 					}
 				}
 				else
@@ -1638,54 +1636,43 @@ public class InGame_Script : MonoBehaviour
 	{
 		int i;
 		i = 0;
-		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(CurrentPatch.transform);
-		while (enumerator.MoveNext())
+		foreach (Transform t in CurrentPatch.transform)
 		{
-			Transform t = (Transform) enumerator.Current;
 			if (t.name.Contains("CheckPoints"))
 			{
 				CPs_Group = t.gameObject;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, t);
 			}
 			else
 			{
 				if (t.name.Contains("Obstacles"))
 				{
 					Obstacles_Group = t.gameObject;
-					UnityScript.Lang.UnityRuntimeServices.Update(enumerator, t);
 				}
 				else
 				{
 					if (t.name.Contains("Pit_Covers"))
 					{
 						Pit_Covers_Group = t.gameObject;
-						UnityScript.Lang.UnityRuntimeServices.Update(enumerator, t);
 					}
 				}
 			}
 		}
-		IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(NextPatch.transform);
-		while (enumerator2.MoveNext())
+		foreach (Transform t in NextPatch.transform)
 		{
-			Transform t = (Transform) enumerator2.Current;
 			if (t.name.Contains("CheckPoints"))
 			{
 				NextCPs_Group = t.gameObject;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, t);
 				continue;
 			}
 			if (t.name.Contains("Obstacles"))
 			{
 				NextObstacles_Group = t.gameObject;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, t);
 				continue;
 			}
 		}
 		i = 0;
-		IEnumerator enumerator3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(NextObstacles_Group.transform);
-		while (enumerator3.MoveNext())
+		foreach (Transform t in NextObstacles_Group.transform)
 		{
-			Transform t = (Transform) enumerator3.Current;
 			if (t.name.Contains("Pit_Collider"))
 			{
 				++i;
@@ -1694,22 +1681,17 @@ public class InGame_Script : MonoBehaviour
 		Next_PC_Positions = new Vector3[0];
 		Next_PC_Positions = new Vector3[i];
 		i = 0;
-		IEnumerator enumerator4 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(NextObstacles_Group.transform);
-		while (enumerator4.MoveNext())
+		foreach (Transform t in NextObstacles_Group.transform)
 		{
-			Transform t = (Transform) enumerator4.Current;
 			if (t.name.Contains("Pit_Collider"))
 			{
 				Next_PC_Positions[i] = t.position;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator4, t);
 				++i;
 			}
 		}
 		i = 0;
-		IEnumerator enumerator5 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(Obstacles_Group.transform);
-		while (enumerator5.MoveNext())
+		foreach (Transform t in Obstacles_Group.transform)
 		{
-			Transform t = (Transform) enumerator5.Current;
 			if (t.name.Contains("Pit_Collider"))
 			{
 				++i;
@@ -1718,14 +1700,11 @@ public class InGame_Script : MonoBehaviour
 		PC_Positions = new Vector3[0];
 		PC_Positions = new Vector3[i];
 		i = 0;
-		IEnumerator enumerator6 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(Obstacles_Group.transform);
-		while (enumerator6.MoveNext())
+		foreach (Transform t in Obstacles_Group.transform)
 		{
-			Transform t = (Transform) enumerator6.Current;
 			if (t.name.Contains("Pit_Collider"))
 			{
 				PC_Positions[i] = t.position;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator6, t);
 				++i;
 			}
 		}
@@ -1995,7 +1974,7 @@ public class InGame_Script : MonoBehaviour
 						new Vector3(DM_Buttons_S[14].x, DM_Buttons_S[14].y = DM_Buttons_S[14].y + 10000, DM_Buttons_S[14].z);
 						// With no objectives completed there is nothing to count, so the trophy
 						// stage is skipped and the final menu is set up right away.
-						if (LoadedFromMenu && Extensions.get_length(Ach_Script.ObjectivesCompletedInThisGame) == 0)
+						if (LoadedFromMenu && Ach_Script.ObjectivesCompletedInThisGame.Length == 0)
 						{
 							print("trophy skip");
 							DM_Buttons_S[0]=
@@ -2042,12 +2021,12 @@ public class InGame_Script : MonoBehaviour
 			if (PM_Clicked_Index == -1 && MouseReleased)
 			{
 				i = 0;
-				for (; i < Extensions.get_length(PM_Clickables); i++)
+				for (; i < PM_Clickables.Length; i++)
 				{
 					// Hit boxes scale with screen height: the size pair is a divisor, so (2.5,
 					// 4.5) on a 640-pixel-high screen gives a box 256 by about 142 pixels around
 					// the button centre.
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / PM_BSizes[i].x, ((float)Screen.height) / PM_BSizes[i].y, 0));
+					ourSize = new Vector2(Screen.height / PM_BSizes[i].x, Screen.height / PM_BSizes[i].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(PM_Clickables[i].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2065,7 +2044,7 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (PM_Clicked_Index != -1)
 				{
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / PM_BSizes[PM_Clicked_Index].x, ((float)Screen.height) / PM_BSizes[PM_Clicked_Index].y, 0));
+					ourSize = new Vector2(Screen.height / PM_BSizes[PM_Clicked_Index].x, Screen.height / PM_BSizes[PM_Clicked_Index].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2086,7 +2065,7 @@ public class InGame_Script : MonoBehaviour
 		{
 			if (PM_Clicked_Index != -1)
 			{
-				ourSize = ((Vector2)new Vector3(((float)Screen.height) / PM_BSizes[PM_Clicked_Index].x, ((float)Screen.height) / PM_BSizes[PM_Clicked_Index].y, 0));
+				ourSize = new Vector2(Screen.height / PM_BSizes[PM_Clicked_Index].x, Screen.height / PM_BSizes[PM_Clicked_Index].y);
 				Screenloc = HUD_Cam.WorldToScreenPoint(PM_Clickables[PM_Clicked_Index].position);
 				mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 				if (mouserect.Contains(Input.mousePosition))
@@ -2125,7 +2104,7 @@ public class InGame_Script : MonoBehaviour
 				// handled in Get_DMPostClicks.
 				for (; i < 13; i++)
 				{
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[i].x, ((float)Screen.height) / DM_BSizes[i].y, 0));
+					ourSize = new Vector2(Screen.height / DM_BSizes[i].x, Screen.height / DM_BSizes[i].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2141,7 +2120,7 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (DM_Clicked_Index != -1)
 				{
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[DM_Clicked_Index].x, ((float)Screen.height) / DM_BSizes[DM_Clicked_Index].y, 0));
+					ourSize = new Vector2(Screen.height / DM_BSizes[DM_Clicked_Index].x, Screen.height / DM_BSizes[DM_Clicked_Index].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2162,7 +2141,7 @@ public class InGame_Script : MonoBehaviour
 		{
 			if (DM_Clicked_Index != -1)
 			{
-				ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[DM_Clicked_Index].x, ((float)Screen.height) / DM_BSizes[DM_Clicked_Index].y, 0));
+				ourSize = new Vector2(Screen.height / DM_BSizes[DM_Clicked_Index].x, Screen.height / DM_BSizes[DM_Clicked_Index].y);
 				Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Index].position);
 				mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 				if (mouserect.Contains(Input.mousePosition))
@@ -2533,7 +2512,7 @@ public class InGame_Script : MonoBehaviour
 					DM_Buttons_T[i].localPosition = Vector3.Lerp(GetOutPos(DM_Buttons_S[i], DM_Group_Center), DM_Buttons_S[i], Curr_Lerp_Val);
 				}
 				i = 0;
-				for (; i < Extensions.get_length(DM_Clickables); i++)
+				for (; i < DM_Clickables.Length; i++)
 				{
 					DM_Clickables[i].localPosition = Vector3.Lerp(GetOutPos(DM_Clickables_S[i], DM_Group_Center), DM_Clickables_S[i], Curr_Lerp_Val);
 				}
@@ -2546,7 +2525,7 @@ public class InGame_Script : MonoBehaviour
 						DM_Buttons_T[i].localPosition = DM_Buttons_S[i];
 					}
 					i = 0;
-					for (; i < Extensions.get_length(DM_Clickables); i++)
+					for (; i < DM_Clickables.Length; i++)
 					{
 						DM_Clickables[i].localPosition = DM_Clickables_S[i];
 					}
@@ -2761,7 +2740,7 @@ public class InGame_Script : MonoBehaviour
 				i = 13;
 				for (; i < 15; i++)
 				{
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[i].x, ((float)Screen.height) / DM_BSizes[i].y, 0));
+					ourSize = new Vector2(Screen.height / DM_BSizes[i].x, Screen.height / DM_BSizes[i].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[i].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2777,7 +2756,7 @@ public class InGame_Script : MonoBehaviour
 			{
 				if (DM_Clicked_Post_Index != -1)
 				{
-					ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[DM_Clicked_Post_Index].x, ((float)Screen.height) / DM_BSizes[DM_Clicked_Post_Index].y, 0));
+					ourSize = new Vector2(Screen.height / DM_BSizes[DM_Clicked_Post_Index].x, Screen.height / DM_BSizes[DM_Clicked_Post_Index].y);
 					Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
 					mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 					if (mouserect.Contains(Input.mousePosition))
@@ -2798,7 +2777,7 @@ public class InGame_Script : MonoBehaviour
 		{
 			if (DM_Clicked_Post_Index != -1)
 			{
-				ourSize = ((Vector2)new Vector3(((float)Screen.height) / DM_BSizes[DM_Clicked_Post_Index].x, ((float)Screen.height) / DM_BSizes[DM_Clicked_Post_Index].y, 0));
+				ourSize = new Vector2(Screen.height / DM_BSizes[DM_Clicked_Post_Index].x, Screen.height / DM_BSizes[DM_Clicked_Post_Index].y);
 				Screenloc = HUD_Cam.WorldToScreenPoint(DM_Clickables[DM_Clicked_Post_Index].position);
 				mouserect = new Rect(Screenloc.x - (ourSize.x * 0.5f), Screenloc.y - (ourSize.y * 0.5f), ourSize.x, ourSize.y);
 				if (mouserect.Contains(Input.mousePosition))
