@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// HUD lives counter driven by the static flags: ChangeIt runs the grow, refill, shrink sequence in
@@ -14,19 +13,19 @@ public class Current_Hearts_Script : MonoBehaviour
     /// flags before destroying.
     /// </summary>
     [NonSerialized]
-    public static bool DestroyIt = default(bool);
+    public static bool DestroyIt;
     [NonSerialized]
-    public static bool ChangeIt = default(bool);
-    private Material Heart_Charge_mat = default(Material);
-    private TextMesh Current_Hearts_Text = default(TextMesh);
-    private float heartFrame = default(float);
-    private float Curr_Lerp_ISin_Val = default(float);
-    private float Curr_Lerp_Val = default(float);
-    private float moveTime = default(float);
+    public static bool ChangeIt;
+    private Material Heart_Charge_mat;
+    private TextMesh Current_Hearts_Text;
+    private float heartFrame;
+    private float Curr_Lerp_ISin_Val;
+    private float Curr_Lerp_Val;
+    private float moveTime;
     /// <summary>
     /// 0 idle, 1 grow, 2 refill frames, 3 shrink, 4 wait two seconds, -1 finished.
     /// </summary>
-    private int HeartStatus = default(int);
+    private int HeartStatus;
     public Current_Hearts_Script()
     {
         this.heartFrame = 35;
@@ -36,11 +35,10 @@ public class Current_Hearts_Script : MonoBehaviour
     }
     public void Start()
     {
-        Current_Hearts_Script self = this;
         this.Heart_Charge_mat = transform.Find("Current_Hearts_Icon").renderer.material;
         this.Current_Hearts_Text = transform.Find("Current_Hearts").GetComponent(typeof(TextMesh)) as TextMesh;
-        this.Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, (object)Game_Controller_Script.HeartsLeft);
-        self.SetFrameInSpriteSheet(8, 8, 35, this.Heart_Charge_mat);
+        this.Current_Hearts_Text.text = string.Empty + Game_Controller_Script.HeartsLeft;
+        SetFrameInSpriteSheet(8, 8, 35, this.Heart_Charge_mat);
         transform.parent = GameObject.Find("HUD_Main_Group").transform;
         transform.localPosition = new Vector3(-85, 30, -25);
         transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -48,20 +46,18 @@ public class Current_Hearts_Script : MonoBehaviour
     }
     public void Update()
     {
-        Current_Hearts_Script self = this;
         if (Current_Hearts_Script.DestroyIt)
         {
             // Both flags are cleared here so a later instance does not start by destroying itself
             // or animating.
             Current_Hearts_Script.ChangeIt = false;
             Current_Hearts_Script.DestroyIt = false;
-            float number = 1000;
-            Vector3 val = transform.localPosition;
-            val.y = number;
-            transform.localPosition = val;
+            Vector3 position = transform.localPosition;
+            position.y = 1000f;
+            transform.localPosition = position;
             GameObject.Destroy(gameObject);
         }
-        if (Current_Hearts_Script.ChangeIt) self.updateHearts();
+        if (Current_Hearts_Script.ChangeIt) updateHearts();
     }
     private void SetFrameInSpriteSheet(int numberOfFramesX, int numberOfFramesY, int FrameNumber, Material Input_Mat)
     {
@@ -84,7 +80,6 @@ public class Current_Hearts_Script : MonoBehaviour
     }
     private void updateHearts()
     {
-        Current_Hearts_Script self = this;
         int heartsUpdate = Game_Controller_Script.HeartsUpdate;
         Transform transform = this.transform.Find("Current_Hearts_Icon");
         if (this.HeartStatus == 0)
@@ -124,15 +119,15 @@ public class Current_Hearts_Script : MonoBehaviour
             {
                 if (this.HeartStatus == 2)
                 {
-                    self.SetFrameInSpriteSheet(8, 8, (int)this.heartFrame, this.Heart_Charge_mat);
+                    SetFrameInSpriteSheet(8, 8, (int)this.heartFrame, this.Heart_Charge_mat);
                     // 14 frames per second over frames 35 to 62 gives about two seconds of refill.
                     this.heartFrame += Time.deltaTime * 14;
                     if (this.heartFrame >= 63)
                     {
                         // The new number is shown only after the refill frames finish.
-                        this.Current_Hearts_Text.text = RuntimeServices.op_Addition(string.Empty, (object)heartsUpdate);
+                        this.Current_Hearts_Text.text = string.Empty + heartsUpdate;
                         this.heartFrame = 35;
-                        self.SetFrameInSpriteSheet(8, 8, (int)this.heartFrame, this.Heart_Charge_mat);
+                        SetFrameInSpriteSheet(8, 8, (int)this.heartFrame, this.Heart_Charge_mat);
                         this.Curr_Lerp_ISin_Val = 0;
                         this.moveTime = Time.time;
                         this.HeartStatus = 3;
@@ -153,7 +148,7 @@ public class Current_Hearts_Script : MonoBehaviour
                         localScale4.y = scaleDownX;
                         transform.localScale = localScale4;
                         // Frame 64 is held for the whole shrink phase.
-                        self.SetFrameInSpriteSheet(8, 8, 64, this.Heart_Charge_mat);
+                        SetFrameInSpriteSheet(8, 8, 64, this.Heart_Charge_mat);
                         // 1.54 is just under pi/2, where sin peaks at 1, so the lerp has nearly
                         // reached 1 before the scale is snapped.
                         if (this.Curr_Lerp_ISin_Val > 1.54f)
