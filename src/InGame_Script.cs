@@ -742,10 +742,10 @@ public class InGame_Script : MonoBehaviour
 		int i;
 		i = 0;
 		Transform t;
-		Material temp_m;
-		Material temp_m2;
-		Transform t1;
-		Transform t2;
+		Material heartFadeMat;
+		Material minusOneMat;
+		Transform heartFade;
+		Transform minusOne;
 		// The pause menu steps: 1 sets it up, 2 grows it in, 3 takes input, 4 starts closing, 5
 		// shrinks it and resumes play.
 		if (PauseStatus == 0)
@@ -1101,10 +1101,10 @@ public class InGame_Script : MonoBehaviour
 							}
 							return;
 						}
-						t1 = DM_Clickables[9].Find("DM_Failed_Heart_fade");
-						t2 = DM_Clickables[9].Find("DM_Failed_one");
-						temp_m = t1.renderer.material;
-						temp_m2 = t2.renderer.material;
+						heartFade = DM_Clickables[9].Find("DM_Failed_Heart_fade");
+						minusOne = DM_Clickables[9].Find("DM_Failed_one");
+						heartFadeMat = heartFade.renderer.material;
+						minusOneMat = minusOne.renderer.material;
 						if (HeartMinusStatus == 0)
 						{
 							Curr_Lerp_ISin_Val = 0;
@@ -1124,8 +1124,8 @@ public class InGame_Script : MonoBehaviour
 									HeartMinusStatus = 2;
 									Curr_Lerp_ISin_Val = 0;
 									moveTime = Time.time;
-									t2.renderer.enabled = true;
-									t1.renderer.enabled = true;
+									minusOne.renderer.enabled = true;
+									heartFade.renderer.enabled = true;
 								}
 							}
 							else
@@ -1134,23 +1134,23 @@ public class InGame_Script : MonoBehaviour
 								{
 									Curr_Lerp_ISin_Val = (Time.time - moveTime) * 1 / MenuSpeedFactor;
 									Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-									t1.localScale =
-									new Vector3(Mathf.Lerp(t1.localScale.x, 2, Curr_Lerp_Val), t1.localScale.y, t1.localScale.z);
-									t1.localScale =
-									new Vector3(t1.localScale.x, t1.localScale.x , t1.localScale.z );
+									heartFade.localScale =
+									new Vector3(Mathf.Lerp(heartFade.localScale.x, 2, Curr_Lerp_Val), heartFade.localScale.y, heartFade.localScale.z);
+									heartFade.localScale =
+									new Vector3(heartFade.localScale.x, heartFade.localScale.x , heartFade.localScale.z );
 									// Color takes 0..1 channels; 255 is simply clamped to white.
-									temp_m.SetColor("_Color", new Color(255, 255, 255, 1 - Curr_Lerp_Val));
+									heartFadeMat.SetColor("_Color", new Color(255, 255, 255, 1 - Curr_Lerp_Val));
 									
-									t2.localPosition =
-									new Vector3(t2.localPosition.x, Mathf.Lerp(13, 22, Curr_Lerp_Val), t2.localPosition.z);
-									temp_m2.SetColor("_Color", new Color(255, 255, 255, 1 - Curr_Lerp_Val));
+									minusOne.localPosition =
+									new Vector3(minusOne.localPosition.x, Mathf.Lerp(13, 22, Curr_Lerp_Val), minusOne.localPosition.z);
+									minusOneMat.SetColor("_Color", new Color(255, 255, 255, 1 - Curr_Lerp_Val));
 									if (Curr_Lerp_ISin_Val > 1.5f)
 									{
 										HeartMinusStatus = -1;
 										Curr_Lerp_ISin_Val = 0;
 										moveTime = Time.time;
-										t2.renderer.enabled = false;
-										t1.renderer.enabled = false;
+										minusOne.renderer.enabled = false;
+										heartFade.renderer.enabled = false;
 										Game_Controller_Script.HeartsLeft = Game_Controller_Script.HeartsUpdate;
 										UpdateHeartsText();
 										DeathStatus = 4;
@@ -1249,36 +1249,36 @@ public class InGame_Script : MonoBehaviour
 				DM_BG_Alpha = 0;
 				Transform objective;
 				objective = DM_Buttons_T[15].FindChild("Ach_Item_Templet");
-				Transform temp = null;
-				float alpha;
-				alpha = 0;
+				Transform item = null;
+				float itemY;
+				itemY = 0;
 				
 				i = 0;
 				while(i < Ach_Num)
 				{
-					temp = (Transform) UnityEngine.Object.Instantiate(objective, objective.position, Quaternion.identity);
-					temp.parent = objective.parent;
-					temp.localScale = objective.localScale;
-					temp.localRotation = objective.localRotation;
-					temp.localPosition = objective.localPosition;
-					temp.localPosition =
-					new Vector3(temp.localPosition.x, alpha, temp.localPosition.z);
+					item = (Transform) UnityEngine.Object.Instantiate(objective, objective.position, Quaternion.identity);
+					item.parent = objective.parent;
+					item.localScale = objective.localScale;
+					item.localRotation = objective.localRotation;
+					item.localPosition = objective.localPosition;
+					item.localPosition =
+					new Vector3(item.localPosition.x, itemY, item.localPosition.z);
 					
 					if(LoadedFromMenu)
 					{
-						((TextMesh)temp.Find("Heading").GetComponent("TextMesh")).text = Ach_Script_H.Get_Ach_Heading(Ach_Script.ObjectivesCompletedInThisGame[i]);
-						((TextMesh)temp.Find("Desc").GetComponent("TextMesh")).text = Ach_Script_H.Get_Ach_Desc(Ach_Script.ObjectivesCompletedInThisGame[i]);
+						((TextMesh)item.Find("Heading").GetComponent("TextMesh")).text = Ach_Script_H.Get_Ach_Heading(Ach_Script.ObjectivesCompletedInThisGame[i]);
+						((TextMesh)item.Find("Desc").GetComponent("TextMesh")).text = Ach_Script_H.Get_Ach_Desc(Ach_Script.ObjectivesCompletedInThisGame[i]);
 					}
 					
 					// Items after the third start 300 units to the left, out of view, until they
 					// are scrolled in.
 					if(i >= 3)
 					{
-						temp.localPosition =
-							new Vector3(temp.localPosition.x-300, temp.localPosition.y, temp.localPosition.z);
+						item.localPosition =
+							new Vector3(item.localPosition.x-300, item.localPosition.y, item.localPosition.z);
 					}
-					temp.name = ("Ach_Item_" + i);
-					alpha+= 23;
+					item.name = ("Ach_Item_" + i);
+					itemY+= 23;
 					i++;
 				}
 				DM_Buttons_T[15].localPosition =
@@ -2816,17 +2816,17 @@ public class InGame_Script : MonoBehaviour
 	/// </summary>
 	public virtual void HeartTimer()
 	{
-		int heartchargeVar;
-		heartchargeVar = Game_Controller_Script.HeartCharge;
-		int tempsec;
-		tempsec = Game_Controller_Script.instance.ToSeconds(DateTime.Now);
-		int temptimer;
-		temptimer = Game_Controller_Script.HeartsChargeTime;
-		float templeft;
-		templeft = 0;
+		int lastCharge;
+		lastCharge = Game_Controller_Script.HeartCharge;
+		int nowSeconds;
+		nowSeconds = Game_Controller_Script.instance.ToSeconds(DateTime.Now);
+		int chargeTime;
+		chargeTime = Game_Controller_Script.HeartsChargeTime;
+		float reward;
+		reward = 0;
 		// A zero charge time would divide by zero in the modulo below, so the whole recharge is
 		// skipped.
-		if (temptimer != 0)
+		if (chargeTime != 0)
 		{
 			if (Game_Controller_Script.HeartsLeft < Game_Controller_Script.HeartsTimerStartLimit)
 			{
@@ -2834,13 +2834,13 @@ public class InGame_Script : MonoBehaviour
 				// fully open, so the refill animation has a visible heart to play on.
 				if (DeathStatus >= 4 || PauseStatus == 3)
 				{
-					if (tempsec - heartchargeVar >= temptimer)
+					if (nowSeconds - lastCharge >= chargeTime)
 					{
 						// Whole elapsed charge periods only: integer division drops the remainder,
 						// so 25 s elapsed with a 10 s charge time gives 2 periods, each worth
 						// TimeReward lives.
-						templeft = Game_Controller_Script.TimeReward * ((tempsec - heartchargeVar) / temptimer);
-						Game_Controller_Script.HeartsUpdate += ((int)templeft);
+						reward = Game_Controller_Script.TimeReward * ((nowSeconds - lastCharge) / chargeTime);
+						Game_Controller_Script.HeartsUpdate += ((int)reward);
 						// HeartsUpdate is capped at the timer start limit, so a long absence never
 						// grants more than that many lives.
 						if (Game_Controller_Script.HeartsUpdate > Game_Controller_Script.HeartsTimerStartLimit)
@@ -2851,7 +2851,7 @@ public class InGame_Script : MonoBehaviour
 						// leftover seconds: now 1025, last charge 1000, period 10 gives a new mark
 						// of 1020, so 5 s already count toward the next life.
 						Game_Controller_Script.HeartCharge =
-						(tempsec - ((tempsec - heartchargeVar) % temptimer));
+						(nowSeconds - ((nowSeconds - lastCharge) % chargeTime));
 						if (LoadedFromMenu)
 						{
 							Game_Controller_Script_H.SaveData();
@@ -2865,7 +2865,7 @@ public class InGame_Script : MonoBehaviour
 				// At or above the start limit no lives are added, but the clock still advances so
 				// lives do not pile up for the time spent full.
 				Game_Controller_Script.HeartCharge =
-				(tempsec - ((tempsec - heartchargeVar) % temptimer));
+				(nowSeconds - ((nowSeconds - lastCharge) % chargeTime));
 			}
 		}
 		// A pending increase that came from elsewhere, not only from the timer, also starts the
@@ -2991,16 +2991,15 @@ public class InGame_Script : MonoBehaviour
 		xrange = 1f / numberOfFramesX;
 		float yrange;
 		yrange = 1f / numberOfFramesY;
-		float frameY;
-		// The names are swapped: frameY holds the horizontal offset and frameX the row offset.
-		frameY = ((FrameNumber - 1) % (numberOfFramesX)) * xrange;
-		float frameX;
-		frameX = ((Mathf.Floor(((FrameNumber - 1) / numberOfFramesX))) * yrange) + yrange;
+		float offsetX;
+		offsetX = ((FrameNumber - 1) % (numberOfFramesX)) * xrange;
+		float offsetY;
+		offsetY = ((Mathf.Floor(((FrameNumber - 1) / numberOfFramesX))) * yrange) + yrange;
 		Input_Mat.mainTextureScale = new Vector2(xrange, yrange);
 		Input_Mat.mainTextureOffset =
-		new Vector2(frameY, Input_Mat.mainTextureOffset.y);
+		new Vector2(offsetX, Input_Mat.mainTextureOffset.y);
 		Input_Mat.mainTextureOffset =
-		new Vector2(Input_Mat.mainTextureOffset.x, (1 - frameX));
+		new Vector2(Input_Mat.mainTextureOffset.x, (1 - offsetY));
 	}
 
 	/// <summary>
