@@ -70,9 +70,9 @@ public class Current_Hearts_Script : MonoBehaviour
         // flipped below to 0.375 because UV origin is bottom-left.
         float offsetY = Mathf.Floor((FrameNumber - 1) / numberOfFramesX) * frameHeight + frameHeight;
         Input_Mat.mainTextureScale = new Vector2(frameWidth, frameHeight);
-        Vector2 val = Input_Mat.mainTextureOffset;
-        val.x = offsetX;
-        Input_Mat.mainTextureOffset = val;
+        Vector2 offset = Input_Mat.mainTextureOffset;
+        offset.x = offsetX;
+        Input_Mat.mainTextureOffset = offset;
         offsetY = 1 - offsetY;
         Vector2 mainTextureOffset = Input_Mat.mainTextureOffset;
         mainTextureOffset.y = offsetY;

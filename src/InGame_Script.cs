@@ -274,17 +274,17 @@ public class InGame_Script : MonoBehaviour
 		GameOver = false;
 		GamePaused = true;
 		GO_Text = (GUIText)GameObject.Find("GameOver_Text").GetComponent(typeof(GUIText));
-		Transform t;
+		Transform world;
 		if (!(Story_Mode))
 		{
 			GO_Text.text = "click\nto\nstart";
 		}
 		else
 		{
-			t = GameObject.Find("World_Select_Cave").transform;
-			t.localPosition =
-			new Vector3(t.localPosition.x, 10000, t.localPosition.z);
-			UnityEngine.Object.Destroy(t.gameObject);
+			world = GameObject.Find("World_Select_Cave").transform;
+			world.localPosition =
+			new Vector3(world.localPosition.x, 10000, world.localPosition.z);
+			UnityEngine.Object.Destroy(world.gameObject);
 		}
 		if (Story_Mode)
 		{
@@ -614,14 +614,14 @@ public class InGame_Script : MonoBehaviour
 		
 		print((("==> val is " + (w/h))));
 		
-		float val;
+		float aspect;
 		
-		val = w / h;
+		aspect = w / h;
 		
 		float Ratio;
 		// Ratio is 0 at exactly 3:2 and negative for narrower screens such as 4:3, which pulls
 		// items inward.
-		Ratio = val/1.5f;
+		Ratio = aspect/1.5f;
 		Ratio --;
 		Ratio*=5;
 		
@@ -638,7 +638,7 @@ public class InGame_Script : MonoBehaviour
 		
 		// At 1.4 and wider, scales go back to their saved values. Narrower screens stretch the
 		// health bar and the resume and new-game buttons by Ratio, which is negative there.
-		if(val >= 1.4f)
+		if(aspect >= 1.4f)
 		{
 			GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale =
 				new Vector3(itemsPosInit[4].x , GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale.y, GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar").transform.localScale.z);
@@ -672,7 +672,7 @@ public class InGame_Script : MonoBehaviour
 		
 		if (Story_Mode)
 		{
-			if (val < 1.3f)
+			if (aspect < 1.3f)
 			{
 				if (GameObject.Find("HUD_Main_Group/HUD_Group/Healthbar_Enemy_1"))
 				{
@@ -2007,11 +2007,8 @@ public class InGame_Script : MonoBehaviour
 			return;
 		}
 		Vector3 Screenloc;
-		Screenloc = default(Vector3);
 		Vector2 ourSize;
-		ourSize = default(Vector2);
 		Rect mouserect;
-		mouserect = default(Rect);
 		int i;
 		i = 0;
 		// A press counts only if it starts and ends inside the same button; the choice is made at
@@ -2088,11 +2085,8 @@ public class InGame_Script : MonoBehaviour
 			return;
 		}
 		Vector3 Screenloc;
-		Screenloc = default(Vector3);
 		Vector2 ourSize;
-		ourSize = default(Vector2);
 		Rect mouserect;
-		mouserect = default(Rect);
 		int i;
 		i = 0;
 		if (Input.GetMouseButton(0))
@@ -2726,11 +2720,8 @@ public class InGame_Script : MonoBehaviour
 			return;
 		}
 		Vector3 Screenloc;
-		Screenloc = default(Vector3);
 		Vector2 ourSize;
-		ourSize = default(Vector2);
 		Rect mouserect;
-		mouserect = default(Rect);
 		int i;
 		i = 0;
 		if (Input.GetMouseButton(0))
