@@ -169,7 +169,6 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        bool flag18 = true;
         Missions_Script missionsScript = this;
         Clear_Road = false;
         FTB_Status = 0;
@@ -471,7 +470,7 @@ public class Missions_Script : MonoBehaviour
         Init();
         // With no intro story menu, the story is flagged as ended right away and the game waits
         // for a tap.
-        if (Display_DGs == flag18)
+        if (Display_DGs)
         {
             Transform transform = 
     ((GameObject)Instantiate(DG_Menu_GO, new Vector3(0, 
@@ -518,7 +517,6 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void Init()
     {
-        float num3 = 60f;
         Missions_Script missionsScript = this;
         StartTime = Time.time;
         if (Curr_World == 1)
@@ -615,7 +613,7 @@ public class Missions_Script : MonoBehaviour
         }
         else
         {
-            Elements_Generator_Script.MaxDifficulty = (int)num3;
+            Elements_Generator_Script.MaxDifficulty = 60;
         }
 
         Ball_T = GameObject.Find("Ball").transform;
@@ -628,9 +626,8 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        bool flag24 = true;
         Missions_Script missionsScript = this;
-        if (InGame_Script.GamePaused == flag24)
+        if (InGame_Script.GamePaused)
         {
             return;
         }
@@ -952,9 +949,9 @@ localPosition4;
     private void CheckForMission()
     {
         Missions_Script missionsScript = this;
-        float num3 = 0;
-        float num = 0;
-        float num2 = 0;
+        float goalPastPath = 0;
+        float goalFraction = 0;
+        float barGap = 0;
         int num4;
         Vector3 vector;
         int num5;
@@ -1014,17 +1011,17 @@ localPosition4;
                     MissionComplete();
                 }
             }
-            // num3 is how far the goal lies past the end of the current path piece, in path units
+            // goalPastPath is how far the goal lies past the current path piece, in path units
             // (mileage * 12). When it falls inside the next piece, its fraction of that piece is
             // compared with the checkpoint progress; within 0.15 the road is cleared of obstacles
             // near the goal.
-            num3 = Current_Mission_A[0] * 12f 
+            goalPastPath = Current_Mission_A[0] * 12f 
             - (PatchesRandomizer.PreviousTotalDistance 
             + CheckPoints_Main_Script.Path_Length);
-            if (num3 < CheckPoints_Main_Script.NextPath_Length)
+            if (goalPastPath < CheckPoints_Main_Script.NextPath_Length)
             {
-                num = num3 / CheckPoints_Main_Script.NextPath_Length;
-                if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - num)
+                goalFraction = goalPastPath / CheckPoints_Main_Script.NextPath_Length;
+                if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - goalFraction)
                     < 0.15f)
                 {
                     Clear_Road = true;
@@ -1099,13 +1096,13 @@ localPosition4;
             // DontMakeClearRoadFalse keeps the road clear once the last goal is near.
             if (Missions_Objects_Collected < Current_Mission_A.Length)
             {
-                num3 = Current_Mission_A[Missions_Objects_Collected] * 12f 
+                goalPastPath = Current_Mission_A[Missions_Objects_Collected] * 12f 
             - (PatchesRandomizer.PreviousTotalDistance 
                + CheckPoints_Main_Script.Path_Length);
-                if (num3 < CheckPoints_Main_Script.NextPath_Length)
+                if (goalPastPath < CheckPoints_Main_Script.NextPath_Length)
                 {
-                    num = num3 / CheckPoints_Main_Script.NextPath_Length;
-                    if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - num)
+                    goalFraction = goalPastPath / CheckPoints_Main_Script.NextPath_Length;
+                    if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - goalFraction)
                     < 0.15f)
                     {
                         Clear_Road = true;
@@ -1189,13 +1186,13 @@ localPosition4;
             if (CurrentMissionMode == 7 
     && Missions_Objects_Collected < Current_Mission_A.Length / 2)
             {
-                num3 = Current_Mission_A[Missions_Objects_Collected * 2] 
+                goalPastPath = Current_Mission_A[Missions_Objects_Collected * 2] 
         * 12f - (PatchesRandomizer.PreviousTotalDistance 
             + CheckPoints_Main_Script.Path_Length);
-                if (num3 < CheckPoints_Main_Script.NextPath_Length)
+                if (goalPastPath < CheckPoints_Main_Script.NextPath_Length)
                 {
-                    num = num3 / CheckPoints_Main_Script.NextPath_Length;
-                    if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - num)
+                    goalFraction = goalPastPath / CheckPoints_Main_Script.NextPath_Length;
+                    if (Mathf.Abs(CheckPoints_Main_Script.CurrentPercent - goalFraction)
                     < 0.15f)
                     {
                         Clear_Road = true;
@@ -1238,14 +1235,14 @@ localPosition4;
         // they are more than a full bar apart, which stops the rival and zeroes the timer.
         if (CurrentMissionMode == 8)
         {
-            num = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
+            barGap = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
             if (Goal_Bar_Pos - Player_Bar_Pos < 0.01f)
             {
                 PEnding_Status = 1;
             }
             else
             {
-                if (num > 1)
+                if (barGap > 1)
                 {
                     missionsScript.SetMissionFailedType(TypesOfFail.ChaseFailed);
                     Enemy_Controller_Script.Enemy_Mode = 0;
@@ -1258,14 +1255,14 @@ localPosition4;
         // succeeds.
         if (CurrentMissionMode == 9)
         {
-            num = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
+            barGap = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
             if (Player_Bar_Pos - Goal_Bar_Pos < 0.01f)
             {
                 CurrentMissionTime = 0;
             }
             else
             {
-                if (num > 1)
+                if (barGap > 1)
                 {
                     MissionComplete();
                 }
@@ -1294,17 +1291,17 @@ localPosition4;
         // ChaseFailed.
         if (CurrentMissionMode == 11)
         {
-            num = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
+            barGap = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
             if (CM_Mileage > Total_DistanceToBeCovered)
             {
                 PEnding_Status = 1;
             }
             else
             {
-                if ((num < Current_Mission_A[2] / 10f || num > 1))
+                if ((barGap < Current_Mission_A[2] / 10f || barGap > 1))
                 {
                     CurrentMissionTime = 0;
-                    if (num > 1)
+                    if (barGap > 1)
                     {
                         missionsScript.SetMissionFailedType
                     (TypesOfFail.ChaseFailed);
@@ -1404,7 +1401,7 @@ localPosition4;
         {
             if (CurrentMissionMode == 13 || CurrentMissionMode == 14)
             {
-                num = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
+                barGap = Mathf.Abs(Player_Bar_Pos - Goal_Bar_Pos);
                 // Boss: touching the rival within 15 units at boost level 3 lands a hit and also
                 // counts as a collision for the player. Falling more than a bar behind fails. The
                 // fight ends once the rival's energy reaches 0.
@@ -1416,7 +1413,7 @@ localPosition4;
                 }
                 else
                 {
-                    if (num > 1)
+                    if (barGap > 1)
                     {
                         CurrentMissionTime = 0;
                         missionsScript.SetMissionFailedType(
@@ -1439,7 +1436,6 @@ localPosition4;
     /// </summary>
     private void FadeToBlack()
     {
-        float num = 0;
         Transform transform = gate.FindChild("Plane").transform;
         if (FTB_Status == 0)
         {
@@ -1455,7 +1451,7 @@ localPosition4;
                 // 1.54, close to the sine peak, so it snaps to exactly 4 and the gate opens.
                 Curr_Lerp_ISin_Val = (Time.time - success_wait) * 2;
                 Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-                float num3 = Mathf.Lerp(num, 4f, Curr_Lerp_Val);
+                float num3 = Mathf.Lerp(0, 4f, Curr_Lerp_Val);
                 Vector3 localScale5 = transform.localScale;
                 float num4;
                 localScale5.x = num4 = num3;
@@ -1571,7 +1567,7 @@ localPosition4;
     private void SetInitialPointers()
     {
         Missions_Script missionsScript = this;
-        int num24 = 0;
+        int i = 0;
         Transform transform;
         int num25 = 1000;
         Vector3 localPosition = HUD_Crystal.localPosition;
@@ -1633,22 +1629,22 @@ localPosition4;
                 Goal_Ts[0] = missionsScript.GetIcons();
                 Total_DistanceToBeCovered = 
                 Current_Mission_A[Goal_Ts_LenMinusOne];
-                num24 = 1;
-                for (; num24 < Goal_Ts_LenMinusOne + 1; num24++)
+                i = 1;
+                for (; i < Goal_Ts_LenMinusOne + 1; i++)
                 {
-                    Goal_Ts[num24] = (Transform)
+                    Goal_Ts[i] = (Transform)
                 Object.Instantiate(Goal_Ts[0], Goal_Ts[0].position, 
                                    Quaternion.identity);
-                    Goal_Ts[num24].parent = Goal_Ts[0].parent;
-                    Goal_Ts[num24].localScale = Goal_Ts[0].localScale;
-                    Goal_Ts[num24].localEulerAngles = 
+                    Goal_Ts[i].parent = Goal_Ts[0].parent;
+                    Goal_Ts[i].localScale = Goal_Ts[0].localScale;
+                    Goal_Ts[i].localEulerAngles = 
                 Goal_Ts[0].localEulerAngles;
-                    float num29 = Current_Mission_A[num24] * 1f 
+                    float num29 = Current_Mission_A[i] * 1f 
                 / Total_DistanceToBeCovered;
                     Vector3 localPosition5 = 
-                Goal_Ts[num24].localPosition;
+                Goal_Ts[i].localPosition;
                     localPosition5.y = num29;
-                    Goal_Ts[num24].localPosition = 
+                    Goal_Ts[i].localPosition = 
                         localPosition5;
                 }
                 float y2 = Current_Mission_A[0] * 1f / Total_DistanceToBeCovered;
@@ -1669,22 +1665,22 @@ localPosition4;
                     Goal_Ts[0] = missionsScript.GetIcons();
                     Total_DistanceToBeCovered = Current_Mission_A[
             Current_Mission_A.Length - 2];
-                    num24 = 1;
-                    for (; num24 < Goal_Ts_LenMinusOne + 1; num24++)
+                    i = 1;
+                    for (; i < Goal_Ts_LenMinusOne + 1; i++)
                     {
-                        Goal_Ts[num24] = (Transform)Object.Instantiate(
+                        Goal_Ts[i] = (Transform)Object.Instantiate(
                 Goal_Ts[0], Goal_Ts[0].position, Quaternion.identity);
-                        Goal_Ts[num24].parent = Goal_Ts[0].parent;
-                        Goal_Ts[num24].localScale = 
+                        Goal_Ts[i].parent = Goal_Ts[0].parent;
+                        Goal_Ts[i].localScale = 
                 Goal_Ts[0].localScale;
-                        Goal_Ts[num24].localEulerAngles = 
+                        Goal_Ts[i].localEulerAngles = 
                 Goal_Ts[0].localEulerAngles;
-                        float d = Current_Mission_A[num24 * 2] * 1f 
+                        float d = Current_Mission_A[i * 2] * 1f 
                     / Total_DistanceToBeCovered;
                         Vector3 localPosition7 = 
-                    Goal_Ts[num24].localPosition;
+                    Goal_Ts[i].localPosition;
                         localPosition7.y = d;
-                        Goal_Ts[num24].localPosition = 
+                        Goal_Ts[i].localPosition = 
                             localPosition7;
                     }
                     float y4 = Current_Mission_A[0] * 1f / 
@@ -1808,22 +1804,22 @@ localPosition4;
                                 Goal_Ts[1] = missionsScript.GetIcons();
                                 Total_DistanceToBeCovered = 
                 Current_Mission_A[Goal_Ts_LenMinusOne + 1];
-                                num24 = 2;
-                                for (; num24 < Goal_Ts_LenMinusOne + 1; num24++)
+                                i = 2;
+                                for (; i < Goal_Ts_LenMinusOne + 1; i++)
                                 {
-                                    Goal_Ts[num24] = (Transform)
+                                    Goal_Ts[i] = (Transform)
                     Object.Instantiate(
                     Goal_Ts[1], Goal_Ts[1].position, Quaternion.identity);
-                                    Goal_Ts[num24].parent = Goal_Ts[1].parent;
-                                    Goal_Ts[num24].localScale = Goal_Ts[1].localScale;
-                                    Goal_Ts[num24].localEulerAngles = 
+                                    Goal_Ts[i].parent = Goal_Ts[1].parent;
+                                    Goal_Ts[i].localScale = Goal_Ts[1].localScale;
+                                    Goal_Ts[i].localEulerAngles = 
                     Goal_Ts[1].localEulerAngles;
                                     float num35 = Current_Mission_A[
-                        num24 + 1] * 1f / Total_DistanceToBeCovered;
+                        i + 1] * 1f / Total_DistanceToBeCovered;
                                     Vector3 localPosition15 = 
-                        Goal_Ts[num24].localPosition;
+                        Goal_Ts[i].localPosition;
                                     localPosition15.y = num35;
-                                    Goal_Ts[num24].localPosition = 
+                                    Goal_Ts[i].localPosition = 
                             localPosition15;
                                 }
                                 float num36 = Current_Mission_A[2] * 1f 
@@ -1880,10 +1876,10 @@ localPosition4;
                     ObjectPlaced = new bool[Goal_Ts.Length - 1];
                 }
             }
-            num24 = 0;
-            for (; num24 < ObjectPlaced.Length; num24++)
+            i = 0;
+            for (; i < ObjectPlaced.Length; i++)
             {
-                ObjectPlaced[num24] = false;
+                ObjectPlaced[i] = false;
             }
             // Modes -1 and 11 have no crystal counter. ObjectTypes 16 keeps it hidden until
             // CheckForMission shows it near the goal.
@@ -1941,10 +1937,10 @@ localPosition4;
         Transform object_H = missionsScript.GetCrystal();
         if (object_H != null)
         {
-            int num = 0;
-            for (; num < Object_Handles.Length; num++)
+            int i = 0;
+            for (; i < Object_Handles.Length; i++)
             {
-                Object_Handles[num] = ((Transform)
+                Object_Handles[i] = ((Transform)
         Object.Instantiate(missionsScript.GetCrystal(), 
                            new Vector3(0, 10000, 0), 
                            default(Quaternion))).transform;
@@ -2059,34 +2055,34 @@ localPosition4;
         Transform transform = GameObject.Find(
     "HUD_Main_Group/HUD_Group/HUD_Collection_Notif_Group").transform;
         string name = ((Object)missionsScript.GetIcons()).name;
-        int num = 0;
-        for (; num < HUD_Crystal.Find("Pointers_Group").GetChildCount(); num++)
+        int i = 0;
+        for (; i < HUD_Crystal.Find("Pointers_Group").GetChildCount(); i++)
         {
             if (((Object)HUD_Crystal.Find("Pointers_Group")
-             .GetChild(num))
+             .GetChild(i))
                 .name == name)
             {
                 int num2 = 0;
                 Vector3 localPosition = (
                 HUD_Crystal.Find("Pointers_Group")
-                 .GetChild(num)
+                 .GetChild(i)
                  .transform)
                 .localPosition;
                 localPosition.y = num2;
                 (
             HUD_Crystal.Find("Pointers_Group")
-             .GetChild(num)
+             .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition;
                 int num3 = 0;
                 Vector3 localPosition2 = (
-            transform.Find("Pointers_Group").GetChild(num).transform)
+            transform.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
                 localPosition2.y = num3;
                 (
             transform.Find("Pointers_Group")
-             .GetChild(num)
+             .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition2;
@@ -2096,24 +2092,24 @@ localPosition4;
                 int num4 = 100;
                 Vector3 localPosition3 = (
             HUD_Crystal.Find("Pointers_Group")
-             .GetChild(num)
+             .GetChild(i)
              .transform)
             .localPosition;
                 localPosition3.y = num4;
                 (
             HUD_Crystal.Find("Pointers_Group")
-             .GetChild(num)
+             .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition3;
                 int num5 = 100;
                 Vector3 localPosition4 = (
-            transform.Find("Pointers_Group").GetChild(num).transform)
+            transform.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
                 localPosition4.y = num5;
                 (
             transform.Find("Pointers_Group")
-             .GetChild(num)
+             .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition4;
@@ -2338,7 +2334,6 @@ localPosition4;
     private void InstantiateByNumber(Transform object_H, int elementNumber, 
                                      float DistanceOnPath, float PosRandom)
     {
-        int num = 0;
         Transform transform = null;
         DistanceOnPath = 
             DistanceOnPath * 12f - PatchesRandomizer.PreviousTotalDistance + 50;
@@ -2350,16 +2345,16 @@ localPosition4;
         float d = -CheckPoints_Main_Script_H.Tut_CurrentAngle;
         Vector3 tut_SideDir = CheckPoints_Main_Script_H.Tut_SideDir;
         vector = vector + tut_SideDir * PosRandom;
-        bool flag = false;
+        bool hitGround = false;
         RaycastHit raycastHit = default(RaycastHit);
         // Casts down from 100 above to 100 below on layer mask 512 to find the ground, then sets
         // the object 15 above the hit. Without a hit the height falls back to 15.
         Vector3 vector2 = new Vector3(0, -100, 0) + vector;
         int layerMask = 512;
-        flag = Physics.Linecast(
+        hitGround = Physics.Linecast(
             vector + new Vector3(0, 100, 0), vector2, out raycastHit, 
             layerMask);
-        if (!flag && object_H.name != "Success_Gate")
+        if (!hitGround && object_H.name != "Success_Gate")
         {
             vector.y = 15;
         }
@@ -2469,9 +2464,8 @@ localPosition4;
     /// </summary>
     public virtual void SetMissionFailedTypeFromOutside(int failedType)
     {
-        bool flag36 = true;
         Missions_Script missionsScript = this;
-        if (FailedTypeAlreadySet == flag36)
+        if (FailedTypeAlreadySet)
         {
             return;
         }
@@ -2514,18 +2508,18 @@ localPosition4;
     /// </summary>
     private string ToStringTime(int sec)
     {
-        int num = sec / 60;
-        int num2 = sec - num * 60;
-        string text;
-        if (num2 >= 10)
+        int minutes = sec / 60;
+        int seconds = sec - minutes * 60;
+        string secondsText;
+        if (seconds >= 10)
         {
-            text = string.Empty + num2;
+            secondsText = string.Empty + seconds;
         }
         else
         {
-            text = "0" + num2;
+            secondsText = "0" + seconds;
         }
-        return num + ":" + text;
+        return minutes + ":" + secondsText;
     }
 
     public virtual void Main()
