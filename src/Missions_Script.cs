@@ -169,7 +169,6 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        Missions_Script missionsScript = this;
         Clear_Road = false;
         FTB_Status = 0;
         CurrentMissionMode = 1;
@@ -501,7 +500,7 @@ public class Missions_Script : MonoBehaviour
             InGame_Script.Tut_Mode = false;
         }
         // Set_Icon depends on CurrentMission_CW and HUD_Crystal being ready, so it follows Init.
-        missionsScript.Set_Icon();
+        Set_Icon();
         Timer_Light_Blue_R = GameObject.Find(
     "HUD_Main_Group/HUD_Group/Mission_Bar_Group/Pointers_Group/Timer_Text/Timer_Light_Blue").renderer;
         Timer_Light_Red_R = GameObject.Find(
@@ -517,7 +516,6 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void Init()
     {
-        Missions_Script missionsScript = this;
         StartTime = Time.time;
         if (Curr_World == 1)
         {
@@ -547,8 +545,8 @@ public class Missions_Script : MonoBehaviour
         }
         Missions_Objects_Collected = 0;
         CM_Mileage = 0;
-        missionsScript.SetInitialPointers();
-        missionsScript.SetPointers();
+        SetInitialPointers();
+        SetPointers();
         // Modes above 7 race a rival. Its prefab follows ObjectTypes: 4, 5, 6, 8 and 14 each pick
         // a named rival, and any other value falls back to Domo_GO.
         if (CurrentMissionMode > 7)
@@ -626,7 +624,6 @@ public class Missions_Script : MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        Missions_Script missionsScript = this;
         if (InGame_Script.GamePaused)
         {
             return;
@@ -648,7 +645,7 @@ public class Missions_Script : MonoBehaviour
             }
             if (Time_Warning_State > 0)
             {
-                missionsScript.CurrentMissionTime_warning();
+                CurrentMissionTime_warning();
             }
             // Time is clamped at 0. Other code reads 0 as failure, which is also why goal checks
             // force CurrentMissionTime to 0 to fail a mission.
@@ -656,18 +653,18 @@ public class Missions_Script : MonoBehaviour
             {
                 CurrentMissionTime = 0;
             }
-            missionsScript.CheckForMission();
+            CheckForMission();
             StartTime = Time.time;
             if (FTB_Status == 0)
             {
-                missionsScript.SetPointers();
+                SetPointers();
             }
         }
         if (PEnding_Status != 0)
         {
             PEnding();
         }
-        missionsScript.FadeToBlack();
+        FadeToBlack();
         // Intro panel state: 1 waits 1 second and then shows the text, 2 keeps it on screen 5
         // seconds and then destroys it, 0 is done. In tutorials time runs three times faster
         // (about 0.33 s and 1.67 s).
@@ -705,7 +702,7 @@ localPosition4;
                 13 + (CurrentMission_CW - 1)];
                 // The background is stretched by a quarter per line break: text with two "\n"
                 // gives a y scale of 1.5.
-                float num10 = missionsScript.GetLineBreaks(MT_TM.text) / 
+                float num10 = GetLineBreaks(MT_TM.text) / 
                 4f + 1;
                 Vector3 localScale2 = MT_TM.transform.parent.Find("BG_Group")
                 .localScale;
@@ -905,12 +902,11 @@ localPosition4;
     /// </summary>
     public virtual void MissionComplete()
     {
-        Missions_Script missionsScript = this;
         if (CheckPostEndingType())
         {
             // The gate stands 80 mileage units past the current position, so the player reaches it
             // after finishing.
-            missionsScript.InstantiateByNumber(gate, 0, CM_Mileage + 80, 0);
+            InstantiateByNumber(gate, 0, CM_Mileage + 80, 0);
             Clear_Road = true;
             FTB_Status = 1;
         }
@@ -918,7 +914,7 @@ localPosition4;
         {
             // For non-gate endings the gate is still positioned but lifted to y 1000, out of view;
             // FadeToBlack still uses its Plane child.
-            missionsScript.InstantiateByNumber(gate, 0, CM_Mileage, 0);
+            InstantiateByNumber(gate, 0, CM_Mileage, 0);
             int num4 = 1000;
             Vector3 position2 = gate.position;
             float num5;
@@ -948,7 +944,6 @@ localPosition4;
     /// </summary>
     private void CheckForMission()
     {
-        Missions_Script missionsScript = this;
         float goalPastPath = 0;
         float goalFraction = 0;
         float barGap = 0;
@@ -1048,13 +1043,13 @@ localPosition4;
                             // Mode -1 sets its object 15 units past the goal distance.
                             if (CurrentMissionMode == -1)
                             {
-                                missionsScript.InstantiateByNumber
+                                InstantiateByNumber
                 (Object_Handles[Missions_Objects_Collected], 0, 
                  Current_Mission_A[Missions_Objects_Collected] + 15, 0);
                             }
                             else
                             {
-                                missionsScript.InstantiateByNumber
+                                InstantiateByNumber
                 (Object_Handles[Missions_Objects_Collected], 0, 
                  Current_Mission_A[Missions_Objects_Collected], 0);
                             }
@@ -1131,7 +1126,7 @@ localPosition4;
             > (Current_Mission_A[Missions_Objects_Collected] 
                 - CM_Mileage) * 12f)
                         {
-                            missionsScript.InstantiateByNumber
+                            InstantiateByNumber
             (Object_Handles[Missions_Objects_Collected], 0, 
              Current_Mission_A[Missions_Objects_Collected], 0);
                             ObjectPlaced[Missions_Objects_Collected] = true;
@@ -1221,7 +1216,7 @@ localPosition4;
             > (Current_Mission_A[Missions_Objects_Collected * 2] 
                 - CM_Mileage) * 12f)
                         {
-                            missionsScript.InstantiateByNumber
+                            InstantiateByNumber
             (Object_Handles[Missions_Objects_Collected], 0, 
              Current_Mission_A[Missions_Objects_Collected * 2], 0);
                             ObjectPlaced[Missions_Objects_Collected] = true;
@@ -1244,7 +1239,7 @@ localPosition4;
             {
                 if (barGap > 1)
                 {
-                    missionsScript.SetMissionFailedType(TypesOfFail.ChaseFailed);
+                    SetMissionFailedType(TypesOfFail.ChaseFailed);
                     Enemy_Controller_Script.Enemy_Mode = 0;
                     CurrentMissionTime = 0;
                 }
@@ -1303,12 +1298,12 @@ localPosition4;
                     CurrentMissionTime = 0;
                     if (barGap > 1)
                     {
-                        missionsScript.SetMissionFailedType
+                        SetMissionFailedType
                     (TypesOfFail.ChaseFailed);
                     }
                     else
                     {
-                        missionsScript.SetMissionFailedType(TypesOfFail.SpyFailed);
+                        SetMissionFailedType(TypesOfFail.SpyFailed);
                     }
                     Enemy_Controller_Script.Enemy_Mode = 0;
                 }
@@ -1332,7 +1327,7 @@ localPosition4;
             {
                 return;
             }
-            missionsScript.InstantiateByNumber
+            InstantiateByNumber
     (Object_Handles[Missions_Objects_Collected], 0, 
      Current_Mission_A[Current_Mission_A.Length - 1] + 20, 0);
             ObjectPlaced[Missions_Objects_Collected] = true;
@@ -1381,7 +1376,7 @@ localPosition4;
                     }
                     Missions_Objects_Collected++;
                     CurrentMissionTime = 0;
-                    missionsScript.SetMissionFailedType(TypesOfFail.lotchWon);
+                    SetMissionFailedType(TypesOfFail.lotchWon);
                 }
             }
             if (Missions_Objects_Collected < Current_Mission_A.Length - 2 
@@ -1391,7 +1386,7 @@ localPosition4;
             - PatchesRandomizer.PreviousTotalDistance) > 
     (Current_Mission_A[Missions_Objects_Collected + 2] - CM_Mileage) * 12f)
             {
-                missionsScript.InstantiateByNumber(Object_Handles[
+                InstantiateByNumber(Object_Handles[
         Missions_Objects_Collected], 0, 
         Current_Mission_A[Missions_Objects_Collected + 2], 0);
                 ObjectPlaced[Missions_Objects_Collected] = true;
@@ -1416,7 +1411,7 @@ localPosition4;
                     if (barGap > 1)
                     {
                         CurrentMissionTime = 0;
-                        missionsScript.SetMissionFailedType(
+                        SetMissionFailedType(
                 TypesOfFail.ChaseFailed);
                         Enemy_Controller_Script.Enemy_Mode = 0;
                     }
@@ -1566,7 +1561,6 @@ localPosition4;
     /// </summary>
     private void SetInitialPointers()
     {
-        Missions_Script missionsScript = this;
         int i = 0;
         Transform transform;
         int num25 = 1000;
@@ -1583,7 +1577,7 @@ localPosition4;
             Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
             // GetIcons can return null (ObjectTypes 0 or unknown); the null check skips
             // positioning.
-            Goal_Ts[0] = missionsScript.GetIcons();
+            Goal_Ts[0] = GetIcons();
             if (Goal_Ts[0] != null)
             {
                 float num26 = 1;
@@ -1626,7 +1620,7 @@ localPosition4;
                 // 1680}: bar length 1680, icons at about 0.387, 0.565 and 1.
                 Goal_Ts_LenMinusOne = Current_Mission_A.Length - 1;
                 Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
-                Goal_Ts[0] = missionsScript.GetIcons();
+                Goal_Ts[0] = GetIcons();
                 Total_DistanceToBeCovered = 
                 Current_Mission_A[Goal_Ts_LenMinusOne];
                 i = 1;
@@ -1662,7 +1656,7 @@ localPosition4;
                     // the bar length.
                     Goal_Ts_LenMinusOne = Current_Mission_A.Length / 2 - 1;
                     Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
-                    Goal_Ts[0] = missionsScript.GetIcons();
+                    Goal_Ts[0] = GetIcons();
                     Total_DistanceToBeCovered = Current_Mission_A[
             Current_Mission_A.Length - 2];
                     i = 1;
@@ -1715,7 +1709,7 @@ localPosition4;
                         }
                         Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
                         Goal_Ts[Goal_Ts_LenMinusOne] = 
-                missionsScript.GetIcons();
+                GetIcons();
                         float num30 = 1f;
                         Vector3 localPosition10 = Goal_Ts[
                 Goal_Ts_LenMinusOne].localPosition;
@@ -1751,7 +1745,7 @@ localPosition4;
                         {
                             Goal_Ts_LenMinusOne = 0;
                             Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
-                            Goal_Ts[0] = missionsScript.GetIcons();
+                            Goal_Ts[0] = GetIcons();
                             float num32 = 1f;
                             Vector3 localPosition12 = Goal_Ts[
                     0].localPosition;
@@ -1801,7 +1795,7 @@ localPosition4;
                                 Goal_Ts_LenMinusOne = 
                 Current_Mission_A.Length - 2;
                                 Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
-                                Goal_Ts[1] = missionsScript.GetIcons();
+                                Goal_Ts[1] = GetIcons();
                                 Total_DistanceToBeCovered = 
                 Current_Mission_A[Goal_Ts_LenMinusOne + 1];
                                 i = 2;
@@ -1907,7 +1901,7 @@ localPosition4;
                 HUD_Crystal_text.text = 
         RuntimeServices.op_Addition("0/", Object_Handles.Length);
             }
-            missionsScript.InitializeCrystals();
+            InitializeCrystals();
         }
         Player_Bar_Pos = 0;
         // Goal_Bar_Pos starts at the first icon's bar height, or 1 without an icon. Rival code
@@ -1933,15 +1927,14 @@ localPosition4;
     /// </summary>
     private void InitializeCrystals()
     {
-        Missions_Script missionsScript = this;
-        Transform object_H = missionsScript.GetCrystal();
+        Transform object_H = GetCrystal();
         if (object_H != null)
         {
             int i = 0;
             for (; i < Object_Handles.Length; i++)
             {
                 Object_Handles[i] = ((Transform)
-        Object.Instantiate(missionsScript.GetCrystal(), 
+        Object.Instantiate(GetCrystal(), 
                            new Vector3(0, 10000, 0), 
                            default(Quaternion))).transform;
             }
@@ -1954,7 +1947,6 @@ localPosition4;
     /// </summary>
     private void SetPointers()
     {
-        Missions_Script missionsScript = this;
         if (CurrentMissionMode <= 7)
         {
             Player_Bar_Pos = Mathf.Clamp(
@@ -1965,7 +1957,7 @@ localPosition4;
                 if (FTB_Status == 0)
                 {
                     Timer_Text_GT.text = 
-        missionsScript.ToStringTime((int)(CurrentMissionTime));
+        ToStringTime((int)(CurrentMissionTime));
                 }
                 else
                 {
@@ -2051,10 +2043,9 @@ localPosition4;
     /// </summary>
     private void Set_Icon()
     {
-        Missions_Script missionsScript = this;
         Transform transform = GameObject.Find(
     "HUD_Main_Group/HUD_Group/HUD_Collection_Notif_Group").transform;
-        string name = ((Object)missionsScript.GetIcons()).name;
+        string name = ((Object)GetIcons()).name;
         int i = 0;
         for (; i < HUD_Crystal.Find("Pointers_Group").GetChildCount(); i++)
         {
@@ -2464,7 +2455,6 @@ localPosition4;
     /// </summary>
     public virtual void SetMissionFailedTypeFromOutside(int failedType)
     {
-        Missions_Script missionsScript = this;
         if (FailedTypeAlreadySet)
         {
             return;
@@ -2473,17 +2463,17 @@ localPosition4;
         {
             if (CurrentMissionMode == 4 || CurrentMissionMode == 5)
             {
-                missionsScript.SetMissionFailedType(TypesOfFail.timeOut);
+                SetMissionFailedType(TypesOfFail.timeOut);
             }
             else
             {
                 if (CurrentMissionMode == 6 || CurrentMissionMode == 7)
                 {
-                    missionsScript.SetMissionFailedType(TypesOfFail.eroded);
+                    SetMissionFailedType(TypesOfFail.eroded);
                 }
                 else
                 {
-                    missionsScript.SetMissionFailedType(TypesOfFail.timeOut);
+                    SetMissionFailedType(TypesOfFail.timeOut);
                 }
             }
         }
@@ -2491,13 +2481,13 @@ localPosition4;
         {
             if (failedType == 2)
             {
-                missionsScript.SetMissionFailedType(TypesOfFail.normal);
+                SetMissionFailedType(TypesOfFail.normal);
             }
             else
             {
                 if (failedType == 3)
                 {
-                    missionsScript.SetMissionFailedType(TypesOfFail.pit);
+                    SetMissionFailedType(TypesOfFail.pit);
                 }
             }
         }
