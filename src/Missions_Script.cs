@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -713,7 +712,7 @@ localPosition4;
                 vector14 = localScale2;
                 (MT_TM.transform.parent.Find("Missions_Text_Heading")
                  .GetComponent(typeof(TextMesh)) as TextMesh)
-                .text = RuntimeServices.op_Addition("MISSION ",CurrentMission_CW);
+                .text = "MISSION " + CurrentMission_CW;
                 MT_Time = 0;
                 MT_State = 2;
                 return;
@@ -991,9 +990,7 @@ localPosition4;
                     HUD_Crystal.localPosition = vector8 = vector2;
                     Crystal_collected++;
                     HUD_Crystal_text.text = 
-    RuntimeServices.op_Addition(
-    RuntimeServices.op_Addition(Crystal_collected, "/"), 
-    Object_Handles.Length);
+    Crystal_collected + "/" + Object_Handles.Length;
                 }
                 // Mode -1 hands off to PEnding for its idle animation instead of completing at
                 // once.
@@ -1074,8 +1071,7 @@ localPosition4;
                 HUD_Crystal.localPosition = vector9 = vector3;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
-    RuntimeServices.op_Addition(
-    RuntimeServices.op_Addition(Crystal_collected, "/"), Object_Handles.Length);
+    Crystal_collected + "/" + Object_Handles.Length;
                 if (Missions_Objects_Collected < Current_Mission_A.Length - 1)
                 {
                     Object.Destroy
@@ -1151,8 +1147,7 @@ localPosition4;
                 HUD_Crystal.localPosition = vector10 = vector4;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
-    RuntimeServices.op_Addition(
-    RuntimeServices.op_Addition(Crystal_collected, "/"), Object_Handles.Length);
+    Crystal_collected + "/" + Object_Handles.Length;
                 if (Missions_Objects_Collected < 
                 Current_Mission_A.Length / 2 - 1)
                 {
@@ -1348,8 +1343,7 @@ localPosition4;
                 HUD_Crystal.localPosition = vector12 = vector6;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
-    RuntimeServices.op_Addition(
-    RuntimeServices.op_Addition(Crystal_collected, "/"), Object_Handles.Length);
+    Crystal_collected + "/" + Object_Handles.Length;
                 if (Missions_Objects_Collected < 
                 Current_Mission_A.Length - 3)
                 {
@@ -1899,7 +1893,7 @@ localPosition4;
                         localPosition18;
                 }
                 HUD_Crystal_text.text = 
-        RuntimeServices.op_Addition("0/", Object_Handles.Length);
+        "0/" + Object_Handles.Length;
             }
             InitializeCrystals();
         }
