@@ -200,12 +200,9 @@ public class Missions_Script : MonoBehaviour
         HUD_Crystal_text = HUD_Crystal.GetComponent("TextMesh") as TextMesh;
         // A y of 1000 puts the crystal counter far off screen; SetInitialPointers later moves it
         // to 50 when the mission has collectibles.
-        int num30 = 1000;
-        Vector3 localPosition4 = HUD_Crystal.localPosition;
-        float num31;
-        localPosition4.y = num31 = num30;
-        Vector3 vector8;
-        HUD_Crystal.localPosition = vector8 = localPosition4;
+        Vector3 crystalPosition = HUD_Crystal.localPosition;
+        crystalPosition.y = 1000;
+        HUD_Crystal.localPosition = crystalPosition;
         gate = GameObject.Find("Success_Gate").transform;
         gate_anim = gate.GetComponent(typeof(Animation)) as Animation;
         // The menu-side controllers exist only when the level was entered from the menu, so these
@@ -224,12 +221,9 @@ public class Missions_Script : MonoBehaviour
         MT_TM = GameObject.Find("HUD_Main_Group/HUD_Group/Missions_Text_Group/Missions_Text").GetComponent(typeof(TextMesh)) as TextMesh;
         // The mission intro panel is parked at y 10000 until FixedUpdate's intro state moves it to
         // 0.
-        float num43 = 10000f;
-        Vector3 localPosition16 = MT_TM.transform.parent.localPosition;
-        float num44;
-        localPosition16.y = num44 = num43;
-        Vector3 vector24;
-        MT_TM.transform.parent.localPosition = vector24 = localPosition16;
+        Vector3 panelPosition = MT_TM.transform.parent.localPosition;
+        panelPosition.y = 10000f;
+        MT_TM.transform.parent.localPosition = panelPosition;
         // Twenty-six texts, one per mission, indexed as (Curr_World - 1) * 13 + (CurrentMission_CW
         // - 1): entries 0-12 are world 1, 13-25 world 2.
         Missions_Text = new string[26];
@@ -690,26 +684,21 @@ public class Missions_Script : MonoBehaviour
             }
             if (MT_Time > 1)
             {
-                float num8 = 0;
-                Vector3 localPosition4 = MT_TM.transform.parent.localPosition;
-                float num9;
-                localPosition4.y = num9 = num8;
-                Vector3 vector8;
-                MT_TM.transform.parent.localPosition = vector8 = 
-localPosition4;
+                Vector3 panelPosition = MT_TM.transform.parent.localPosition;
+                panelPosition.y = 0;
+                MT_TM.transform.parent.localPosition = 
+panelPosition;
                 MT_TM.text = Missions_Text[(Curr_World - 1) * 
                 13 + (CurrentMission_CW - 1)];
                 // The background is stretched by a quarter per line break: text with two "\n"
                 // gives a y scale of 1.5.
-                float num10 = GetLineBreaks(MT_TM.text) / 
+                float bgHeight = GetLineBreaks(MT_TM.text) / 
                 4f + 1;
-                Vector3 localScale2 = MT_TM.transform.parent.Find("BG_Group")
+                Vector3 bgScale = MT_TM.transform.parent.Find("BG_Group")
                 .localScale;
-                float num11;
-                localScale2.y = num11 = num10;
-                Vector3 vector14;
+                bgScale.y = bgHeight;
                 MT_TM.transform.parent.Find("BG_Group").localScale = 
-                vector14 = localScale2;
+                bgScale;
                 (MT_TM.transform.parent.Find("Missions_Text_Heading")
                  .GetComponent(typeof(TextMesh)) as TextMesh)
                 .text = "MISSION " + CurrentMission_CW;
@@ -914,12 +903,9 @@ localPosition4;
             // For non-gate endings the gate is still positioned but lifted to y 1000, out of view;
             // FadeToBlack still uses its Plane child.
             InstantiateByNumber(gate, 0, CM_Mileage, 0);
-            int num4 = 1000;
-            Vector3 position2 = gate.position;
-            float num5;
-            position2.y = num5 = num4;
-            Vector3 vector4;
-            gate.position = vector4 = position2;
+            Vector3 gatePosition = gate.position;
+            gatePosition.y = 1000;
+            gate.position = gatePosition;
             Clear_Road = true;
             FTB_Status = 1;
         }
@@ -946,18 +932,6 @@ localPosition4;
         float goalPastPath = 0;
         float goalFraction = 0;
         float barGap = 0;
-        int num4;
-        Vector3 vector;
-        int num5;
-        Vector3 vector2;
-        int num6;
-        Vector3 vector3;
-        int num7;
-        Vector3 vector4;
-        float num8;
-        Vector3 vector5;
-        int num9;
-        Vector3 vector6;
         if (CurrentMissionMode == 1 || CurrentMissionMode == 2 
         || CurrentMissionMode == 4 || CurrentMissionMode == 6 
         || CurrentMissionMode == -1)
@@ -968,12 +942,9 @@ localPosition4;
             {
                 if (CM_Mileage > (Current_Mission_A[0] - 40))
                 {
-                    num4 = 50;
-                    vector = HUD_Crystal.localPosition;
-                    float num10;
-                    vector.y = num10 = num4;
-                    Vector3 vector7;
-                    HUD_Crystal.localPosition = vector7 = vector;
+                    Vector3 crystalPosition = HUD_Crystal.localPosition;
+                    crystalPosition.y = 50;
+                    HUD_Crystal.localPosition = crystalPosition;
                 }
             }
             if (CM_Mileage > Current_Mission_A[0])
@@ -982,12 +953,9 @@ localPosition4;
                 // collectible.
                 if (CurrentMissionMode == 2 || CurrentMissionMode == 6)
                 {
-                    num5 = 50;
-                    vector2 = HUD_Crystal.localPosition;
-                    float num11;
-                    vector2.y = num11 = num5;
-                    Vector3 vector8;
-                    HUD_Crystal.localPosition = vector8 = vector2;
+                    Vector3 crystalPosition = HUD_Crystal.localPosition;
+                    crystalPosition.y = 50;
+                    HUD_Crystal.localPosition = crystalPosition;
                     Crystal_collected++;
                     HUD_Crystal_text.text = 
     Crystal_collected + "/" + Object_Handles.Length;
@@ -1063,12 +1031,9 @@ localPosition4;
             // that goal's bar icon, except the last, which MissionComplete leaves in place.
             if (CM_Mileage > Current_Mission_A[Missions_Objects_Collected])
             {
-                num6 = 50;
-                vector3 = HUD_Crystal.localPosition;
-                float num12;
-                vector3.y = num12 = num6;
-                Vector3 vector9;
-                HUD_Crystal.localPosition = vector9 = vector3;
+                Vector3 crystalPosition = HUD_Crystal.localPosition;
+                crystalPosition.y = 50;
+                HUD_Crystal.localPosition = crystalPosition;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
     Crystal_collected + "/" + Object_Handles.Length;
@@ -1139,12 +1104,9 @@ localPosition4;
             // next icon (0.02 below).
             if (CM_Mileage > Current_Mission_A[Missions_Objects_Collected * 2])
             {
-                num7 = 50;
-                vector4 = HUD_Crystal.localPosition;
-                float num13;
-                vector4.y = num13 = num7;
-                Vector3 vector10;
-                HUD_Crystal.localPosition = vector10 = vector4;
+                Vector3 crystalPosition = HUD_Crystal.localPosition;
+                crystalPosition.y = 50;
+                HUD_Crystal.localPosition = crystalPosition;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
     Crystal_collected + "/" + Object_Handles.Length;
@@ -1159,13 +1121,11 @@ localPosition4;
                 {
                     CurrentMissionTime = Current_Mission_A[
                 Missions_Objects_Collected * 2 + 1];
-                    num8 = Goal_Ts[Missions_Objects_Collected].localPosition.y 
+                    float timerY = Goal_Ts[Missions_Objects_Collected].localPosition.y 
             - 0.02f;
-                    vector5 = Timer_Text_T.localPosition;
-                    float num14;
-                    vector5.y = num14 = num8;
-                    Vector3 vector11;
-                    Timer_Text_T.localPosition = vector11 = vector5;
+                    Vector3 timerPosition = Timer_Text_T.localPosition;
+                    timerPosition.y = timerY;
+                    Timer_Text_T.localPosition = timerPosition;
                 }
                 else
                 {
@@ -1335,12 +1295,9 @@ localPosition4;
         {
             if (CM_Mileage > Current_Mission_A[Missions_Objects_Collected + 2])
             {
-                num9 = 50;
-                vector6 = HUD_Crystal.localPosition;
-                float num15;
-                vector6.y = num15 = num9;
-                Vector3 vector12;
-                HUD_Crystal.localPosition = vector12 = vector6;
+                Vector3 crystalPosition = HUD_Crystal.localPosition;
+                crystalPosition.y = 50;
+                HUD_Crystal.localPosition = crystalPosition;
                 Crystal_collected++;
                 HUD_Crystal_text.text = 
     Crystal_collected + "/" + Object_Handles.Length;
@@ -1440,34 +1397,23 @@ localPosition4;
                 // 1.54, close to the sine peak, so it snaps to exactly 4 and the gate opens.
                 Curr_Lerp_ISin_Val = (Time.time - success_wait) * 2;
                 Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-                float num3 = Mathf.Lerp(0, 4f, Curr_Lerp_Val);
-                Vector3 localScale5 = transform.localScale;
-                float num4;
-                localScale5.x = num4 = num3;
-                Vector3 vector4;
-                transform.localScale = vector4 = localScale5;
+                Vector3 scale = transform.localScale;
+                scale.x = Mathf.Lerp(0, 4f, Curr_Lerp_Val);
+                transform.localScale = scale;
                 float y = transform.localScale.x;
-                Vector3 localScale6 = transform.localScale;
-                float num5;
-                localScale6.y = num5 = y;
-                Vector3 vector5;
-                transform.localScale = vector5 = localScale6;
+                scale = transform.localScale;
+                scale.y = y;
+                transform.localScale = scale;
                 if (Curr_Lerp_ISin_Val >= 1.54f)
                 {
                     gate_anim.Play("open");
                     gate_anim["open"].speed = 1;
-                    float num6 = 4f;
-                    Vector3 localScale7 = transform.localScale;
-                    float num7;
-                    localScale7.x = num7 = num6;
-                    Vector3 vector6;
-                    transform.localScale = vector6 = localScale7;
-                    float num8 = 4f;
-                    Vector3 localScale8 = transform.localScale;
-                    float num9;
-                    localScale8.y = num9 = num8;
-                    Vector3 vector7;
-                    transform.localScale = vector7 = localScale8;
+                    scale = transform.localScale;
+                    scale.x = 4f;
+                    transform.localScale = scale;
+                    scale = transform.localScale;
+                    scale.y = 4f;
+                    transform.localScale = scale;
                     FTB_Status = 2;
                 }
             }
@@ -1482,13 +1428,11 @@ localPosition4;
             .Find("HUD_Main_Group/HUD_Group").transform;
                     // Time.deltaTime inside FixedUpdate reads as the fixed step, so this eases the
                     // HUD toward z -500 by a fixed fraction each tick.
-                    float num10 = Mathf.Lerp(
+                    float z = Mathf.Lerp(
             hudGroup.localPosition.z, -500f, Time.deltaTime * 2);
-                    Vector3 localPosition5 = hudGroup.localPosition;
-                    float num11;
-                    localPosition5.z = num11 = num10;
-                    Vector3 vector8;
-                    hudGroup.localPosition = vector8 = localPosition5;
+                    Vector3 hudPosition = hudGroup.localPosition;
+                    hudPosition.z = z;
+                    hudGroup.localPosition = hudPosition;
                     if (Ball_T.transform.position.x 
             >= gate.transform.position.x)
                     {
@@ -1505,13 +1449,11 @@ localPosition4;
                 {
                     Transform hudGroup = GameObject
             .Find("HUD_Main_Group/HUD_Group").transform;
-                    float num12 = Mathf.Lerp(
+                    float z = Mathf.Lerp(
             hudGroup.localPosition.z, -500, Time.deltaTime * 2);
-                    Vector3 localPosition6 = hudGroup.localPosition;
-                    float num13;
-                    localPosition6.z = num13 = num12;
-                    Vector3 vector9;
-                    hudGroup.localPosition = vector9 = localPosition6;
+                    Vector3 hudPosition = hudGroup.localPosition;
+                    hudPosition.z = z;
+                    hudGroup.localPosition = hudPosition;
                     if (hudGroup.localPosition.z < -400)
                     {
                         success_wait = Time.time;
@@ -1530,11 +1472,11 @@ localPosition4;
                     if (Time.time - success_wait >= 4 
         || Curr_Lerp_Val > 0.99f)
                     {
-                        float num14 = Mathf.Lerp(
+                        float brightness = Mathf.Lerp(
         ((LensFlare)transform.GetComponent("LensFlare")).brightness, 
         0f, Time.deltaTime * 40 / InGame_Script.MenuSpeedFactor);
                         ((LensFlare)transform.GetComponent("LensFlare")).brightness 
-                = num14;
+                = brightness;
                         InGame_Script_H.SetupDeathMenu(4);
                         FTB_Status = 4;
                     }
