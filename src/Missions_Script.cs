@@ -1499,9 +1499,8 @@ panelPosition;
     {
         int i = 0;
         Transform transform;
-        int num25 = 1000;
         Vector3 localPosition = HUD_Crystal.localPosition;
-        localPosition.y = num25;
+        localPosition.y = 1000;
         HUD_Crystal.localPosition = 
             localPosition;
         Transform transform2;
@@ -1516,10 +1515,9 @@ panelPosition;
             Goal_Ts[0] = GetIcons();
             if (Goal_Ts[0] != null)
             {
-                float num26 = 1;
                 Vector3 localPosition2 = 
                 Goal_Ts[0].localPosition;
-                localPosition2.y = num26;
+                localPosition2.y = 1;
                 Goal_Ts[0].localPosition = 
                     localPosition2;
             }
@@ -1527,10 +1525,9 @@ panelPosition;
             if (CurrentMissionMode == 4 || CurrentMissionMode == 6 
             || CurrentMissionMode == -1)
             {
-                float num27 = 1;
                 Vector3 localPosition3 = 
                 Timer_Text_T.localPosition;
-                localPosition3.y = num27;
+                localPosition3.y = 1;
                 Timer_Text_T.localPosition = 
                     localPosition3;
             }
@@ -1538,11 +1535,10 @@ panelPosition;
             if (ObjectTypes[(Curr_World - 1) * 13 + CurrentMission_CW - 1]
                 == 16)
             {
-                float num28 = 300;
                 Vector3 localPosition4 = 
                 GameObject.Find(
             "HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition;
-                localPosition4.x = num28;
+                localPosition4.x = 300;
                 GameObject.Find(
             "HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition = 
                     localPosition4;
@@ -1569,11 +1565,11 @@ panelPosition;
                     Goal_Ts[i].localScale = Goal_Ts[0].localScale;
                     Goal_Ts[i].localEulerAngles = 
                 Goal_Ts[0].localEulerAngles;
-                    float num29 = Current_Mission_A[i] * 1f 
+                    float y = Current_Mission_A[i] * 1f 
                 / Total_DistanceToBeCovered;
                     Vector3 localPosition5 = 
                 Goal_Ts[i].localPosition;
-                    localPosition5.y = num29;
+                    localPosition5.y = y;
                     Goal_Ts[i].localPosition = 
                         localPosition5;
                 }
@@ -1646,10 +1642,9 @@ panelPosition;
                         Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
                         Goal_Ts[Goal_Ts_LenMinusOne] = 
                 GetIcons();
-                        float num30 = 1f;
                         Vector3 localPosition10 = Goal_Ts[
                 Goal_Ts_LenMinusOne].localPosition;
-                        localPosition10.y = num30;
+                        localPosition10.y = 1f;
                         Goal_Ts[
                 Goal_Ts_LenMinusOne].localPosition = localPosition10;
                         // Total distance 0 here leaves SetPointers dividing by zero for
@@ -1662,11 +1657,11 @@ panelPosition;
                 "HUD_Main_Group/HUD_Group/Mission_Bar_Group/Pointers_Group/Enemy_03"
             )
                     .transform;
-                            float num31 = Current_Mission_A[0] * 1f 
+                            float y = Current_Mission_A[0] * 1f 
                     / Total_DistanceToBeCovered;
                             Vector3 localPosition11 = 
                     Goal_Ts[0].localPosition;
-                            localPosition11.y = num31;
+                            localPosition11.y = y;
                             Goal_Ts[
                     0].localPosition = localPosition11;
                         }
@@ -1682,10 +1677,9 @@ panelPosition;
                             Goal_Ts_LenMinusOne = 0;
                             Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
                             Goal_Ts[0] = GetIcons();
-                            float num32 = 1f;
                             Vector3 localPosition12 = Goal_Ts[
                     0].localPosition;
-                            localPosition12.y = num32;
+                            localPosition12.y = 1f;
                             Goal_Ts[0]
                     .localPosition = localPosition12;
                             Total_DistanceToBeCovered = 
@@ -1699,11 +1693,11 @@ panelPosition;
                             transform = GameObject.Find(
                     "HUD_Main_Group/HUD_Group/Mission_Bar_Group/Pointers_Group/CP")
                 .transform;
-                            float num33 = 0.5f - 
+                            float lowY = 0.5f - 
                 Current_Mission_A[2] / 10f / 2f;
                             Vector3 localPosition13 = 
                     transform.localPosition;
-                            localPosition13.y = num33;
+                            localPosition13.y = lowY;
                             transform.localPosition 
                     = localPosition13;
                             transform2 = (Transform)
@@ -1713,11 +1707,11 @@ panelPosition;
                             transform2.localScale = transform.localScale;
                             transform2.localEulerAngles = 
                 transform.localEulerAngles;
-                            float num34 = 0.5f + 
+                            float highY = 0.5f + 
                 Current_Mission_A[2] / 10f / 2f;
                             Vector3 localPosition14 = 
                     transform2.localPosition;
-                            localPosition14.y = num34;
+                            localPosition14.y = highY;
                             transform2.localPosition = 
                         localPosition14;
                         }
@@ -1744,19 +1738,19 @@ panelPosition;
                                     Goal_Ts[i].localScale = Goal_Ts[1].localScale;
                                     Goal_Ts[i].localEulerAngles = 
                     Goal_Ts[1].localEulerAngles;
-                                    float num35 = Current_Mission_A[
+                                    float y = Current_Mission_A[
                         i + 1] * 1f / Total_DistanceToBeCovered;
                                     Vector3 localPosition15 = 
                         Goal_Ts[i].localPosition;
-                                    localPosition15.y = num35;
+                                    localPosition15.y = y;
                                     Goal_Ts[i].localPosition = 
                             localPosition15;
                                 }
-                                float num36 = Current_Mission_A[2] * 1f 
+                                float firstY = Current_Mission_A[2] * 1f 
                     / Total_DistanceToBeCovered;
                                 Vector3 localPosition16 = Goal_Ts[
                         1].localPosition;
-                                localPosition16.y = num36;
+                                localPosition16.y = firstY;
                                 Goal_Ts[1]
                         .localPosition = localPosition16;
                                 if (ObjectTypes[(Curr_World - 1) * 13 
@@ -1768,10 +1762,9 @@ panelPosition;
                 )
                                 .transform;
                                 }
-                                float num37 = 1;
                                 Vector3 localPosition17 = 
                     Goal_Ts[0].localPosition;
-                                localPosition17.y = num37;
+                                localPosition17.y = 1;
                                 Goal_Ts[0]
                     .localPosition = localPosition17;
                                 CheckPoints_Main_Script
@@ -1818,19 +1811,17 @@ panelPosition;
                 if (ObjectTypes[(Curr_World - 1) * 13 + CurrentMission_CW - 1]
                     != 16)
                 {
-                    float num38 = 50;
                     Vector3 localPosition18 = 
                 HUD_Crystal.localPosition;
-                    localPosition18.y = num38;
+                    localPosition18.y = 50;
                     HUD_Crystal.localPosition = 
                         localPosition18;
                 }
                 else
                 {
-                    float num38 = 1000;
                     Vector3 localPosition18 = 
                 HUD_Crystal.localPosition;
-                    localPosition18.y = num38;
+                    localPosition18.y = 1000;
                     HUD_Crystal.localPosition = 
                         localPosition18;
                 }
@@ -1850,9 +1841,8 @@ panelPosition;
         {
             Goal_Bar_Pos = 1;
         }
-        float num39 = Player_Bar_Pos;
         Vector3 localPosition19 = Player_T.localPosition;
-        localPosition19.y = num39;
+        localPosition19.y = Player_Bar_Pos;
         Player_T.localPosition = 
             localPosition19;
     }
@@ -1907,31 +1897,27 @@ panelPosition;
         }
         if (Goal_Ts[0] != null)
         {
-            float num = Goal_Bar_Pos;
             Vector3 localPosition = Goal_Ts[0].localPosition;
-            localPosition.y = num;
+            localPosition.y = Goal_Bar_Pos;
             Goal_Ts[0].localPosition = 
                 localPosition;
         }
-        float num2 = Player_Bar_Pos;
         Vector3 localPosition2 = 
     Player_T.localPosition;
-        localPosition2.y = num2;
+        localPosition2.y = Player_Bar_Pos;
         Player_T.localPosition = 
             localPosition2;
     }
 
     public virtual void SetEnemyMissionPointers()
     {
-        float num = Player_Bar_Pos;
         Vector3 localPosition = Player_T.localPosition;
-        localPosition.y = num;
+        localPosition.y = Player_Bar_Pos;
         Player_T.localPosition = 
             localPosition;
-        float num2 = Goal_Bar_Pos;
         Vector3 localPosition2 = 
     Goal_Ts[0].localPosition;
-        localPosition2.y = num2;
+        localPosition2.y = Goal_Bar_Pos;
         Goal_Ts[0].localPosition = 
             localPosition2;
     }
@@ -1989,24 +1975,22 @@ panelPosition;
              .GetChild(i))
                 .name == name)
             {
-                int num2 = 0;
                 Vector3 localPosition = (
                 HUD_Crystal.Find("Pointers_Group")
                  .GetChild(i)
                  .transform)
                 .localPosition;
-                localPosition.y = num2;
+                localPosition.y = 0;
                 (
             HUD_Crystal.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition;
-                int num3 = 0;
                 Vector3 localPosition2 = (
             transform.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
-                localPosition2.y = num3;
+                localPosition2.y = 0;
                 (
             transform.Find("Pointers_Group")
              .GetChild(i)
@@ -2016,24 +2000,22 @@ panelPosition;
             }
             else
             {
-                int num4 = 100;
                 Vector3 localPosition3 = (
             HUD_Crystal.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition;
-                localPosition3.y = num4;
+                localPosition3.y = 100;
                 (
             HUD_Crystal.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
                     localPosition3;
-                int num5 = 100;
                 Vector3 localPosition4 = (
             transform.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
-                localPosition4.y = num5;
+                localPosition4.y = 100;
                 (
             transform.Find("Pointers_Group")
              .GetChild(i)
