@@ -1382,7 +1382,7 @@ panelPosition;
     /// </summary>
     private void FadeToBlack()
     {
-        Transform transform = gate.FindChild("Plane").transform;
+        Transform plane = gate.FindChild("Plane").transform;
         if (FTB_Status == 0)
         {
             return;
@@ -1392,28 +1392,28 @@ panelPosition;
             // The gate's x position is checked to be non-negative before the plane is shown.
             if (gate.position.x >= 0)
             {
-                transform.renderer.enabled = true;
+                plane.renderer.enabled = true;
                 // The scale follows sin(2t) from 0 to 4. At t about 0.77 s the argument reaches
                 // 1.54, close to the sine peak, so it snaps to exactly 4 and the gate opens.
                 Curr_Lerp_ISin_Val = (Time.time - success_wait) * 2;
                 Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
-                Vector3 scale = transform.localScale;
+                Vector3 scale = plane.localScale;
                 scale.x = Mathf.Lerp(0, 4f, Curr_Lerp_Val);
-                transform.localScale = scale;
-                float y = transform.localScale.x;
-                scale = transform.localScale;
+                plane.localScale = scale;
+                float y = plane.localScale.x;
+                scale = plane.localScale;
                 scale.y = y;
-                transform.localScale = scale;
+                plane.localScale = scale;
                 if (Curr_Lerp_ISin_Val >= 1.54f)
                 {
                     gate_anim.Play("open");
                     gate_anim["open"].speed = 1;
-                    scale = transform.localScale;
+                    scale = plane.localScale;
                     scale.x = 4f;
-                    transform.localScale = scale;
-                    scale = transform.localScale;
+                    plane.localScale = scale;
+                    scale = plane.localScale;
                     scale.y = 4f;
-                    transform.localScale = scale;
+                    plane.localScale = scale;
                     FTB_Status = 2;
                 }
             }
@@ -1441,7 +1441,7 @@ panelPosition;
                     }
                     else
                     {
-                        ((LensFlare)transform.GetComponent("LensFlare")).brightness = 
+                        ((LensFlare)plane.GetComponent("LensFlare")).brightness = 
                 UnityEngine.Random.Range(1, 2.5f);
                     }
                 }
@@ -1473,16 +1473,16 @@ panelPosition;
         || Curr_Lerp_Val > 0.99f)
                     {
                         float brightness = Mathf.Lerp(
-        ((LensFlare)transform.GetComponent("LensFlare")).brightness, 
+        ((LensFlare)plane.GetComponent("LensFlare")).brightness, 
         0f, Time.deltaTime * 40 / InGame_Script.MenuSpeedFactor);
-                        ((LensFlare)transform.GetComponent("LensFlare")).brightness 
+                        ((LensFlare)plane.GetComponent("LensFlare")).brightness 
                 = brightness;
                         InGame_Script_H.SetupDeathMenu(4);
                         FTB_Status = 4;
                     }
                     else
                     {
-                        ((LensFlare)transform.GetComponent("LensFlare"))
+                        ((LensFlare)plane.GetComponent("LensFlare"))
                 .brightness = Curr_Lerp_Val * 60;
                     }
                 }
@@ -1498,12 +1498,12 @@ panelPosition;
     private void SetInitialPointers()
     {
         int i = 0;
-        Transform transform;
+        Transform lowMarker;
         Vector3 localPosition = HUD_Crystal.localPosition;
         localPosition.y = 1000;
         HUD_Crystal.localPosition = 
             localPosition;
-        Transform transform2;
+        Transform highMarker;
         if (CurrentMissionMode == 1 || CurrentMissionMode == 2 
         || CurrentMissionMode == 4 || CurrentMissionMode == 6 
         || CurrentMissionMode == -1)
@@ -1601,11 +1601,11 @@ panelPosition;
                 Goal_Ts[0].localScale;
                         Goal_Ts[i].localEulerAngles = 
                 Goal_Ts[0].localEulerAngles;
-                        float d = Current_Mission_A[i * 2] * 1f 
+                        float y = Current_Mission_A[i * 2] * 1f 
                     / Total_DistanceToBeCovered;
                         Vector3 localPosition7 = 
                     Goal_Ts[i].localPosition;
-                        localPosition7.y = d;
+                        localPosition7.y = y;
                         Goal_Ts[i].localPosition = 
                             localPosition7;
                     }
@@ -1690,29 +1690,29 @@ panelPosition;
                     Current_Mission_A[1];
                             // The two CP markers bound the safe band around the middle: a band of
                             // 3 tenths puts them at 0.35 and 0.65.
-                            transform = GameObject.Find(
+                            lowMarker = GameObject.Find(
                     "HUD_Main_Group/HUD_Group/Mission_Bar_Group/Pointers_Group/CP")
                 .transform;
                             float lowY = 0.5f - 
                 Current_Mission_A[2] / 10f / 2f;
                             Vector3 localPosition13 = 
-                    transform.localPosition;
+                    lowMarker.localPosition;
                             localPosition13.y = lowY;
-                            transform.localPosition 
+                            lowMarker.localPosition 
                     = localPosition13;
-                            transform2 = (Transform)
-                Object.Instantiate(transform, transform.position, 
+                            highMarker = (Transform)
+                Object.Instantiate(lowMarker, lowMarker.position, 
                                    Quaternion.identity);
-                            transform2.parent = transform.parent;
-                            transform2.localScale = transform.localScale;
-                            transform2.localEulerAngles = 
-                transform.localEulerAngles;
+                            highMarker.parent = lowMarker.parent;
+                            highMarker.localScale = lowMarker.localScale;
+                            highMarker.localEulerAngles = 
+                lowMarker.localEulerAngles;
                             float highY = 0.5f + 
                 Current_Mission_A[2] / 10f / 2f;
                             Vector3 localPosition14 = 
-                    transform2.localPosition;
+                    highMarker.localPosition;
                             localPosition14.y = highY;
-                            transform2.localPosition = 
+                            highMarker.localPosition = 
                         localPosition14;
                         }
                         else
@@ -1965,7 +1965,7 @@ panelPosition;
     /// </summary>
     private void Set_Icon()
     {
-        Transform transform = GameObject.Find(
+        Transform notifGroup = GameObject.Find(
     "HUD_Main_Group/HUD_Group/HUD_Collection_Notif_Group").transform;
         string name = ((Object)GetIcons()).name;
         int i = 0;
@@ -1988,11 +1988,11 @@ panelPosition;
             .localPosition = 
                     localPosition;
                 Vector3 localPosition2 = (
-            transform.Find("Pointers_Group").GetChild(i).transform)
+            notifGroup.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
                 localPosition2.y = 0;
                 (
-            transform.Find("Pointers_Group")
+            notifGroup.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
@@ -2013,11 +2013,11 @@ panelPosition;
             .localPosition = 
                     localPosition3;
                 Vector3 localPosition4 = (
-            transform.Find("Pointers_Group").GetChild(i).transform)
+            notifGroup.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
                 localPosition4.y = 100;
                 (
-            transform.Find("Pointers_Group")
+            notifGroup.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
