@@ -1,4 +1,4 @@
-using UnityEngine; using Boo.Lang.Runtime; using UnityScript.Lang;
+using UnityEngine;
 
 [System.Serializable]
 public class Controller_Script : MonoBehaviour

@@ -1,7 +1,6 @@
-// Stand-in of the Unity engine's script runtime (UnityScript and Boo helpers) for running the game
-// without it: the JavaScript-style Array, length of built-in arrays, enumeration and string concat.
+// Stand-in of the Unity engine's script runtime (UnityScript) for running the game without it: the
+// JavaScript-style Array.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -39,27 +38,5 @@ namespace UnityScript.Lang
             }
             return r;
         }
-    }
-
-    public static class Extensions
-    {
-        public static int get_length(System.Array a) => a.Length;
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object obj) => obj is IEnumerable e ? e.GetEnumerator() : new object[0].GetEnumerator();
-        // Writes a changed value-type element back into the enumerated collection: nothing to do for
-        // the reference types (Transforms) the game enumerates.
-        public static void Update(IEnumerator e, object newValue) { }
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(object lhs, string rhs) => Convert.ToString(lhs) + rhs;
-        public static string op_Addition(string lhs, object rhs) => lhs + Convert.ToString(rhs);
     }
 }
