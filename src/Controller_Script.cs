@@ -97,7 +97,7 @@ public class Controller_Script : MonoBehaviour
 	private bool Second_Wind_Showing;
 	private Transform SW_Activate_T;
 	private Transform SW_Skip_T;
-	private float Second_Wind_Bar_Total_Time = (float)4.5;
+	private float Second_Wind_Bar_Total_Time = 4.5f;
 	private float Second_Wind_Time;
 	private Transform SW_Bar_Group_T;
 	private Transform Nito_Secondlife_Visual_T;
@@ -140,7 +140,7 @@ public class Controller_Script : MonoBehaviour
 	[System.NonSerialized]
 	public static float run_increment;
 	private float level1_charge;
-	private float level1_charge_limit = (float)0.33;
+	private float level1_charge_limit = 0.33f;
 	private bool boost;
 	private int Currency_Increment = 1;
 	private int jumps_count;
@@ -151,7 +151,7 @@ public class Controller_Script : MonoBehaviour
 	private int obstacle_collission_count;
 	private bool Flurry_once = true;
 	public Material Boost_Charge_mat;
-	private float boost_jump_speed = (float)2;
+	private float boost_jump_speed = 2f;
 	public Texture2D[] curency_texture;
 	public Material curency_mat;
 	private bool activate_head_start;
@@ -179,7 +179,7 @@ public class Controller_Script : MonoBehaviour
 	
 	public Material CP_anim;
 	private Transform CP_Anim_T;
-	private float CP_anim_frame = (float)1;
+	private float CP_anim_frame = 1f;
 	private bool CP_Anim_Playing;
 	
 	[System.NonSerialized]
@@ -263,7 +263,7 @@ public class Controller_Script : MonoBehaviour
 		Character_A.Stop();
 		Character_A.Rewind("idle");
 		Character_A.Play("idle", PlayMode.StopAll);
-		Character_A["idle"].speed = (float)0.5;
+		Character_A["idle"].speed = 0.5f;
 		
 		Camera_Follow_Script_H = Camera.main.gameObject.GetComponent(typeof(Camera_Follow_Script)) as Camera_Follow_Script;
 		TR_H = GameObject.Find("Ball_Center").GetComponent(typeof(TrailRenderer)) as TrailRenderer;
@@ -303,7 +303,7 @@ public class Controller_Script : MonoBehaviour
 		ball_armor.animation.Rewind("fall");
 		
 		slow_sprite = Time.time;
-		jump_location = jump_sprite_G.localPosition.z + (float)1.5;
+		jump_location = jump_sprite_G.localPosition.z + 1.5f;
 		jump_sprite_rend = jump_sprite_G.FindChild("jump").renderer;
 		
 		Powerups_Main_Script_H = GameObject.Find("Ball").GetComponent(typeof(Powerups_Main_Script)) as Powerups_Main_Script;
@@ -687,7 +687,7 @@ public class Controller_Script : MonoBehaviour
 			else
 			Camera_Follow_Script.Cam_Shake_Boost = true;
 			
-			TR_H.time = (float)0.1;
+			TR_H.time = 0.1f;
 			BoostNotUsed = false;
 			// Dashing spins the HUD boost rotor. The rotor angle then eases toward this target at
 			// twice per second below.
@@ -696,9 +696,9 @@ public class Controller_Script : MonoBehaviour
 		else
 		{
 	
-			Camera_Follow_Script_H.WantedOrthoSize = (float)65;
+			Camera_Follow_Script_H.WantedOrthoSize = 65f;
 			Camera_Follow_Script.Cam_Shake_Boost = false;
-			TR_H.time = (float)0;
+			TR_H.time = 0f;
 		}
 		
 		HBRT_Rot = Mathf.Lerp(HBRT_Rot, Wanted_HBRT_Rot, Time.fixedDeltaTime * 2);
@@ -757,7 +757,7 @@ public class Controller_Script : MonoBehaviour
 				
 				if (Character_A_wings.IsPlaying("glide_w"))
 				{
-					Character_A_wings["folding"].speed = (float)1;
+					Character_A_wings["folding"].speed = 1f;
 					Character_A_wings.Play("folding");
 					Character_A_wings.PlayQueued("idle");
 				}
@@ -774,7 +774,7 @@ public class Controller_Script : MonoBehaviour
 			else if (!Character_A.IsPlaying("run_smash"))
 			{
 				IsRunAnimPlaying = true;
-				Character_A.CrossFade("run", (float)0.2);
+				Character_A.CrossFade("run", 0.2f);
 			}
 		}
 		else
@@ -795,7 +795,7 @@ public class Controller_Script : MonoBehaviour
 			{
 				if (Character_A_wings.IsPlaying("glide_w"))
 				{
-					Character_A_wings["folding"].speed = (float)1;
+					Character_A_wings["folding"].speed = 1f;
 					Character_A_wings.Play("folding");
 					Character_A_wings.PlayQueued("idle");
 				}
@@ -804,8 +804,8 @@ public class Controller_Script : MonoBehaviour
 				{
 					Character_A.Rewind("jump");
 					JumpAnimationFirstTime = false;
-					Character_A.CrossFade("jump", (float)0.1);
-					Character_A.CrossFadeQueued("glide", (float)0.1, QueueMode.CompleteOthers);
+					Character_A.CrossFade("jump", 0.1f);
+					Character_A.CrossFadeQueued("glide", 0.1f, QueueMode.CompleteOthers);
 				}
 				
 				if (Character_A.IsPlaying("glide")) 
@@ -829,7 +829,7 @@ public class Controller_Script : MonoBehaviour
 				
 				if (Character_A.IsPlaying("jump_smash_prep") || (InJump == false))
 				{
-					Character_A.CrossFade("glide", (float)0.3);
+					Character_A.CrossFade("glide", 0.3f);
 					IsRunAnimPlaying = false;
 				}
 			}
@@ -841,7 +841,7 @@ public class Controller_Script : MonoBehaviour
 		// Jump_Push.
 		if (JumpFlag == true)
 		{
-			Character_A["jump"].speed = (float)1.2;
+			Character_A["jump"].speed = 1.2f;
 			JumpFlag = false;
 			play_land_once = true;
 			InJump = true;
@@ -862,7 +862,7 @@ public class Controller_Script : MonoBehaviour
 	{
 		// The shadow sits 0.7 units above the ground contact, aligned with the ground normal and
 		// facing the same way as the ball.
-		float val = ContactPointY + (float)0.7;
+		float val = ContactPointY + 0.7f;
 		Vector3 vect_val = BlobShadowPlane_T.position;
 		vect_val.y = val;
 		BlobShadowPlane_T.position = vect_val;
@@ -933,7 +933,7 @@ public class Controller_Script : MonoBehaviour
 		{
 			// Without ground contact the contact height becomes a very low value, so
 			// SetCurrentHeight never snaps the ball back onto ground while it falls.
-			ContactPointY = (float)-10000;
+			ContactPointY = -10000f;
 			
 			if (InAir == false)
 			{
@@ -983,7 +983,7 @@ public class Controller_Script : MonoBehaviour
 		
 		// Anything that drops below y = -200 starts the pit sequence, even if no gap was detected
 		// earlier.
-		if ((Ball_T.position.y < (float)-200) && InGame_Script.PitFallingStart == false)
+		if ((Ball_T.position.y < -200f) && InGame_Script.PitFallingStart == false)
 		Pits_Main_Script_H.SetPitValues();
 	}
 
@@ -1054,7 +1054,7 @@ public class Controller_Script : MonoBehaviour
 
 		
 			Character_A.Play("death");
-			Character_A["death"].speed = (float)5;
+			Character_A["death"].speed = 5f;
 			
 			return true;
 		}
@@ -1069,7 +1069,7 @@ public class Controller_Script : MonoBehaviour
 		
 		if (Character_A.IsPlaying("death") == false && InGame_Script.PitFallingStart == false)
 		{
-			Character_A["death"].speed = (float)1;
+			Character_A["death"].speed = 1f;
 			Character_A.Play("death");
 			
 			Vector3 hudPosition = HUD_Group_T.localPosition;
@@ -1094,7 +1094,7 @@ public class Controller_Script : MonoBehaviour
 		
 		// At 80% of the death animation the ball counts as dead. With the last life, the
 		// second-wind offer is queued.
-		if (Character_A["death"].normalizedTime >= (float)0.8)
+		if (Character_A["death"].normalizedTime >= 0.8f)
 		{
 			died = true;
 			if (Second_Wind_Status == 0 && Energy_Main_Script.Lives == 1)
@@ -1104,7 +1104,7 @@ public class Controller_Script : MonoBehaviour
 		// The armor fall starts once, after the animation has finished and 1.75 s have passed
 		// since energy ran out. After another 1.5 s either the revive starts or, 2.5 s after death
 		// with no offer showing, the run ends.
-		if (Character_A["death"].normalizedTime >= (float)1 && Time.time - timeAfterStop > (float)1.75)
+		if (Character_A["death"].normalizedTime >= 1f && Time.time - timeAfterStop > 1.75f)
 		{
 			if (onceOnDeath == true)
 			{
@@ -1120,10 +1120,10 @@ public class Controller_Script : MonoBehaviour
 				
 				ball_armor.animation.Rewind("fall");
 				ball_armor.animation.Play("fall");
-				ball_armor.animation["fall"].speed = (float)1;
+				ball_armor.animation["fall"].speed = 1f;
 			}
 			
-			if (Time.time - timeAfterDeath > (float)1.5)
+			if (Time.time - timeAfterDeath > 1.5f)
 			{
 				if (Energy_Main_Script.Lives > 1)
 				{
@@ -1137,7 +1137,7 @@ public class Controller_Script : MonoBehaviour
 
 					print("set hud to 0");
 				}
-				else if (Second_Wind_Showing == false && Time.time - timeAfterDeath > (float)2.5)
+				else if (Second_Wind_Showing == false && Time.time - timeAfterDeath > 2.5f)
 				{
 					InGame_Script.okToDie = true;
 					Energy_Main_Script.Lives = 0;
@@ -1146,13 +1146,13 @@ public class Controller_Script : MonoBehaviour
 			
 			return true;
 		}
-		else if (Character_A["death"].normalizedTime >= (float)1 && onceOnDeath == true)
+		else if (Character_A["death"].normalizedTime >= 1f && onceOnDeath == true)
 		{
-			float speed = (float)0.25;
+			float speed = 0.25f;
 			
 			// Before that, the character and wings are hidden and the laser grows. The laser rises
 			// faster the longer it has been since energy ran out.
-			if (onceOnStop == true && Time.time - timeAfterStop > (float)1.5)
+			if (onceOnStop == true && Time.time - timeAfterStop > 1.5f)
 			{
 				Mesh_T.Find("Death_laser/Death_laser_child").renderer.enabled = true;
 				
@@ -1245,7 +1245,7 @@ public class Controller_Script : MonoBehaviour
 
 		// Converts degrees to radians using 57.3 degrees per radian, so callers pass angles in
 		// degrees. A 90 degree turn maps (1, 0) to roughly (0, 1).
-		angletoRotate /= (float)57.3;
+		angletoRotate /= 57.3f;
 
 		outVector.x = Mathf.Cos(angletoRotate) * inputVector.x - Mathf.Sin(angletoRotate) * inputVector.y;
 		outVector.y = Mathf.Sin(angletoRotate) * inputVector.x + Mathf.Cos(angletoRotate) * inputVector.y;
@@ -1296,10 +1296,10 @@ public class Controller_Script : MonoBehaviour
 			if (transform.position.x > Death_Pit_Pos_X)
 			CurrentForwardSpeed = 0;
 			else
-			CurrentForwardSpeed = Mathf.Lerp(PF_ST_CurrentForwardSpeed, 0.01f, (Time.time - PF_ST) * (float)3.5);
+			CurrentForwardSpeed = Mathf.Lerp(PF_ST_CurrentForwardSpeed, 0.01f, (Time.time - PF_ST) * 3.5f);
 		}
 		else if (ControlsDisabled == true)
-		CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, (float)0, Time.fixedDeltaTime * Forward_Accel * 2);
+		CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, 0f, Time.fixedDeltaTime * Forward_Accel * 2);
 		else
 		{
 			// Acceleration while airborne is half the acceleration on the ground.
@@ -1319,7 +1319,7 @@ public class Controller_Script : MonoBehaviour
 			else
 			{
 				if (Energy_Main_Script.CurrentEnergy <= 0)
-				CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, (float)0, Time.fixedDeltaTime * Forward_Accel);
+				CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, 0f, Time.fixedDeltaTime * Forward_Accel);
 				else
 				CurrentForwardSpeed = Mathf.Lerp(CurrentForwardSpeed, (Current_Walk_Speed + run_increment) * Time.fixedDeltaTime * GodFactor, Time.fixedDeltaTime * Forward_Accel);
 			}
@@ -1499,7 +1499,7 @@ public class Controller_Script : MonoBehaviour
 		print("Collidedwithobstacle");
 		
 		// A hit gives 0.4 s of god mode and resets the walk speed.
-		God_OnTime = (float)0.4;
+		God_OnTime = 0.4f;
 		God_StartTime = Time.time;
 		
 		obstacle_collission_count ++;
@@ -1551,15 +1551,15 @@ public class Controller_Script : MonoBehaviour
 		if (InAir == false)
 		{
 			Character_A.Rewind("run_smash");
-			Character_A["run_smash"].speed = (float)1.5;
-			Character_A.CrossFade("run_smash", (float)0.1);
+			Character_A["run_smash"].speed = 1.5f;
+			Character_A.CrossFade("run_smash", 0.1f);
 			IsRunAnimPlaying = false;
 		}
 		else
 		{
 			Character_A.Stop();
 			Character_A.Rewind("jump_smash");
-			Character_A["jump_smash"].speed = (float)0.8;
+			Character_A["jump_smash"].speed = 0.8f;
 			Character_A.Play("jump_smash");
 			// The glide animation is queued after the airborne smash. AboutToCollide keeps the
 			// smash pose for this step.
@@ -1574,8 +1574,8 @@ public class Controller_Script : MonoBehaviour
 
 	private void SetFrameInSpriteSheet_X(int numberOfFramesX, int numberOfFramesY, int FrameNumber, Material Input_Mat)
 	{
-		float sizeX = (float)1 / numberOfFramesX;
-		float sizeY = (float)1 / numberOfFramesY;
+		float sizeX = 1f / numberOfFramesX;
+		float sizeY = 1f / numberOfFramesY;
 		
 		// Frames are numbered from 1, left to right and top to bottom. The texture offset Y is
 		// flipped because UV origin is at the bottom. Example on an 8×8 sheet, frame 10: offset x
@@ -1657,14 +1657,14 @@ public class Controller_Script : MonoBehaviour
 			
 			streak_count = level3_streak_count;
 			
-			Camera_Follow_Script_H.WantedOrthoSize = (float)100;
+			Camera_Follow_Script_H.WantedOrthoSize = 100f;
 			
 			Vector3 position = HUD_Boost_Rotor_T.localPosition;
 			position.y = 100f;
 			HUD_Boost_Rotor_T.localPosition = position;
 
 			
-			Energy_Main_Script.CurrentEnergy = (float)100;
+			Energy_Main_Script.CurrentEnergy = 100f;
 		}
 		else
 		{
@@ -1693,7 +1693,7 @@ public class Controller_Script : MonoBehaviour
 			if (run_increment < 130)
 			{
 				run_increment += 500 * Time.deltaTime;
-				if (run_increment > (float)130) run_increment = (float)130;
+				if (run_increment > 130f) run_increment = 130f;
 				streak_count = 0;
 				SetFrameInSpriteSheet_X(8, 8, 1, Boost_Charge_mat);
 			}
@@ -1752,7 +1752,7 @@ public class Controller_Script : MonoBehaviour
 				boost_level = 3;
 				boost_jump_speed = 4;
 				boost_increment = 300;
-				Camera_Follow_Script_H.WantedOrthoSize = (float)100;
+				Camera_Follow_Script_H.WantedOrthoSize = 100f;
 			}
 			else if (streak_count >= level2_streak_count)
 			{
@@ -1766,7 +1766,7 @@ public class Controller_Script : MonoBehaviour
 				boost_level = 2;
 				boost_jump_speed = 3;
 				boost_increment = 200;
-				Camera_Follow_Script_H.WantedOrthoSize = (float)90;
+				Camera_Follow_Script_H.WantedOrthoSize = 90f;
 			}
 			else if (streak_count >= level1_streak_count)
 			{
@@ -1787,12 +1787,12 @@ public class Controller_Script : MonoBehaviour
 				}
 				if (DashFlag)
 				{
-					Camera_Follow_Script_H.WantedOrthoSize = (float)80;
+					Camera_Follow_Script_H.WantedOrthoSize = 80f;
 					HUD_Boost_Visual_R.enabled = true;
 				}
 				else
 				{
-					Camera_Follow_Script_H.WantedOrthoSize = (float)65;
+					Camera_Follow_Script_H.WantedOrthoSize = 65f;
 					HUD_Boost_Visual_R.enabled = false;
 				}
 			}
@@ -1811,7 +1811,7 @@ public class Controller_Script : MonoBehaviour
 				Wanted_HBRT_Rot = 0;
 				
 				boost_level = 0;
-				Camera_Follow_Script_H.WantedOrthoSize = (float)65;
+				Camera_Follow_Script_H.WantedOrthoSize = 65f;
 				HBT.text = string.Empty;
 				
 				curency_mat.mainTexture = curency_texture[0];
@@ -1867,7 +1867,7 @@ public class Controller_Script : MonoBehaviour
 			
 			boost = true;
 			boost_increment = 300;
-			Camera_Follow_Script_H.WantedOrthoSize = (float)100;
+			Camera_Follow_Script_H.WantedOrthoSize = 100f;
 			boost_level = 3;
 			Currency_Increment = 3;
 		}
@@ -1889,7 +1889,7 @@ public class Controller_Script : MonoBehaviour
 			boost_increment = 200;
 			
 			boost_level = 2;
-			Camera_Follow_Script_H.WantedOrthoSize = (float)90;
+			Camera_Follow_Script_H.WantedOrthoSize = 90f;
 			
 			BoostNotUsed = false;
 			Wanted_HBRT_Rot += 1000f * Time.fixedDeltaTime;
@@ -1906,9 +1906,9 @@ public class Controller_Script : MonoBehaviour
 			boost_increment = 100;
 			
 			if (DashFlag)
-			Camera_Follow_Script_H.WantedOrthoSize = (float)80;
+			Camera_Follow_Script_H.WantedOrthoSize = 80f;
 			else
-			Camera_Follow_Script_H.WantedOrthoSize = (float)65;
+			Camera_Follow_Script_H.WantedOrthoSize = 65f;
 			
 			boost_level = 1;
 			Currency_Increment = 1;
@@ -1916,7 +1916,7 @@ public class Controller_Script : MonoBehaviour
 		else
 		{
 			boost = false;
-			Camera_Follow_Script_H.WantedOrthoSize = (float)65;
+			Camera_Follow_Script_H.WantedOrthoSize = 65f;
 			boost_increment = 0;
 			DashFlag = false;
 			
@@ -2029,11 +2029,11 @@ public class Controller_Script : MonoBehaviour
 		{
 			if (died == false)
 			{
-				if (InAir == false) Character_A.CrossFade("run", (float)0.5);
+				if (InAir == false) Character_A.CrossFade("run", 0.5f);
 				ControlsDisabled = false;
 				Fireworks_PS.enableEmission = false;
 				
-				Energy_Main_Script.CurrentEnergy = (float)100;
+				Energy_Main_Script.CurrentEnergy = 100f;
 				
 				Vector3 hudPosition = HUD_Group_T.localPosition;
 				hudPosition.z = 0;
@@ -2060,7 +2060,7 @@ public class Controller_Script : MonoBehaviour
 	{
 		// The bought extra life expires after 30 s if it has not been used. Lives drop back to 1
 		// and the button can be offered again.
-		if (Time.time - SL_tick >= (float)30 && SL_Activated == false)
+		if (Time.time - SL_tick >= 30f && SL_Activated == false)
 		{
 			Energy_Main_Script.Lives = 1;
 			
@@ -2115,14 +2115,14 @@ public class Controller_Script : MonoBehaviour
 			
 			CP_anim_frame += Time.fixedDeltaTime * 12;
 			
-			if (CP_anim_frame > (float)9)
+			if (CP_anim_frame > 9f)
 			CP_anim_frame = 1;
 			
 			if (CP_Anim_Playing == false)
 			if (Rot_T.position.x >= (CP_Anim_T.position.x - CurrentForwardSpeed * 80 - 300))
 			{
 				CP_Anim_Playing = true;
-				Gate_A.CrossFade("CP_build", (float)0.5);
+				Gate_A.CrossFade("CP_build", 0.5f);
 			}
 		}
 	}
@@ -2138,9 +2138,9 @@ public class Controller_Script : MonoBehaviour
 		{
 			SL_Activated = true;
 			ball_armor.animation.Play("fall");
-			ball_armor.animation["fall"].speed = (float)-1;
+			ball_armor.animation["fall"].speed = -1f;
 			
-			if (ball_armor.animation["fall"].normalizedTime < (float)0.01)
+			if (ball_armor.animation["fall"].normalizedTime < 0.01f)
 			{
 				moveTime = Time.time;
 				Curr_Lerp_ISin_Val = 0;
@@ -2219,7 +2219,7 @@ public class Controller_Script : MonoBehaviour
 				Mesh_T.Find("wings_anim").transform.localPosition = wingsPosition;
 
 			
-				Character_A.CrossFade("run", (float)0.5);
+				Character_A.CrossFade("run", 0.5f);
 				
 				SecondLife_Status = 4;
 			}
@@ -2235,7 +2235,7 @@ public class Controller_Script : MonoBehaviour
 				else Ach_Script_H.Ach_SpecialCase(4);
 			}
 			
-			Energy_Main_Script.CurrentEnergy = (float)100;
+			Energy_Main_Script.CurrentEnergy = 100f;
 			Energy_Main_Script.Lives = 1;
 			
 			onceOnDeath = true;
@@ -2294,7 +2294,7 @@ public class Controller_Script : MonoBehaviour
 			Curr_Lerp_ISin_Val = (Time.time - moveTime) * cof;
 			Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			
-			Energy_Main_Script.CurrentEnergy = (float)100;
+			Energy_Main_Script.CurrentEnergy = 100f;
 			
 			
 			// The ball rises from its pit height to y = 10, then god mode runs for 6 s while a
@@ -2330,7 +2330,7 @@ public class Controller_Script : MonoBehaviour
 				Curr_Lerp_ISin_Val = (Time.time - moveTime) * cof;
 				Curr_Lerp_Val = Mathf.Sin(Curr_Lerp_ISin_Val);
 			
-				Energy_Main_Script.CurrentEnergy = (float)100;
+				Energy_Main_Script.CurrentEnergy = 100f;
 			
 			
 				Vector3 position = transform.position;
@@ -2429,15 +2429,15 @@ public class Controller_Script : MonoBehaviour
 				
 				SecondLife_Status = 9;
 				
-				Character_A.CrossFade("energy_full", (float)0.5);
-				Character_A.CrossFadeQueued("idle", (float)0.5);
+				Character_A.CrossFade("energy_full", 0.5f);
+				Character_A.CrossFadeQueued("idle", 0.5f);
 			}
 		}
 		else if (SecondLife_Status == 9)
 		{
 			if (Character_A.IsPlaying("energy_full") == false)
 			{
-				Character_A.CrossFade("run", (float)0.5);
+				Character_A.CrossFade("run", 0.5f);
 				SecondLife_Status = 4;
 			}
 		}
@@ -2616,7 +2616,7 @@ public class Controller_Script : MonoBehaviour
 			{
 				Second_Wind_Anim.Play("destroy");
 				
-				Second_Wind_Anim["destroy"].speed = (float)2;
+				Second_Wind_Anim["destroy"].speed = 2f;
 				Second_Wind_Anim.PlayQueued("afterdestroy");
 				
 				Second_Wind_Status = 12;
@@ -2638,7 +2638,7 @@ public class Controller_Script : MonoBehaviour
 		}
 		else if (Second_Wind_Status == 13)
 		{
-			if (Time.time - Second_Wind_Time > (float)1.5)
+			if (Time.time - Second_Wind_Time > 1.5f)
 			{
 				Second_Wind_Showing = false;
 				
@@ -2669,7 +2669,7 @@ public class Controller_Script : MonoBehaviour
 	
 	public virtual void BoostBlast()
 	{
-		float bst_speed = (float)0.5;
+		float bst_speed = 0.5f;
 		
 		if (blast_State == 1)
 		{
