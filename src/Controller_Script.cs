@@ -862,10 +862,9 @@ public class Controller_Script : MonoBehaviour
 	{
 		// The shadow sits 0.7 units above the ground contact, aligned with the ground normal and
 		// facing the same way as the ball.
-		float val = ContactPointY + 0.7f;
-		Vector3 vect_val = BlobShadowPlane_T.position;
-		vect_val.y = val;
-		BlobShadowPlane_T.position = vect_val;
+		Vector3 position = BlobShadowPlane_T.position;
+		position.y = ContactPointY + 0.7f;
+		BlobShadowPlane_T.position = position;
 		
 		BlobShadowPlane_T.up = hitInfo.normal;
 		
@@ -1947,11 +1946,10 @@ public class Controller_Script : MonoBehaviour
 		
 		// The dust sprite drifts backward by the forward speed, so it stays near the ground point
 		// instead of following the ball. At frame 15 it resets and hides.
-		float val = Mathf.Lerp(jump_sprite_G.localPosition.z, jump_location - CurrentForwardSpeed, CurrentForwardSpeed * 0.01f);
 	
-			Vector3 vect_val = jump_sprite_G.localPosition;
-			vect_val.z = val;
-			jump_sprite_G.localPosition = vect_val;
+			Vector3 dustPosition = jump_sprite_G.localPosition;
+			dustPosition.z = Mathf.Lerp(jump_sprite_G.localPosition.z, jump_location - CurrentForwardSpeed, CurrentForwardSpeed * 0.01f);
+			jump_sprite_G.localPosition = dustPosition;
 
 		
 		
@@ -2371,9 +2369,9 @@ public class Controller_Script : MonoBehaviour
 				
 				RaycastHit h_info;
 				Vector3 end_point = Desired_Horinzontal_Pos + new Vector3(0, -200, 0);
-				int val = 512;
+				const int layerMask = 512;
 				
-				Groundhit = Physics.Linecast(Desired_Horinzontal_Pos + new Vector3(0, 30, 0), end_point, out h_info, val);
+				Groundhit = Physics.Linecast(Desired_Horinzontal_Pos + new Vector3(0, 30, 0), end_point, out h_info, layerMask);
 				
 				if (Groundhit)
 					ContactPointY = h_info.point.y + 0.6f;
