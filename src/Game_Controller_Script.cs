@@ -438,9 +438,9 @@ public class Game_Controller_Script : MonoBehaviour {
 		}
 		else if ( screenRatio > 1.51f ) {
 			
-			float addPoint0 = ( itemsPosInit[0].x - resDiff*1);
-			Transform trans0 = Loading_Screen_Group_T.Find("LS_Image");
-			trans0.localPosition = new Vector3(addPoint0, trans0.localPosition.y, trans0.localPosition.z);
+			float imageX = itemsPosInit[0].x - resDiff*1;
+			Transform lsImage = Loading_Screen_Group_T.Find("LS_Image");
+			lsImage.localPosition = new Vector3(imageX, lsImage.localPosition.y, lsImage.localPosition.z);
 		}
 	}
 	
@@ -587,30 +587,19 @@ public class Game_Controller_Script : MonoBehaviour {
 		}
 		else if(Loading_Screen_Status ==5)
 		{
-			float xAxis = 2.5f;
-			Transform trans15 = LS_NowLoading_Group_T;
-			trans15.localPosition = new Vector3(xAxis, trans15.localPosition.y, trans15.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3(2.5f, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
-			Transform trans16 = LS_TapToStart_Group_T;
-			trans16.localPosition = new Vector3(targetX, trans16.localPosition.y, trans16.localPosition.z);
+			LS_TapToStart_Group_T.localPosition = new Vector3(targetX, LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 			
-			float xAxis1 = LS_NowLoading_Glow_T.localScale.x + Time.deltaTime*0.1f;
-			Transform trans17 = LS_NowLoading_Glow_T;
-			trans17.localScale = new Vector3(xAxis1, trans17.localScale.y, trans17.localScale.z);
-			float xAxis2 = LS_NowLoading_Glow_T.localScale.y + Time.deltaTime*0.15f;
-			Transform trans18 = LS_NowLoading_Glow_T;
-			trans18.localScale = new Vector3(trans18.localScale.x, xAxis2, trans18.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(LS_NowLoading_Glow_T.localScale.x + Time.deltaTime*0.1f, LS_NowLoading_Glow_T.localScale.y, LS_NowLoading_Glow_T.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(LS_NowLoading_Glow_T.localScale.x, LS_NowLoading_Glow_T.localScale.y + Time.deltaTime*0.15f, LS_NowLoading_Glow_T.localScale.z);
 			
-			float xAxis3 = LS_NowLoading_Glow_T.localPosition.x + Time.deltaTime*4;
-			Transform trans19 = LS_NowLoading_Glow_T;
-			trans19.localPosition = new Vector3(xAxis3, trans19.localPosition.y, trans19.localPosition.z);
+			LS_NowLoading_Glow_T.localPosition = new Vector3(LS_NowLoading_Glow_T.localPosition.x + Time.deltaTime*4, LS_NowLoading_Glow_T.localPosition.y, LS_NowLoading_Glow_T.localPosition.z);
 			
 			Loading_Delay_Time = Loading_Delay_Time+ Time.deltaTime;
 			if(Loading_Delay_Time > 0.5f)
 			{
-				float xAxis4 = 2;
-				Transform trans20 = LS_NowLoading_Glow_T;
-				trans20.localPosition = new Vector3(xAxis4, trans20.localPosition.y, trans20.localPosition.z);
+				LS_NowLoading_Glow_T.localPosition = new Vector3(2, LS_NowLoading_Glow_T.localPosition.y, LS_NowLoading_Glow_T.localPosition.z);
 				
 				Loading_Delay_Time = 0; 
 				Loading_Screen_Status = 6;
@@ -618,22 +607,13 @@ public class Game_Controller_Script : MonoBehaviour {
 		}
 		else if(Loading_Screen_Status ==6)
 		{
-			float xAxis = 2.5f;
-			Transform trans21 = LS_NowLoading_Group_T;
-			trans21.localPosition = new Vector3(xAxis, trans21.localPosition.y, trans21.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3(2.5f, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
-			Transform trans22 = LS_TapToStart_Group_T;
-			trans22.localPosition = new Vector3(targetX, trans22.localPosition.y, trans22.localPosition.z);
+			LS_TapToStart_Group_T.localPosition = new Vector3(targetX, LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 			
-			float xAxis1 = 2;
-			Transform trans23 = LS_NowLoading_Glow_T;
-			trans23.localPosition = new Vector3(xAxis1, trans23.localPosition.y, trans23.localPosition.z);
-			float xAxis2 = 0.2f;
-			Transform trans24 = LS_NowLoading_Glow_T;
-			trans24.localScale = new Vector3(xAxis2, trans24.localScale.y, trans24.localScale.z);
-			float xAxis3 = 0.3f;
-			Transform trans25 = LS_NowLoading_Glow_T;
-			trans25.localScale = new Vector3(trans25.localScale.x, xAxis3, trans25.localScale.z);
+			LS_NowLoading_Glow_T.localPosition = new Vector3(2, LS_NowLoading_Glow_T.localPosition.y, LS_NowLoading_Glow_T.localPosition.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(0.2f, LS_NowLoading_Glow_T.localScale.y, LS_NowLoading_Glow_T.localScale.z);
+			LS_NowLoading_Glow_T.localScale = new Vector3(LS_NowLoading_Glow_T.localScale.x, 0.3f, LS_NowLoading_Glow_T.localScale.z);
 			
 			Loading_Delay_Time = Loading_Delay_Time+ Time.deltaTime;
 			if(Loading_Delay_Time > 0.2f)
@@ -646,33 +626,23 @@ public class Game_Controller_Script : MonoBehaviour {
 		{
 			// Eases 10·deltaTime of the remaining gap each frame. It snaps once within 0.05 so the
 			// state can finish.
-			float xAxis = ( Mathf.Lerp( LS_NowLoading_Group_T.localPosition.x, targetX,Time.deltaTime*10));
-			Transform trans26 = LS_NowLoading_Group_T;
-			trans26.localPosition = new Vector3(xAxis, trans26.localPosition.y, trans26.localPosition.z);
+			LS_NowLoading_Group_T.localPosition = new Vector3(Mathf.Lerp( LS_NowLoading_Group_T.localPosition.x, targetX,Time.deltaTime*10), LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 			
 			if(Mathf.Abs(LS_NowLoading_Group_T.localPosition.x - targetX) < 0.05f)
 			{
-				float xAxis1 = targetX;
-				Transform trans27 = LS_NowLoading_Group_T;
-				trans27.localPosition = new Vector3(xAxis1, trans27.localPosition.y, trans27.localPosition.z);
+				LS_NowLoading_Group_T.localPosition = new Vector3(targetX, LS_NowLoading_Group_T.localPosition.y, LS_NowLoading_Group_T.localPosition.z);
 				
 				Loading_Screen_Status = 8;
 			}
 		}
 		else if(Loading_Screen_Status ==8)
 		{
-			float xAxis = (Mathf.Lerp( LS_TapToStart_Group_T.localPosition.x, 2.5f,Time.deltaTime*10));
-			Transform trans28 = LS_TapToStart_Group_T;
-			trans28.localPosition = new Vector3(xAxis, trans28.localPosition.y, trans28.localPosition.z);
+			LS_TapToStart_Group_T.localPosition = new Vector3(Mathf.Lerp( LS_TapToStart_Group_T.localPosition.x, 2.5f,Time.deltaTime*10), LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 			
 			LS_TapToStart_Text_T = LS_TapToStart_Group_T.Find("LS_TapToStart_Text");
 			
-			float xAxis1 = 0.11f+0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
-			Transform trans29 = LS_TapToStart_Text_T;
-			trans29.localScale = new Vector3(xAxis1, trans29.localScale.y, trans29.localScale.z);
-			float xAxis2 = LS_TapToStart_Text_T.localScale.x*1.5f;
-			Transform trans30 = LS_TapToStart_Text_T;
-			trans30.localScale = new Vector3(trans30.localScale.x, xAxis2, trans30.localScale.z);
+			LS_TapToStart_Text_T.localScale = new Vector3(0.11f+0.02f*Mathf.Abs(Mathf.Sin(Time.time*2)), LS_TapToStart_Text_T.localScale.y, LS_TapToStart_Text_T.localScale.z);
+			LS_TapToStart_Text_T.localScale = new Vector3(LS_TapToStart_Text_T.localScale.x, LS_TapToStart_Text_T.localScale.x*1.5f, LS_TapToStart_Text_T.localScale.z);
 			
 			// A tap during the slide-in is remembered, so state 9 continues without waiting for a
 			// second tap.
@@ -680,9 +650,7 @@ public class Game_Controller_Script : MonoBehaviour {
 			
 			if(Mathf.Abs(LS_TapToStart_Group_T.localPosition.x - 2.5f) < 0.05f)
 			{
-				float xAxis3 = 2.5f;
-				Transform trans31 = LS_TapToStart_Group_T;
-				trans31.localPosition = new Vector3(xAxis3, trans31.localPosition.y, trans31.localPosition.z);
+				LS_TapToStart_Group_T.localPosition = new Vector3(2.5f, LS_TapToStart_Group_T.localPosition.y, LS_TapToStart_Group_T.localPosition.z);
 				
 				Loading_Screen_Status = 9;
 			}
@@ -691,12 +659,8 @@ public class Game_Controller_Script : MonoBehaviour {
 		{
 			LS_TapToStart_Text_T = LS_TapToStart_Group_T.Find("LS_TapToStart_Text");
 			
-			float xAxis = 0.11f+0.02f*Mathf.Abs(Mathf.Sin(Time.time*2));
-			Transform trans32 = LS_TapToStart_Text_T;
-			trans32.localScale = new Vector3(xAxis, trans32.localScale.y, trans32.localScale.z);
-			float xAxis1 = LS_TapToStart_Text_T.localScale.x*1.5f;
-			Transform trans33 = LS_TapToStart_Text_T;
-			trans33.localScale = new Vector3(trans33.localScale.x, xAxis1, trans33.localScale.z);
+			LS_TapToStart_Text_T.localScale = new Vector3(0.11f+0.02f*Mathf.Abs(Mathf.Sin(Time.time*2)), LS_TapToStart_Text_T.localScale.y, LS_TapToStart_Text_T.localScale.z);
+			LS_TapToStart_Text_T.localScale = new Vector3(LS_TapToStart_Text_T.localScale.x, LS_TapToStart_Text_T.localScale.x*1.5f, LS_TapToStart_Text_T.localScale.z);
 			
 			if( Input.GetMouseButton (0) ) TapToContinue_Clicked = true;
 			
