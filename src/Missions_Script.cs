@@ -463,14 +463,14 @@ public class Missions_Script : MonoBehaviour
         // for a tap.
         if (Display_DGs)
         {
-            Transform transform = 
+            Transform storyMenu = 
     ((GameObject)Instantiate(DG_Menu_GO, new Vector3(0, 
     0, 0), Quaternion.identity)).transform;
-            transform.parent = 
+            storyMenu.parent = 
     GameObject.Find("HUD_Main_Group").transform;
-            transform.localPosition = new Vector3(0, 0, -20);
-            transform.localEulerAngles = new Vector3(0, 0, 0);
-            transform.localScale = new Vector3(1, 1, 1);
+            storyMenu.localPosition = new Vector3(0, 0, -20);
+            storyMenu.localEulerAngles = new Vector3(0, 0, 0);
+            storyMenu.localScale = new Vector3(1, 1, 1);
         }
         else
         {
@@ -1514,33 +1514,33 @@ panelPosition;
             Goal_Ts[0] = GetIcons();
             if (Goal_Ts[0] != null)
             {
-                Vector3 localPosition2 = 
+                Vector3 iconPosition = 
                 Goal_Ts[0].localPosition;
-                localPosition2.y = 1;
+                iconPosition.y = 1;
                 Goal_Ts[0].localPosition = 
-                    localPosition2;
+                    iconPosition;
             }
             Total_DistanceToBeCovered = Current_Mission_A[0];
             if (CurrentMissionMode == 4 || CurrentMissionMode == 6 
             || CurrentMissionMode == -1)
             {
-                Vector3 localPosition3 = 
+                Vector3 timerPosition = 
                 Timer_Text_T.localPosition;
-                localPosition3.y = 1;
+                timerPosition.y = 1;
                 Timer_Text_T.localPosition = 
-                    localPosition3;
+                    timerPosition;
             }
             // For ObjectTypes 16 the whole mission bar is moved aside, to x 300.
             if (ObjectTypes[(Curr_World - 1) * 13 + CurrentMission_CW - 1]
                 == 16)
             {
-                Vector3 localPosition4 = 
+                Vector3 barPosition = 
                 GameObject.Find(
             "HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition;
-                localPosition4.x = 300;
+                barPosition.x = 300;
                 GameObject.Find(
             "HUD_Main_Group/HUD_Group/Mission_Bar_Group").transform.localPosition = 
-                    localPosition4;
+                    barPosition;
             }
         }
         else
@@ -1566,18 +1566,18 @@ panelPosition;
                 Goal_Ts[0].localEulerAngles;
                     float y = Current_Mission_A[i] * 1f 
                 / Total_DistanceToBeCovered;
-                    Vector3 localPosition5 = 
+                    Vector3 iconPosition = 
                 Goal_Ts[i].localPosition;
-                    localPosition5.y = y;
+                    iconPosition.y = y;
                     Goal_Ts[i].localPosition = 
-                        localPosition5;
+                        iconPosition;
                 }
-                float y2 = Current_Mission_A[0] * 1f / Total_DistanceToBeCovered;
-                Vector3 localPosition6 = 
+                float firstY = Current_Mission_A[0] * 1f / Total_DistanceToBeCovered;
+                Vector3 firstPosition = 
         Goal_Ts[0].localPosition;
-                localPosition6.y = y2;
+                firstPosition.y = firstY;
                 Goal_Ts[0].localPosition = 
-                    localPosition6;
+                    firstPosition;
             }
             else
             {
@@ -1602,25 +1602,25 @@ panelPosition;
                 Goal_Ts[0].localEulerAngles;
                         float y = Current_Mission_A[i * 2] * 1f 
                     / Total_DistanceToBeCovered;
-                        Vector3 localPosition7 = 
+                        Vector3 iconPosition = 
                     Goal_Ts[i].localPosition;
-                        localPosition7.y = y;
+                        iconPosition.y = y;
                         Goal_Ts[i].localPosition = 
-                            localPosition7;
+                            iconPosition;
                     }
-                    float y4 = Current_Mission_A[0] * 1f / 
+                    float firstY = Current_Mission_A[0] * 1f / 
                 Total_DistanceToBeCovered;
-                    Vector3 localPosition8 = 
+                    Vector3 firstPosition = 
             Goal_Ts[0].localPosition;
-                    localPosition8.y = y4;
+                    firstPosition.y = firstY;
                     Goal_Ts[0].localPosition = 
-                        localPosition8;
-                    float y5 = Goal_Ts[0].localPosition.y - 0.02f;
-                    Vector3 localPosition9 = 
+                        firstPosition;
+                    float timerY = Goal_Ts[0].localPosition.y - 0.02f;
+                    Vector3 timerPosition = 
             Timer_Text_T.localPosition;
-                    localPosition9.y = y5;
+                    timerPosition.y = timerY;
                     Timer_Text_T.localPosition = 
-                        localPosition9;
+                        timerPosition;
                 }
                 else
                 {
@@ -1641,11 +1641,11 @@ panelPosition;
                         Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
                         Goal_Ts[Goal_Ts_LenMinusOne] = 
                 GetIcons();
-                        Vector3 localPosition10 = Goal_Ts[
+                        Vector3 iconPosition = Goal_Ts[
                 Goal_Ts_LenMinusOne].localPosition;
-                        localPosition10.y = 1f;
+                        iconPosition.y = 1f;
                         Goal_Ts[
-                Goal_Ts_LenMinusOne].localPosition = localPosition10;
+                Goal_Ts_LenMinusOne].localPosition = iconPosition;
                         // Total distance 0 here leaves SetPointers dividing by zero for
                         // mode-up-to-7 use only; rival modes never take that path.
                         Total_DistanceToBeCovered = 0;
@@ -1658,11 +1658,11 @@ panelPosition;
                     .transform;
                             float y = Current_Mission_A[0] * 1f 
                     / Total_DistanceToBeCovered;
-                            Vector3 localPosition11 = 
+                            Vector3 rivalPosition = 
                     Goal_Ts[0].localPosition;
-                            localPosition11.y = y;
+                            rivalPosition.y = y;
                             Goal_Ts[
-                    0].localPosition = localPosition11;
+                    0].localPosition = rivalPosition;
                         }
                         CheckPoints_Main_Script
                 .EnemyCurrentDistanceOnPath = Current_Mission_A[0] * 12f;
@@ -1676,11 +1676,11 @@ panelPosition;
                             Goal_Ts_LenMinusOne = 0;
                             Goal_Ts = new Transform[Goal_Ts_LenMinusOne + 1];
                             Goal_Ts[0] = GetIcons();
-                            Vector3 localPosition12 = Goal_Ts[
+                            Vector3 iconPosition = Goal_Ts[
                     0].localPosition;
-                            localPosition12.y = 1f;
+                            iconPosition.y = 1f;
                             Goal_Ts[0]
-                    .localPosition = localPosition12;
+                    .localPosition = iconPosition;
                             Total_DistanceToBeCovered = 
                     Current_Mission_A[3];
                             CheckPoints_Main_Script
@@ -1694,11 +1694,11 @@ panelPosition;
                 .transform;
                             float lowY = 0.5f - 
                 Current_Mission_A[2] / 10f / 2f;
-                            Vector3 localPosition13 = 
+                            Vector3 lowPosition = 
                     lowMarker.localPosition;
-                            localPosition13.y = lowY;
+                            lowPosition.y = lowY;
                             lowMarker.localPosition 
-                    = localPosition13;
+                    = lowPosition;
                             highMarker = (Transform)
                 Object.Instantiate(lowMarker, lowMarker.position, 
                                    Quaternion.identity);
@@ -1708,11 +1708,11 @@ panelPosition;
                 lowMarker.localEulerAngles;
                             float highY = 0.5f + 
                 Current_Mission_A[2] / 10f / 2f;
-                            Vector3 localPosition14 = 
+                            Vector3 highPosition = 
                     highMarker.localPosition;
-                            localPosition14.y = highY;
+                            highPosition.y = highY;
                             highMarker.localPosition = 
-                        localPosition14;
+                        highPosition;
                         }
                         else
                         {
@@ -1739,19 +1739,19 @@ panelPosition;
                     Goal_Ts[1].localEulerAngles;
                                     float y = Current_Mission_A[
                         i + 1] * 1f / Total_DistanceToBeCovered;
-                                    Vector3 localPosition15 = 
+                                    Vector3 iconPosition = 
                         Goal_Ts[i].localPosition;
-                                    localPosition15.y = y;
+                                    iconPosition.y = y;
                                     Goal_Ts[i].localPosition = 
-                            localPosition15;
+                            iconPosition;
                                 }
                                 float firstY = Current_Mission_A[2] * 1f 
                     / Total_DistanceToBeCovered;
-                                Vector3 localPosition16 = Goal_Ts[
+                                Vector3 firstPosition = Goal_Ts[
                         1].localPosition;
-                                localPosition16.y = firstY;
+                                firstPosition.y = firstY;
                                 Goal_Ts[1]
-                        .localPosition = localPosition16;
+                        .localPosition = firstPosition;
                                 if (ObjectTypes[(Curr_World - 1) * 13 
                             + CurrentMission_CW - 1] == 11)
                                 {
@@ -1761,11 +1761,11 @@ panelPosition;
                 )
                                 .transform;
                                 }
-                                Vector3 localPosition17 = 
+                                Vector3 rivalPosition = 
                     Goal_Ts[0].localPosition;
-                                localPosition17.y = 1;
+                                rivalPosition.y = 1;
                                 Goal_Ts[0]
-                    .localPosition = localPosition17;
+                    .localPosition = rivalPosition;
                                 CheckPoints_Main_Script
                     .EnemyCurrentDistanceOnPath = Current_Mission_A[0] 
                     * 12f;
@@ -1810,19 +1810,19 @@ panelPosition;
                 if (ObjectTypes[(Curr_World - 1) * 13 + CurrentMission_CW - 1]
                     != 16)
                 {
-                    Vector3 localPosition18 = 
+                    Vector3 crystalPosition = 
                 HUD_Crystal.localPosition;
-                    localPosition18.y = 50;
+                    crystalPosition.y = 50;
                     HUD_Crystal.localPosition = 
-                        localPosition18;
+                        crystalPosition;
                 }
                 else
                 {
-                    Vector3 localPosition18 = 
+                    Vector3 crystalPosition = 
                 HUD_Crystal.localPosition;
-                    localPosition18.y = 1000;
+                    crystalPosition.y = 1000;
                     HUD_Crystal.localPosition = 
-                        localPosition18;
+                        crystalPosition;
                 }
                 HUD_Crystal_text.text = 
         "0/" + Object_Handles.Length;
@@ -1840,10 +1840,10 @@ panelPosition;
         {
             Goal_Bar_Pos = 1;
         }
-        Vector3 localPosition19 = Player_T.localPosition;
-        localPosition19.y = Player_Bar_Pos;
+        Vector3 playerPosition = Player_T.localPosition;
+        playerPosition.y = Player_Bar_Pos;
         Player_T.localPosition = 
-            localPosition19;
+            playerPosition;
     }
 
     /// <summary>
@@ -1901,11 +1901,11 @@ panelPosition;
             Goal_Ts[0].localPosition = 
                 localPosition;
         }
-        Vector3 localPosition2 = 
+        Vector3 playerPosition = 
     Player_T.localPosition;
-        localPosition2.y = Player_Bar_Pos;
+        playerPosition.y = Player_Bar_Pos;
         Player_T.localPosition = 
-            localPosition2;
+            playerPosition;
     }
 
     public virtual void SetEnemyMissionPointers()
@@ -1986,41 +1986,41 @@ panelPosition;
              .transform)
             .localPosition = 
                     localPosition;
-                Vector3 localPosition2 = (
+                Vector3 notifPosition = (
             notifGroup.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
-                localPosition2.y = 0;
+                notifPosition.y = 0;
                 (
             notifGroup.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
-                    localPosition2;
+                    notifPosition;
             }
             else
             {
-                Vector3 localPosition3 = (
+                Vector3 localPosition = (
             HUD_Crystal.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition;
-                localPosition3.y = 100;
+                localPosition.y = 100;
                 (
             HUD_Crystal.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
-                    localPosition3;
-                Vector3 localPosition4 = (
+                    localPosition;
+                Vector3 notifPosition = (
             notifGroup.Find("Pointers_Group").GetChild(i).transform)
                 .localPosition;
-                localPosition4.y = 100;
+                notifPosition.y = 100;
                 (
             notifGroup.Find("Pointers_Group")
              .GetChild(i)
              .transform)
             .localPosition = 
-                    localPosition4;
+                    notifPosition;
             }
         }
     }
@@ -2242,46 +2242,44 @@ panelPosition;
     private void InstantiateByNumber(Transform object_H, int elementNumber, 
                                      float DistanceOnPath, float PosRandom)
     {
-        Transform transform = null;
         DistanceOnPath = 
             DistanceOnPath * 12f - PatchesRandomizer.PreviousTotalDistance + 50;
-        Vector3 vector = 
+        Vector3 position = 
             CheckPoints_Main_Script_H.GetWSPointBasedOnDistance(
             DistanceOnPath);
         CheckPoints_Main_Script_H.SetTutAngleAndDirBasedOnDistance(
             DistanceOnPath);
         float d = -CheckPoints_Main_Script_H.Tut_CurrentAngle;
         Vector3 tut_SideDir = CheckPoints_Main_Script_H.Tut_SideDir;
-        vector = vector + tut_SideDir * PosRandom;
+        position = position + tut_SideDir * PosRandom;
         bool hitGround = false;
         RaycastHit raycastHit = default(RaycastHit);
         // Casts down from 100 above to 100 below on layer mask 512 to find the ground, then sets
         // the object 15 above the hit. Without a hit the height falls back to 15.
-        Vector3 vector2 = new Vector3(0, -100, 0) + vector;
+        Vector3 rayEnd = new Vector3(0, -100, 0) + position;
         int layerMask = 512;
         hitGround = Physics.Linecast(
-            vector + new Vector3(0, 100, 0), vector2, out raycastHit, 
+            position + new Vector3(0, 100, 0), rayEnd, out raycastHit, 
             layerMask);
         if (!hitGround && object_H.name != "Success_Gate")
         {
-            vector.y = 15;
+            position.y = 15;
         }
         else
         {
-            vector.y = raycastHit.point.y + 15;
+            position.y = raycastHit.point.y + 15;
         }
         if (!(object_H != null))
         {
             return;
         }
-        transform = object_H;
-        transform.gameObject.SetActiveRecursively(true);
-        transform.up = raycastHit.normal;
-        transform.position = vector;
+        object_H.gameObject.SetActiveRecursively(true);
+        object_H.up = raycastHit.normal;
+        object_H.position = position;
         // The rotation is reset and then turned by the negated path angle, so the object faces
         // along the track.
-        transform.localEulerAngles = new Vector3(0, 0, 0);
-        transform.Rotate(0, d, 0);
+        object_H.localEulerAngles = new Vector3(0, 0, 0);
+        object_H.Rotate(0, d, 0);
     }
 
     /// <summary>
